@@ -1,0 +1,298 @@
+using System;
+using System.Windows.Forms;
+
+using Microsoft.JScript;
+using Microsoft.JScript.Vsa;
+
+using System.Xml.XPath;
+
+namespace OptfileConverter3018
+{
+    public partial class OptfileObject : INeedEngine
+    {
+        /// <summary>
+        /// Reads the structure definitions of a 0018-layout stylesheet. First it calls
+        /// pmpCore_DefineStruct_1_8_0 for each xsl:if under the DefineStructures template, then it
+        /// renames and describes or adds structures from oe:struct nodes. Returns false if the
+        /// template is absent or any definition call fails, and in either case the second pass is
+        /// skipped.
+        /// </summary>
+        public virtual bool load_structure_0018(object a_model_root)
+        {
+            bool result = true;
+            double i;
+            object struct_node_list, node1, obj1, obj2, obj3, obj4;
+
+            // A missing template is detected by comparing with DBNull through JScript loose
+            // equality, not with a C# null check.
+            struct_node_list = CallLateMember(a_model_root, "SelectSingleNode", "/xsl:stylesheet/xsl:template[@name = \"DefineStructures\"]", NamespaceManager);
+
+            if (Microsoft.JScript.Equality.JScriptEquals(struct_node_list, System.DBNull.Value))
+            {
+                result = false;
+            }
+
+            // The loop also stops early once result turns false, so later xsl:if nodes are not
+            // defined after a failure.
+            for (i = 0; result && LateLess(i, GetLateMember(GetLateMember(struct_node_list, "ChildNodes"), "Count")); i += 1)
+            {
+                if (LateEquals(GetLateMember(GetLateMemberItem(struct_node_list, "ChildNodes", i), "Name"), "xsl:if"))
+                {
+                    // The value of the xsl:if's first attribute, at index 0, is passed on, so
+                    // attribute order in the file matters.
+                    result = this.pmpCore_DefineStruct_1_8_0(GetLateMember(GetLateMemberItem(GetLateMemberItem(struct_node_list, "ChildNodes", i), "Attributes", 0), "Value"));
+                }
+            }
+
+            if (result)
+            {
+                struct_node_list = CallLateMember(a_model_root, "SelectNodes", "/xsl:stylesheet/oe:config/oe:structures/oe:struct", NamespaceManager);
+
+                // Counters are doubles because the late-bound Count and item calls go through
+                // JScript numeric comparison.
+                for (i = 0; LateLess(i, GetLateMember(struct_node_list, "Count")); i += 1)
+                {
+                    node1 = GetLateItem(struct_node_list, i);
+                    obj1 = CallLateMember(node1, "GetAttribute", "name");
+                    obj2 = CallLateMember(node1, "GetAttribute", "reg");
+
+                    // The name is corrected before it is used either to rename an existing entry
+                    // or to build a new StructObject.
+                    obj1 = correct_user_param_name(obj1);
+
+                    // Defaults to an empty description when the struct has no oe:desc or CDATA
+                    // child. When several such children exist, the last one in document order
+                    // wins.
+                    obj3 = "";
+                    for (double j = 0; LateLess(j, GetLateMember(GetLateMember(node1, "ChildNodes"), "Count")); j += 1)
+                    {
+                        if (LateEquals(GetLateMember(GetLateMemberItem(node1, "ChildNodes", j), "Name"), "oe:desc"))
+                        {
+                            obj3 = GetLateMember(GetLateMemberItem(node1, "ChildNodes", j), "InnerText");
+                        }
+
+                        if (LateEquals(GetLateMember(GetLateMemberItem(node1, "ChildNodes", j), "Name"), "#cdata-section"))
+                        {
+                            obj3 = GetLateMember(GetLateMemberItem(node1, "ChildNodes", j), "Value");
+                        }
+                    }
+
+                    // The reg attribute is the key into param_list. If the key exists, only name
+                    // and description change. If it is new, a StructObject is added under that
+                    // key.
+                    if (Microsoft.JScript.Convert.ToBoolean(CallLateMember(param_list, "Contains", obj2), true))
+                    {
+                        obj4 = CallLateValue(param_list, obj2);
+                        // Known types are set through typed casts. Any other object falls back to
+                        // late-bound assignment.
+                        if (obj4 is CommandObject)
+                        {
+                            ((CommandObject)obj4).name = CallLateMember(obj1, "toString");
+                        }
+                        else if (obj4 is FormatObject)
+                        {
+                            ((FormatObject)obj4).name = CallLateMember(obj1, "toString");
+                        }
+                        else if (obj4 is ParamAxisObject)
+                        {
+                            ((ParamAxisObject)obj4).name = CallLateMember(obj1, "toString");
+                        }
+                        else if (obj4 is ParamGroupObject)
+                        {
+                            ((ParamGroupObject)obj4).name = CallLateMember(obj1, "toString");
+                        }
+                        else if (obj4 is ParamObject)
+                        {
+                            ((ParamObject)obj4).name = CallLateMember(obj1, "toString");
+                        }
+                        else
+                        {
+                            SetLateMember(obj4, "name", CallLateMember(obj1, "toString"));
+                        }
+
+                        // The entry is fetched again so the description pass uses the current list
+                        // value.
+                        obj4 = CallLateValue(param_list, obj2);
+                        // CommandFrameObject is tested before the others and gets only a
+                        // description here, not a name. Any other object in the name pass above
+                        // falls back to the late-bound setter.
+                        if (obj4 is CommandFrameObject)
+                        {
+                            ((CommandFrameObject)obj4).description = CallLateMember(obj3, "toString");
+                        }
+                        else if (obj4 is CommandObject)
+                        {
+                            ((CommandObject)obj4).description = CallLateMember(obj3, "toString");
+                        }
+                        else if (obj4 is FormatObject)
+                        {
+                            ((FormatObject)obj4).description = CallLateMember(obj3, "toString");
+                        }
+                        else if (obj4 is ParamAxisObject)
+                        {
+                            ((ParamAxisObject)obj4).description = CallLateMember(obj3, "toString");
+                        }
+                        else if (obj4 is ParamGroupObject)
+                        {
+                            ((ParamGroupObject)obj4).description = CallLateMember(obj3, "toString");
+                        }
+                        else if (obj4 is ParamObject)
+                        {
+                            ((ParamObject)obj4).description = CallLateMember(obj3, "toString");
+                        }
+                        else
+                        {
+                            SetLateMember(obj4, "description", CallLateMember(obj3, "toString"));
+                        }
+                    }
+                    else
+                    {
+                        // A new structure must share this object's script engine, or its later
+                        // late-bound calls would have no engine.
+                        StructObject new_struct = new StructObject(obj1, obj3);
+                        ((INeedEngine)new_struct).SetEngine(((INeedEngine)this).GetEngine());
+                        CallLateMember(param_list, "Add", obj2, new_struct);
+                    }
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Stores the script language and text, then attaches advanced procedures to known blocks
+        /// from the match templates. Returns false when there is no oe:script element with a
+        /// language attribute.
+        /// </summary>
+        public virtual bool load_script_0018(object a_model_root)
+        {
+            object obj1;
+            bool result;
+            double i;
+            object obj2, obj3;
+
+            obj1 = CallLateMember(a_model_root, "SelectSingleNode", "/xsl:stylesheet/oe:script[@language]", NamespaceManager);
+            if (Microsoft.JScript.Equality.JScriptEquals(obj1, System.DBNull.Value))
+            {
+                result = false;
+            }
+            else
+            {
+                this.script_lang = CallLateMember(obj1, "GetAttribute", "language");
+                this.script_text = GetLateMember(obj1, "InnerText");
+
+                // Templates matching /PROGRAM are excluded by the XPath. The other generic matches
+                // are filtered out in the loop below.
+                obj1 = CallLateMember(a_model_root, "SelectNodes", "/xsl:stylesheet/xsl:template[@match != \"/PROGRAM\"]", NamespaceManager);
+                if (Microsoft.JScript.Equality.JScriptEquals(obj1, System.DBNull.Value))
+                {
+                    result = false;
+                }
+                else
+                {
+                    for (i = 0; LateLess(i, GetLateMember(obj1, "Count")); i += 1)
+                    {
+                        obj3 = GetLateItem(obj1, i);
+                        obj2 = CallLateMember(obj3, "GetAttribute", "match");
+
+                        // Only templates whose match names a block are considered. Wildcard, EC
+                        // and text() templates carry no block procedure.
+                        if (!LateEquals(obj2, "*") && !LateEquals(obj2, "EC") && !LateEquals(obj2, "text()"))
+                        {
+                            object value;
+
+                            // Regex group 1 taken from the select attribute of the template's
+                            // first xsl:if is used as the advanced procedure text.
+                            value = CallLateMember(StaticObject.re69, "Match",
+                                CallLateMember(CallLateMember(GetLateItem(obj1, i), "SelectSingleNode", "./xsl:if", NamespaceManager), "GetAttribute", "select"));
+
+                            // Templates whose match name is not in block_list are ignored, so
+                            // unknown blocks never cause a failure.
+                            if (Microsoft.JScript.Convert.ToBoolean(CallLateMember(block_list, "Contains", obj2), true))
+                            {
+                                obj3 = CallLateValue(block_list, obj2);
+
+                                if (obj3 is CommandObject)
+                                {
+                                    ((CommandObject)obj3).adv_proc = GetLateMember(CallLateMember(value, "Groups", 1), "Value");
+                                }
+                                else
+                                {
+                                    SetLateMember(obj3, "adv_proc", GetLateMember(CallLateMember(value, "Groups", 1), "Value"));
+                                }
+                            }
+                        }
+                    }
+
+                    result = true;
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Each helper resolves the member at run time through JScript late binding against this
+        /// object's engine, so member names are checked only when the call runs.
+        /// </summary>
+        private object GetLateMember(object target, string name)
+        {
+            VsaEngine engine = ((INeedEngine)this).GetEngine();
+            LateBinding binding = new LateBinding(name);
+            binding.obj = Microsoft.JScript.Convert.ToObject(target, engine);
+            return binding.GetNonMissingValue();
+        }
+
+        private void SetLateMember(object target, string name, object value)
+        {
+            VsaEngine engine = ((INeedEngine)this).GetEngine();
+            LateBinding binding = new LateBinding(name);
+            binding.obj = Microsoft.JScript.Convert.ToObject(target, engine);
+            binding.SetValue(value);
+        }
+
+        private object CallLateMember(object target, string name, params object[] args)
+        {
+            VsaEngine engine = ((INeedEngine)this).GetEngine();
+            LateBinding binding = new LateBinding(name);
+            binding.obj = Microsoft.JScript.Convert.ToObject(target, engine);
+            return binding.Call(args, false, false, engine);
+        }
+
+        private object GetLateMemberItem(object target, string name, object index)
+        {
+            VsaEngine engine = ((INeedEngine)this).GetEngine();
+            LateBinding binding = new LateBinding(name);
+            binding.obj = Microsoft.JScript.Convert.ToObject(target, engine);
+            // The last flag makes the call behave as an indexer read, for example ChildNodes(i),
+            // rather than a method call.
+            return binding.Call(new object[] { index }, false, true, engine);
+        }
+
+        private object GetLateItem(object target, object index)
+        {
+            VsaEngine engine = ((INeedEngine)this).GetEngine();
+            // An indexed value is read relative to the current script scope's default this object.
+            object default_this = ((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject();
+            return LateBinding.CallValue(default_this, target, new object[] { index }, false, true, engine);
+        }
+
+        private object CallLateValue(object target, object arg)
+        {
+            VsaEngine engine = ((INeedEngine)this).GetEngine();
+            return LateBinding.CallValue(this, target, new object[] { arg }, false, false, engine);
+        }
+
+        private static bool LateLess(object left, object right)
+        {
+            Relational relational = new Relational((int)JSToken.LessThan);
+            return relational.EvaluateRelational(left, right) < 0;
+        }
+
+        private static bool LateEquals(object left, object right)
+        {
+            Equality equality = new Equality((int)JSToken.Equal);
+            return equality.EvaluateEquality(left, right);
+        }
+    }
+}

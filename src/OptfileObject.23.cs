@@ -1,0 +1,174 @@
+using Microsoft.JScript;
+using Microsoft.JScript.Vsa;
+using System;
+using System.Windows.Forms;
+using System.Xml.XPath;
+
+namespace OptfileConverter3018
+{
+    public partial class OptfileObject : Microsoft.JScript.INeedEngine
+    {
+        /// <summary>
+        /// Calls a member by name through JScript late binding. The target is first converted with
+        /// this object's engine, so the engine must already be set.
+        /// </summary>
+        private object call_late_bound(object a_target, string a_name, params object[] a_args) {
+            Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding(a_name);
+            binding.obj = Microsoft.JScript.Convert.ToObject(a_target, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+            return binding.Call(a_args, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+        }
+
+        /// <summary>
+        /// Reads the configuration section of the option file into the output fields and returns
+        /// false only when that section is absent. It keeps going even then. Every path is absolute
+        /// under the configuration element, so the checked sections find nothing and leave their
+        /// fields untouched.
+        /// </summary>
+        public virtual bool load_config_3002(object a_model_root) {
+            bool _result = true;
+            // A missing node is detected by JScript loose equality with DBNull.Value, not by a C#
+            // null check. The later checks use the same test.
+            if (System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration", OptfileObject.NamespaceManager), System.DBNull.Value)))
+            {
+                _result = false;
+            }
+            object obj1 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-nc-file-extension", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj1, System.DBNull.Value)))
+            {
+                this.output_ext = this.call_late_bound(obj1, "GetAttribute", (object) "value");
+            } else
+            {
+                // The file extension is the only setting here that receives a default ("tap") when
+                // its element is absent.
+                this.output_ext = (object) "tap";
+            }
+            object obj0 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-units", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj0, System.DBNull.Value)))
+            {
+                this.output_units = this.call_late_bound(obj0, "GetAttribute", (object) "linear");
+                this.output_angle = this.call_late_bound(obj0, "GetAttribute", (object) "angular");
+            }
+            object obj2 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-spline", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj2, System.DBNull.Value)))
+            {
+                this.spline_output = this.call_late_bound(obj2, "GetAttribute", (object) "value");
+            }
+            object obj3 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-number-formatting", OptfileObject.NamespaceManager);
+            // These values are stored exactly as GetAttribute returns them, with no conversion.
+            this.config_DS = this.call_late_bound(obj3, "GetAttribute", (object) "decimalSeparator");
+            this.config_EX = this.call_late_bound(obj3, "GetAttribute", (object) "exponentLetter");
+            object obj4 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-line-end", OptfileObject.NamespaceManager);
+            this.config_ES = this.call_late_bound(obj4, "GetAttribute", (object) "value");
+            object obj5 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-arc-tolerance", OptfileObject.NamespaceManager);
+            this.config_AL = this.call_late_bound(obj5, "GetAttribute", (object) "mode");
+            this.config_AT = this.call_late_bound(obj5, "GetAttribute", (object) "value");
+            object obj6 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-tool-length-comp", OptfileObject.NamespaceManager);
+            this.zero_tool_length = this.call_late_bound(obj6, "GetAttribute", (object) "value");
+            object obj7 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-wp-definition", OptfileObject.NamespaceManager);
+            this.config_WM = this.call_late_bound(obj7, "GetAttribute", (object) "value");
+            object obj8 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-frame-number", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj8, System.DBNull.Value)))
+            {
+                this.frame_number_out = this.call_late_bound(obj8, "GetAttribute", (object) "output");
+                this.frame_number_min = this.call_late_bound(obj8, "GetAttribute", (object) "start");
+                this.frame_number_max = this.call_late_bound(obj8, "GetAttribute", (object) "end");
+                this.frame_number_inc = this.call_late_bound(obj8, "GetAttribute", (object) "step");
+            }
+            object obj9 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-arcs", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj9, System.DBNull.Value)))
+            {
+                this.arc_angle_zero = this.call_late_bound(obj9, "GetAttribute", (object) "origin");
+                this.arc_angle_min = this.call_late_bound(obj9, "GetAttribute", (object) "min");
+                this.arc_angle_max = this.call_late_bound(obj9, "GetAttribute", (object) "max");
+            }
+            object obj10 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-circular", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj10, System.DBNull.Value)))
+            {
+                // The XY, XZ and YZ enables all come from the single "interpolation" attribute, so
+                // the three planes are always switched together.
+                this.circle_arc_enable_xy = this.call_late_bound(obj10, "GetAttribute", (object) "interpolation");
+                this.circle_arc_enable_xz = this.call_late_bound(obj10, "GetAttribute", (object) "interpolation");
+                this.circle_arc_enable_yz = this.call_late_bound(obj10, "GetAttribute", (object) "interpolation");
+                this.circle_quad_split = this.call_late_bound(obj10, "GetAttribute", (object) "quadrant");
+                this.circle_pmpost_lin = this.call_late_bound(obj10, "GetAttribute", (object) "linSource");
+                // Only the radius is converted to a number here; the other circular settings stay
+                // as attribute strings.
+                this.circle_max_radius = StaticObject.string_to_double(this.call_late_bound(obj10, "GetAttribute", (object) "maxRadius"));
+            }
+            object obj11 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-feedrates", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj11, System.DBNull.Value)))
+            {
+                // All three limits pass through string_to_double, so they are held as numbers
+                // rather than strings.
+                this.rate_min = StaticObject.string_to_double(this.call_late_bound(obj11, "GetAttribute", (object) "min"));
+                this.rate_max_rapid = StaticObject.string_to_double(this.call_late_bound(obj11, "GetAttribute", (object) "maxRapid"));
+                this.rate_max_feed = StaticObject.string_to_double(this.call_late_bound(obj11, "GetAttribute", (object) "maxCutting"));
+                // The external rate is cleared whenever a feedrates element is present, and left
+                // unchanged otherwise.
+                this.rate_external = "";
+            }
+            object obj12 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-multiaxis", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj12, System.DBNull.Value)))
+            {
+                this.multiaxis_linearization = this.call_late_bound(obj12, "GetAttribute", (object) "linearization");
+            }
+            object obj13 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-multiaxis-feedrate", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj13, System.DBNull.Value)))
+            {
+                this.multiaxis_recalc_mode = this.call_late_bound(obj13, "GetAttribute", (object) "calculation");
+                this.multiaxis_recalc_coef = this.call_late_bound(obj13, "GetAttribute", (object) "coefficient");
+            }
+            object obj14 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-multiaxis-tolerance", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj14, System.DBNull.Value)))
+            {
+                this.tolerance_type = this.call_late_bound(obj14, "GetAttribute", (object) "source");
+                this.tolerance_linear = this.call_late_bound(obj14, "GetAttribute", (object) "linear");
+                this.tolerance_angular = this.call_late_bound(obj14, "GetAttribute", (object) "angular");
+            }
+            return _result;
+        }
+
+        /// <summary>
+        /// Extends the earlier loader: it runs load_config_3002 first, then reads the circular
+        /// settings again so that the minimum radius is picked up as well.
+        /// </summary>
+        public virtual bool load_config_3003(object a_model_root) {
+            bool _result = true;
+            if (System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration", OptfileObject.NamespaceManager), System.DBNull.Value)))
+            {
+                _result = false;
+            }
+            // The earlier loader runs only when the configuration section exists. Its result then
+            // replaces this one, and since it repeats the same presence check, both agree.
+            if (_result == true)
+            {
+                _result = this.load_config_3002(a_model_root);
+            }
+            // This runs whether or not the section exists. Because it comes after
+            // load_config_3002, it overwrites the circular fields that loader just set with the
+            // same attributes.
+            object obj0 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-circular", OptfileObject.NamespaceManager);
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj0, System.DBNull.Value)))
+            {
+                this.circle_arc_enable_xy = this.call_late_bound(obj0, "GetAttribute", (object) "interpolation");
+                this.circle_arc_enable_xz = this.call_late_bound(obj0, "GetAttribute", (object) "interpolation");
+                this.circle_arc_enable_yz = this.call_late_bound(obj0, "GetAttribute", (object) "interpolation");
+                this.circle_quad_split = this.call_late_bound(obj0, "GetAttribute", (object) "quadrant");
+                this.circle_pmpost_lin = this.call_late_bound(obj0, "GetAttribute", (object) "linSource");
+                this.circle_max_radius = StaticObject.string_to_double(this.call_late_bound(obj0, "GetAttribute", (object) "maxRadius"));
+                // minRadius is read only by this loader. A file loaded through load_config_3002
+                // alone leaves circle_min_radius unchanged.
+                this.circle_min_radius = StaticObject.string_to_double(this.call_late_bound(obj0, "GetAttribute", (object) "minRadius"));
+            }
+            return _result;
+        }
+
+        /// <summary>
+        /// No error text is recorded by these loaders, so this always returns an empty string.
+        /// </summary>
+        public virtual string get_last_error() {
+            string _result = "";
+            return _result;
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using Microsoft.JScript;
+using System.Windows.Forms;
+
+namespace OptfileConverter3018 {
+ public partial class OptfileObject {
+
+   public virtual bool remove_DV() {
+     bool flag;    
+     flag = true;
+     dynamic frame_1, frame_2;
+     int item_index_1, item_index_2;
+     foreach (var entry in ((dynamic)this.block_list).Values) {
+       frame_1 = entry;
+       frame_2 = frame_1.frames_list;
+       for (item_index_1 = 0; item_index_1 < frame_2.length; item_index_1++) {
+         for (item_index_2 = 0; item_index_2 < frame_2[item_index_1].items_list.length; item_index_2++) {
+           dynamic item = frame_2[item_index_1].items_list[item_index_2];
+           if (Equality.JScriptEquals(item.code, "DV")) {
+             item.code = "PM";
+           }
+           // Only types 2 and 4 that point at DV are reset to type 0. The value string itself
+           // stays unchanged.
+           if ((Equality.JScriptEquals(item.value_type, 2) || Equality.JScriptEquals(item.value_type, 4)) && Equality.JScriptEquals(item.value, "DV")) {
+             item.value_type = 0;
+           }
+
+           if (item.links.Contains("DV")) {
+             // An existing PM link wins over the DV one. The DV link is dropped either way, so no
+             // item keeps both.
+             if (!item.links.Contains("PM")) {
+               item.links.Add("PM", item.links["DV"]);
+             }
+             item.links.Remove("DV");
+           }
+         }
+       }
+
+      }
+     // A quoted "DV" and "%pr(DV)%" both end up as "%pr(PM)%".
+     this.script_text = StringPrototype.replace(this.script_text, "\"DV\"", "\"%pr(PM)%\"");
+     this.script_text = StringPrototype.replace(this.script_text, "\"%pr(DV)%\"", "\"%pr(PM)%\"");
+     ((dynamic)this.param_list).Remove("DV");
+     return flag;
+   }
+
+   public virtual bool load_config_3005(Object a_model_root) {
+     bool flag;    
+     flag = true;
+     Object element;
+
+     element = ((dynamic)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration", OptfileObject.NamespaceManager);
+     // Without a configuration element the result is false and load_config_3003 is skipped. The
+     // separator and trim settings below are still read.
+     if (Equality.JScriptEquals(element, System.DBNull.Value)) {
+       flag = false;
+     }
+     if (flag == true) {
+       flag = this.load_config_3003(a_model_root);
+     }
+
+     element = ((dynamic)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-separator", OptfileObject.NamespaceManager);
+     if (!Equality.JScriptEquals(element, System.DBNull.Value)) {
+         this.config_separator = ((dynamic)element).GetAttribute("value");
+     }
+
+     element = ((dynamic)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-trim-spaces", OptfileObject.NamespaceManager);
+     if (!Equality.JScriptEquals(element, System.DBNull.Value)) {
+         this.config_trim_spaces = ((dynamic)element).GetAttribute("value");
+     }
+
+     return flag;
+   }
+
+   public virtual bool remove_param(Object a_reg) {
+     bool flag;    
+     flag = true;
+    foreach (var item in ((dynamic)this.block_list).Values) {
+       this.remove_param_in_frame_list(item.frames_list, a_reg);
+    }
+    foreach (var item in ((dynamic)this.param_list).Values) {
+       // Only STRUCT parameters carry frames of their own to clean.
+       if (Equality.JScriptEquals(item.type, "STRUCT")) {
+         this.remove_param_in_frame_list(item.frames_list, a_reg);
+       }
+    }
+    if (((dynamic)this.param_list).Contains(a_reg)) {
+      ((dynamic)this.param_list).Remove(a_reg);
+    }
+     return flag;
+   }
+ }
+}

@@ -1,0 +1,172 @@
+using System;
+using Microsoft.JScript;
+using Microsoft.JScript.Vsa;
+
+namespace OptfileConverter3018
+{
+
+    public partial class OptfileObject : INeedEngine
+    {
+        private VsaEngine script_engine
+        {
+            get { return ((INeedEngine)this).GetEngine(); }
+        }
+
+        /// <summary>
+        /// Late-bound script call: the target is wrapped as a script object, so string and regex
+        /// methods resolve through the engine.
+        /// </summary>
+        private object call_member(object target, string member_name, params object[] arguments)
+        {
+            LateBinding binding = new LateBinding(member_name);
+            binding.obj = Microsoft.JScript.Convert.ToObject(target, script_engine);
+            return binding.Call(arguments, false, false, script_engine);
+        }
+
+        private object member_value(object target, string member_name)
+        {
+            LateBinding binding = new LateBinding(member_name);
+            binding.obj = Microsoft.JScript.Convert.ToObject(target, script_engine);
+            return binding.GetNonMissingValue();
+        }
+
+        private object group_value(object match, int index)
+        {
+            return member_value(call_member(match, "Groups", index), "Value");
+        }
+
+        private static bool script_equals(object left, object right)
+        {
+            return new Equality((int)JSToken.Equal).EvaluateEquality(left, right);
+        }
+
+        public virtual FormatObject create_format_from_string_1700(object a_name, object a_definition)
+        {
+            FormatObject functionReturnValue;
+            object definition_tail;
+            object spec_match_all;
+            object metric_spec;
+            object imperial_spec;
+            object active_spec;
+            object spec_match;
+            functionReturnValue = new FormatObject(a_name);
+            ((INeedEngine)functionReturnValue).SetEngine(script_engine);
+            // Position 1 picks tape output: "-" gives 1, "M" gives 2, "Q" gives 3. Any other
+            // character leaves the FormatObject default.
+            if (script_equals(call_member(a_definition, "charAt", 1), "-"))
+            {
+                functionReturnValue.output_to_tape = 1;
+            }
+            else
+            {
+                if (script_equals(call_member(a_definition, "charAt", 1), "M"))
+                {
+                    functionReturnValue.output_to_tape = 2;
+                }
+                else
+                {
+                    if (script_equals(call_member(a_definition, "charAt", 1), "Q"))
+                    {
+                        functionReturnValue.output_to_tape = 3;
+                    };
+                };
+            };
+            functionReturnValue.dependency = script_equals(call_member(a_definition, "charAt", 2), "D") ? 2 : 0;
+            functionReturnValue.incremental = script_equals(call_member(a_definition, "charAt", 3), "I") ? 1 : 0;
+            // Position 0 must be a digit character, or Convert.ToInt32 throws.
+            functionReturnValue.sign = System.Convert.ToInt32(call_member(a_definition, "charAt", 0));
+            // The first four characters are flags. The rest holds a metric part and an imperial
+            // part, split by re22 into groups 1 and 2.
+            definition_tail = call_member(a_definition, "substr", 4);
+            spec_match_all = call_member(StaticObject.re22, "Match", definition_tail);
+            metric_spec = group_value(spec_match_all, 1);
+            imperial_spec = group_value(spec_match_all, 2);
+            // The imperial part is used only when output is not "MM" and the imperial part is not
+            // "-the same". Otherwise the metric part drives zeros, exponent, width mode, width and
+            // separator.
+            if (script_equals(output_units, "MM") || script_equals(imperial_spec, "-the same"))
+            {
+                active_spec = metric_spec;
+            }
+            else
+            {
+                active_spec = imperial_spec;
+            }
+            spec_match = call_member(StaticObject.re06, "Match", active_spec);
+            // Fixed positions in the active part: 0 lead zeros, 1 integer zero, 2 trailing zeros,
+            // 3 decimal zero. Each must be a digit, or Convert.ToInt32 throws.
+            functionReturnValue.lead_zeros = System.Convert.ToInt32(call_member(active_spec, "charAt", 0));
+            functionReturnValue.trail_zeros = System.Convert.ToInt32(call_member(active_spec, "charAt", 2));
+            functionReturnValue.int_zero = System.Convert.ToInt32(call_member(active_spec, "charAt", 1));
+            functionReturnValue.dec_zero = System.Convert.ToInt32(call_member(active_spec, "charAt", 3));
+            functionReturnValue.exponent = System.Convert.ToInt32(group_value(spec_match, 3));
+            // Group 4 is remapped, not copied: 2 becomes 0, 0 becomes 2, 1 stays 1. Any other
+            // value leaves width_mode at its FormatObject default.
+            if (System.Convert.ToInt32(group_value(spec_match, 4)) == 2)
+            {
+                functionReturnValue.width_mode = 0;
+            }
+            else
+            {
+                if (System.Convert.ToInt32(group_value(spec_match, 4)) == 0)
+                {
+                    functionReturnValue.width_mode = 2;
+                }
+                else
+                {
+                    if (System.Convert.ToInt32(group_value(spec_match, 4)) == 1)
+                    {
+                        functionReturnValue.width_mode = 1;
+                    };
+                };
+            };
+            functionReturnValue.width = System.Convert.ToInt32(group_value(spec_match, 6));
+            functionReturnValue.dec_sep = System.Convert.ToInt32(group_value(spec_match, 2));
+            // Per-unit values are read again from each part on its own, so both unit sets are
+            // stored whatever the active unit.
+            spec_match = call_member(StaticObject.re06, "Match", metric_spec);
+            functionReturnValue.metr_zero_string = group_value(spec_match, 1);
+            functionReturnValue.metr_dec_places = System.Convert.ToInt32(group_value(spec_match, 5));
+            functionReturnValue.metr_scale = StaticObject.string_to_double(group_value(spec_match, 7));
+            // When the imperial part is "-the same", spec_match still holds the metric match from
+            // above, so the imperial zero string, places and scale copy the metric ones.
+            if (!script_equals(imperial_spec, "-the same"))
+            {
+                spec_match = call_member(StaticObject.re06, "Match", imperial_spec);
+            }
+            functionReturnValue.imper_zero_string = group_value(spec_match, 1);
+            functionReturnValue.imper_dec_places = System.Convert.ToInt32(group_value(spec_match, 5));
+            functionReturnValue.imper_scale = StaticObject.string_to_double(group_value(spec_match, 7));
+            return functionReturnValue;
+        }
+
+        public virtual bool skip_command(object code)
+        {
+            bool functionReturnValue;
+            functionReturnValue = false;
+            // Only "CW" is skipped. Any other code, including null, returns false.
+            if (script_equals(code, "CW"))
+            {
+                functionReturnValue = true;
+            };
+            return functionReturnValue;
+        }
+
+        public virtual int free_format_id()
+        {
+            int functionReturnValue;
+            Relational less_than = new Relational((int)JSToken.LessThan);
+            functionReturnValue = 0;
+            // Stops at the first number not in the list, or at Count. With Count entries, numbers
+            // 0..Count-1 can't all be taken unless the list holds exactly those, so the result is
+            // never above Count. Example: list {0,1,3} gives 2.
+            while ((less_than.EvaluateRelational(functionReturnValue, member_value(format_list, "Count")) < 0) && Microsoft.JScript.Convert.ToBoolean(call_member(format_list, "Contains", functionReturnValue), true))
+            {
+                functionReturnValue = checked(functionReturnValue + 1);
+            };
+            return functionReturnValue;
+        }
+
+    } 
+    
+} 

@@ -1,0 +1,142 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.JScript;
+
+namespace OptfileConverter3018
+{
+    public partial class OptfileObject
+    {
+        public virtual void load_cmd_definition_3009( object a_frame_list , object a_definition_root )
+        {
+            {
+                
+                dynamic dfn_blocks;
+                int i2;
+                CommandFrameObject frame;
+                dynamic dfn_items;
+                int i3;
+                dynamic dfn_item;
+                CommandItemObject cmd_item;
+                dynamic links;
+                int i4;
+                dfn_blocks = ((dynamic)a_definition_root).SelectNodes("pmp:block", NamespaceManager);
+                ((dynamic)a_frame_list).length = 0;
+                i2 = 0;
+                while ( i2 < dfn_blocks.Count )
+                {
+                    frame = new CommandFrameObject();
+                    dfn_items = dfn_blocks[i2].ChildNodes;
+                    i3 = 0;
+                    while ( i3 < dfn_items.Count )
+                    {
+                        dfn_item = dfn_items[i3];
+                        // A new item is made for every child node, but only param, struct and text
+                        // items are pushed. Links read below for any other node are dropped with
+                        // its unused item.
+                        cmd_item = new CommandItemObject();
+                        if ( dfn_item.Name == "pmp:description" )
+                        {
+                            frame.description = dfn_item.InnerText;
+                        }
+                        else if ( dfn_item.Name == "pmp:cmd-item-param" )
+                        {
+                            cmd_item.type = 1;
+                            var id = dfn_item.GetAttribute("id");
+                            cmd_item.code = id.ToString();
+                            // The id is looked up once, so a replacement code is not itself
+                            // replaced again.
+                            if ( ((dynamic)param_replacements).Contains( cmd_item.code )) {
+                                    cmd_item.code = ((dynamic)param_replacements)[ cmd_item.code ];
+                                }
+                            var outputToTape = dfn_item.GetAttribute("outputToTape");
+                            // GetAttribute returns an empty string for an absent attribute. Here
+                            // that becomes -1, while absent outputNext, global and longBlock leave
+                            // the item's defaults unchanged.
+                            if ( outputToTape == "" )
+                            {
+                                cmd_item.output_to_tape = -1;
+                            }
+                            else
+                            {
+                                // Convert.ToInt32 throws on non-numeric text, which stops the
+                                // whole load.
+                                cmd_item.output_to_tape = System.Convert.ToInt32(outputToTape);
+                            }
+                            var dependency = dfn_item.GetAttribute("dependency");
+                            if ( dependency == "" )
+                            {
+                                cmd_item.dependency = -1;
+                            }
+                            else
+                            {
+                                cmd_item.dependency = System.Convert.ToInt32(dependency);
+                            }
+                            var outputNext = dfn_item.GetAttribute("outputNext");
+                            if ( outputNext != "" ) {
+                                    cmd_item.output_next = System.Convert.ToInt32(outputNext);
+                                }
+                            var global = dfn_item.GetAttribute("global");
+                            if ( global != "" ) {
+                                    cmd_item.@global = System.Convert.ToInt32(global);
+                                }
+                            var longBlock = dfn_item.GetAttribute("longBlock");
+                            if ( longBlock != "" ) {
+                                    cmd_item.long_block = System.Convert.ToInt32(longBlock);
+                                }
+                            var dfn_value = dfn_item.SelectSingleNode("./pmp:item-value", NamespaceManager);
+                            if ( dfn_value != null ) {
+                                    // A value without a type attribute gives an empty string,
+                                    // which also throws here.
+                                    cmd_item.value_type = System.Convert.ToInt32(dfn_value.GetAttribute("type"));
+                                    cmd_item.value = StaticObject.subst2symbols(dfn_value.InnerText);
+                                    // Only values of types 2 and 4 are mapped through
+                                    // param_replacements, using the text after subst2symbols.
+                                    if ( (object.Equals(cmd_item.value_type, 2)) || (object.Equals(cmd_item.value_type, 4)) ) {
+                                            if ( ((dynamic)param_replacements).Contains( cmd_item.value ))
+                                            {
+                                                cmd_item.value = ((dynamic)param_replacements)[ cmd_item.value ];
+                                            }
+                                        }
+                                }
+                            ArrayPrototype.push(frame.items_list, cmd_item);
+                        }
+                        else if ( dfn_item.Name == "pmp:cmd-item-struct" )
+                        {
+                            cmd_item.type = 3;
+                            cmd_item.code = dfn_item.GetAttribute("id");
+                            ArrayPrototype.push(frame.items_list, cmd_item);
+                        }
+                        else if ( dfn_item.Name == "pmp:cmd-item-text" )
+                        {
+                            cmd_item.type = 0;
+                            var dependency = dfn_item.GetAttribute("dependency");
+                            if ( dependency != "" ) {
+                                    cmd_item.dependency = System.Convert.ToInt32(dependency);
+                                }
+                            // A text item must contain pmp:text; otherwise SelectSingleNode gives
+                            // null and reading InnerText throws.
+                            cmd_item.value = StaticObject.subst2symbols(dfn_item.SelectSingleNode("./pmp:text", NamespaceManager).InnerText);
+                            ArrayPrototype.push(frame.items_list, cmd_item);
+                        }
+                        links = dfn_item.SelectNodes("pmp:item-links/pmp:item-link", NamespaceManager);
+                        i4 = 0;
+                        while ( i4 < links.Count )
+                        {
+                            ((dynamic)cmd_item.links).Add(links[i4].GetAttribute("id"), System.Convert.ToInt32(links[i4].GetAttribute("sign")));
+                            i4++;
+                        }
+                        i3++;
+                    }
+                    // Blocks with no recognised children still add a frame, with no description
+                    // and no items.
+                    ArrayPrototype.push(a_frame_list, frame);
+                    i2++;
+                }
+                return ;
+            }
+
+        }
+
+
+    }
+}

@@ -1,0 +1,270 @@
+namespace OptfileConverter3018
+{
+	using Microsoft.JScript;
+	using Microsoft.Win32;
+	using System;
+	using System.Windows.Forms;
+	using System.Xml;
+	using System.Xml.XPath;
+	using Delcam.Postprocessor.Dom.Kinematics;
+	using Delcam.Postprocessor.Dom.Fundamental;
+
+	public partial class OptfileObject : INeedEngine
+	{
+		public virtual void load_cmd_definition_3014(object a_frame_list, object a_definition_root)
+		{
+			XmlNodeList nodeslist = ((XmlNode)(a_definition_root)).SelectNodes("pmp:block", NamespaceManager);
+			// The target list is emptied before filling, so frames from an earlier load are
+			// dropped rather than appended to.
+			set_late_member(a_frame_list, "length", 0);
+
+			for (var frame_index = 0; frame_index < nodeslist.Count; frame_index++)
+			{
+				var frame = new CommandFrameObject();
+				((INeedEngine)frame).SetEngine(((INeedEngine)this).GetEngine());
+				var chldrnnlst = nodeslist[frame_index].ChildNodes;
+				CommandFrameObject c_frame = frame;
+				for (var child_index = 0; child_index < chldrnnlst.Count; child_index++)
+				{
+					var currentNode = chldrnnlst[child_index];
+					XmlElement nodeValue = currentNode as XmlElement;
+					// A new item is made for every child node, including description and unknown
+					// nodes. It is pushed only in the four cmd-item branches, so links read for
+					// other nodes are attached to an item that is thrown away.
+					CommandItemObject new_item = new CommandItemObject();
+					((INeedEngine)new_item).SetEngine(((INeedEngine)this).GetEngine());
+					CommandItemObject c_item = new_item;
+					if (currentNode.Name == "pmp:description")
+					{
+						c_frame.description = currentNode.InnerText;
+					}
+					else if (currentNode.Name == "pmp:cmd-item-param")
+					{
+						new_item.type = (object)1;
+						new_item.code = nodeValue.GetAttribute("id").ToString();
+						var currnodeval_global_atr = nodeValue.GetAttribute("outputToTape");
+						// A missing or empty outputToTape or dependency attribute is stored as -1.
+						// A missing outputNext, global or longBlock leaves the item's default
+						// unchanged. A value that is present but not an integer makes
+						// Convert.ToInt32 throw and stops the whole load.
+						if (currnodeval_global_atr == "")
+						{
+							c_item.output_to_tape = (object)-1;
+						}
+						else
+						{
+							c_item.output_to_tape = (object)System.Convert.ToInt32(currnodeval_global_atr);
+						}
+						currnodeval_global_atr = nodeValue.GetAttribute("dependency");
+						if (currnodeval_global_atr == "")
+						{
+							c_item.dependency = (object)-1;
+						}
+						else
+						{
+							c_item.dependency = (object)System.Convert.ToInt32(currnodeval_global_atr);
+						}
+						currnodeval_global_atr = nodeValue.GetAttribute("outputNext");
+						if (currnodeval_global_atr != "")
+						{
+							c_item.output_next = (object)System.Convert.ToInt32(currnodeval_global_atr);
+						}
+						currnodeval_global_atr = nodeValue.GetAttribute("global");
+						if (currnodeval_global_atr != "")
+						{
+							c_item.global = (object)System.Convert.ToInt32(currnodeval_global_atr);
+						}
+						currnodeval_global_atr = nodeValue.GetAttribute("longBlock");
+						if (currnodeval_global_atr != "")
+						{
+							c_item.long_block = (object)System.Convert.ToInt32(currnodeval_global_atr);
+						}
+						XmlElement objectResult = nodeValue.SelectSingleNode("./pmp:item-value", NamespaceManager) as XmlElement;
+						if (objectResult != null)
+						{
+							// If item-value has no type attribute, GetAttribute returns "", and
+							// Convert.ToInt32 throws on it.
+							c_item.value_type = (object)System.Convert.ToInt32(objectResult.GetAttribute("type"));
+							c_item.value = StaticObject.subst2symbols(objectResult.InnerText);
+							// Only values of type 2 or 4 are looked up in param_replacements, and
+							// only an exact match is replaced.
+							if (System.Convert.ToInt32(c_item.value_type) == 2 || System.Convert.ToInt32(c_item.value_type) == 4)
+							{
+								if (Microsoft.JScript.Convert.ToBoolean(call_late_member(param_replacements, "Contains", c_item.value), true))
+								{
+									c_item.value = call_late_value(param_replacements, c_item.value);
+								}
+							}
+						}
+						call_late_member(c_frame.items_list, "push", c_item);
+					}
+					else if (currentNode.Name == "pmp:cmd-item-struct")
+					{
+						new_item.type = (object)3;
+						new_item.code = nodeValue.GetAttribute("id");
+						call_late_member(c_frame.items_list, "push", c_item);
+					}
+					else if (currentNode.Name == "pmp:cmd-item-text")
+					{
+						new_item.type = (object)0;
+						var dependency = nodeValue.GetAttribute("dependency");
+						if (dependency != "")
+						{
+							c_item.dependency = (object)System.Convert.ToInt32(dependency);
+						}
+						// A cmd-item-text element must contain a pmp:text child, or this line
+						// throws a NullReferenceException.
+						new_item.value = StaticObject.subst2symbols(nodeValue.SelectSingleNode("./pmp:text", NamespaceManager).InnerText);
+						call_late_member(c_frame.items_list, "push", c_item);
+					}
+					else if (currentNode.Name == "pmp:cmd-item-cmd")
+					{
+						new_item.type = (object)2;
+						new_item.code = nodeValue.GetAttribute("id").ToString();
+						var advanced_val = nodeValue.GetAttribute("advanced");
+						if (advanced_val != "")
+						{
+							// Only the exact lowercase string "true" marks a command as advanced.
+							// Anything else, or a missing attribute, gives value_type 0.
+							if (advanced_val.ToString() == "true")
+							{
+								c_item.value_type = (object)1;
+							}
+							else
+							{
+								c_item.value_type = (object)0;
+							}
+						}
+						else
+						{
+							c_item.value_type = (object)0;
+						}
+						call_late_member(c_frame.items_list, "push", c_item);
+					}
+					// Each link's sign attribute must parse as an integer, or the load stops with
+					// an exception.
+					var objresXpns = currentNode.SelectNodes("pmp:item-links/pmp:item-link", NamespaceManager);
+					for (var link_index = 0; link_index < objresXpns.Count; link_index++)
+					{
+						var linkNode = (XmlElement)objresXpns[link_index];
+						call_late_member(c_item.links, "Add", linkNode.GetAttribute("id"), System.Convert.ToInt32(linkNode.GetAttribute("sign")));
+					}
+				}
+				call_late_member(a_frame_list, "push", c_frame);
+			}
+		}
+		public virtual XmlDocument create_mtd_data(object n_axis, object x_min, object y_min, object z_min, object x_max, object y_max, object z_max, object primary_name, object primary_place, object primary_origin_x, object primary_origin_y, object primary_origin_z, object primary_vector_x, object primary_vector_y, object primary_vector_z, object primary_min_angle, object primary_max_angle, object secondary_name, object secondary_place, object secondary_origin_x, object secondary_origin_y, object secondary_origin_z, object secondary_vector_x, object secondary_vector_y, object secondary_vector_z, object secondary_min_angle, object secondary_max_angle, object model_origin_x, object model_origin_y, object model_origin_z, object tool_vector_x, object tool_vector_y, object tool_vector_z, object b_exchange)
+		{
+			domKinematics c_kinematics = null;
+			// A strict comparison, so n_axis must be the number 4 or 5 itself. Any other value,
+			// including the string "4", builds a 3-axis machine.
+			if (StrictEquality.JScriptStrictEquals(n_axis, 4))
+			{
+				if (Equality.JScriptEquals(primary_place, "TABLE"))
+				{
+					c_kinematics = domKinematics.Create4AxisTable();
+					// The 4-axis table A axis direction is flipped to negative Y. The 4-axis head
+					// instead sets origin z of its second head axis to 0.
+					c_kinematics.Table.Axes["A"].Direction.Y = (double)-1;
+				}
+				else
+				{
+					c_kinematics = domKinematics.Create4AxisHead();
+					((domAxisRotary)c_kinematics.Head.Axes[1]).Origin.Z = (double)0;
+				}
+			}
+			else if (StrictEquality.JScriptStrictEquals(n_axis, 5))
+			{
+				// A 5-axis machine is table-table only when both places are "TABLE", and head-head
+				// only when both are "SPINDLE". Any other pairing, including an unknown place
+				// name, builds the table-head variant.
+				if (Equality.JScriptEquals(primary_place, secondary_place) && Equality.JScriptEquals(primary_place, "TABLE"))
+				{
+					c_kinematics = domKinematics.Create5AxisTableTable();
+					c_kinematics.Table.Axes["B"].Direction.X = (double)-1;
+					c_kinematics.Table.Axes["A"].Direction.Z = (double)-1;
+				}
+				else if (Equality.JScriptEquals(primary_place, secondary_place) && Equality.JScriptEquals(primary_place, "SPINDLE"))
+				{
+					c_kinematics = domKinematics.Create5AxisHeadHead();
+					((domAxisRotary)c_kinematics.Head.Axes[1]).Origin.Z = (double)0;
+					((domAxisRotary)c_kinematics.Head.Axes[2]).Origin.Z = (double)0;
+				}
+				else
+				{
+					c_kinematics = domKinematics.Create5AxisTableHead();
+					((domAxisRotary)c_kinematics.Head.Axes[1]).Origin.Z = (double)0;
+					c_kinematics.Table.Axes["A"].Direction.Y = (double)-1;
+				}
+			}
+			else
+			{
+				c_kinematics = domKinematics.Create3Axis();
+				c_kinematics.Head.AttachPoint.Origin.Z = (double)0;
+			}
+			// This runs for every axis count, so the head attach point always ends with origin z
+			// of 0, whatever the create call set.
+			c_kinematics.Head.AttachPoint.Origin.Z = (double)0;
+			// The table X and Y axes get negative directions for every machine type, after the
+			// per-type setup above.
+			c_kinematics.Table.Axes["X"].Direction.X = (double)-1;
+			c_kinematics.Table.Axes["Y"].Direction.Y = (double)-1;
+			// When the axes are not swapped and the option file version is below 3007, the
+			// secondary origin is added into the primary origin before either axis is added. For
+			// example, a primary origin z of 100 and a secondary origin z of 50 give a primary
+			// origin z of 150. When the axes are swapped, both origins are passed through
+			// unchanged.
+			if (Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == false && Microsoft.JScript.Convert.ToNumber(file_version) < 3007)
+			{
+				primary_origin_x = (double)(StaticObject.string_to_double(primary_origin_x) + StaticObject.string_to_double(secondary_origin_x));
+				primary_origin_y = (double)(StaticObject.string_to_double(primary_origin_y) + StaticObject.string_to_double(secondary_origin_y));
+				primary_origin_z = (double)(StaticObject.string_to_double(primary_origin_z) + StaticObject.string_to_double(secondary_origin_z));
+			}
+
+			// The first axis added is marked by the final true argument. It is the secondary axis
+			// when b_exchange is true, otherwise the primary axis. The next call adds the other
+			// one with false, so the two calls must stay in this order.
+			add_axis_to_kinematics(c_kinematics, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? secondary_name : primary_name, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? secondary_place : primary_place, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? secondary_origin_x : primary_origin_x, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? secondary_origin_y : primary_origin_y, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? secondary_origin_z : primary_origin_z, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? secondary_vector_x : primary_vector_x, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? secondary_vector_y : primary_vector_y, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? secondary_vector_z : primary_vector_z, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? secondary_min_angle : primary_min_angle, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? secondary_max_angle : primary_max_angle, true);
+			add_axis_to_kinematics(c_kinematics, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? primary_name : secondary_name, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? primary_place : secondary_place, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? primary_origin_x : secondary_origin_x, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? primary_origin_y : secondary_origin_y, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? primary_origin_z : secondary_origin_z, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? primary_vector_x : secondary_vector_x, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? primary_vector_y : secondary_vector_y, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? primary_vector_z : secondary_vector_z, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? primary_min_angle : secondary_min_angle, ((Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == true)) ? primary_max_angle : secondary_max_angle, false);
+
+			// The model origin and tool vector are set last, after both rotary axes are in place.
+			// They are parsed with string_to_double, just like the axis values.
+			c_kinematics.Table.AttachPoint.Origin = new Point3D(StaticObject.string_to_double(model_origin_x), StaticObject.string_to_double(model_origin_y), StaticObject.string_to_double(model_origin_z));
+			c_kinematics.Head.AttachPoint.Direction = new Point3D(StaticObject.string_to_double(tool_vector_x), StaticObject.string_to_double(tool_vector_y), StaticObject.string_to_double(tool_vector_z));
+			var c_kinematicsWriter = new domKinematicsWriter();
+			var xmlDoc = c_kinematicsWriter.Write(c_kinematics);
+			return (XmlDocument)xmlDoc;
+		}
+		/// <summary>
+		/// The text must be well-formed XML, or LoadXml throws an XmlException.
+		/// </summary>
+		public virtual XmlDocument load_mtd_xml(object a_mtd_string)
+		{
+			var xmlDoc = new XmlDocument();
+
+			xmlDoc.LoadXml(Microsoft.JScript.Convert.ToString(a_mtd_string, true));
+
+			return xmlDoc;
+		}
+		/// <summary>
+		/// Members are resolved by name at run time through the script engine. For example, "push"
+		/// and "length" act on the engine's array objects.
+		/// </summary>
+		private object call_late_member(object target, string member_name, params object[] arguments)
+		{
+			LateBinding binding = new LateBinding(member_name);
+			binding.obj = Microsoft.JScript.Convert.ToObject(target, ((INeedEngine)this).GetEngine());
+			return binding.Call(arguments, false, false, ((INeedEngine)this).GetEngine());
+		}
+		private void set_late_member(object target, string member_name, object value)
+		{
+			LateBinding binding = new LateBinding(member_name);
+			binding.obj = Microsoft.JScript.Convert.ToObject(target, ((INeedEngine)this).GetEngine());
+			binding.SetValue(value);
+		}
+		private object call_late_value(object function, params object[] arguments)
+		{
+			return LateBinding.CallValue(this, function, arguments, false, false, ((INeedEngine)this).GetEngine());
+		}
+	}
+}

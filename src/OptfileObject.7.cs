@@ -1,0 +1,366 @@
+using System;
+using Microsoft.JScript;
+using Microsoft.JScript.Vsa;
+using System.Windows.Forms;
+using Kinematics;
+
+namespace OptfileConverter3018
+{
+    public partial class OptfileObject : Microsoft.JScript.INeedEngine
+	{
+
+		/// <summary>
+		/// Each load step runs only while every earlier step has returned true. An exception in any
+		/// step also turns the result into false, and the captured exception value is not passed
+		/// on. The later loaders follow the same pattern. Sections always load in this order:
+		/// config, parameters, structure, command, script.
+		/// </summary>
+		public virtual bool load_3002(object a_root) {
+			bool result = true;
+			object exceptionValue;
+			try {
+				if (result) {
+					result = load_config_3002(a_root);
+				}
+				if (result) {
+					result = load_parameters_3000(a_root);
+				}
+				if (result) {
+					result = load_structure_3000(a_root);
+				}
+				if (result) {
+					result = load_command_3000(a_root);
+				}
+				if (result) {
+					result = load_script_3000(a_root);
+				}
+			} catch (Exception e) {
+				exceptionValue = Try.JScriptExceptionValue(e, ((INeedEngine)this).GetEngine());
+				result = false;
+			}
+			return result;
+		}
+		public virtual bool load_3003(object a_root) {
+			bool result = true;
+			object exceptionValue;
+			try {
+				if (result) {
+					result = load_config_3003(a_root);
+				}
+				if (result) {
+					result = load_parameters_3000(a_root);
+				}
+				if (result) {
+					result = load_structure_3000(a_root);
+				}
+				if (result) {
+					result = load_command_3000(a_root);
+				}
+				if (result) {
+					result = load_script_3000(a_root);
+				}
+			} catch (Exception e) {
+				exceptionValue = Try.JScriptExceptionValue(e, ((INeedEngine)this).GetEngine());
+				result = false;
+			}
+			return result;
+		}
+		public virtual bool load_3005(object a_root) {
+			bool result = true;
+			object exceptionValue;
+			try {
+				if (result) {
+					result = load_config_3005(a_root);
+				}
+				if (result) {
+					result = load_parameters_3000(a_root);
+				}
+				if (result) {
+					result = load_structure_3000(a_root);
+				}
+				if (result) {
+					result = load_command_3000(a_root);
+				}
+				if (result) {
+					result = load_script_3000(a_root);
+				}
+			} catch (Exception e) {
+				exceptionValue = Try.JScriptExceptionValue(e, ((INeedEngine)this).GetEngine());
+				result = false;
+			}
+			return result;
+		}
+		/// <summary>
+		/// Unlike the other loaders, this one has no try/catch. An exception from a step passes to
+		/// the caller instead of becoming a false return.
+		/// </summary>
+		public virtual bool load_3007(object a_root) {
+			bool result = true;
+			if (result) {
+				result = load_config_3005(a_root);
+			}
+			if (result) {
+				result = load_parameters_3007(a_root);
+			}
+			if (result) {
+				result = load_structure_3000(a_root);
+			}
+			if (result) {
+				result = load_command_3000(a_root);
+			}
+			if (result) {
+				result = load_script_3000(a_root);
+			}
+			return result;
+		}
+		/// <summary>
+		/// From this version on, the structure and command loaders take over from the 3000 forms.
+		/// Parameters also switch to the 3009 loader.
+		/// </summary>
+		public virtual bool load_3009(object a_root) {
+			bool result = true;
+			object exceptionValue;
+			try {
+				if (result) {
+					result = load_config_3009(a_root);
+				}
+				if (result) {
+					result = load_parameters_3009(a_root);
+				}
+				if (result) {
+					result = load_structures_3009(a_root);
+				}
+				if (result) {
+					result = load_commands_3009(a_root);
+				}
+				if (result) {
+					result = load_script_3000(a_root);
+				}
+			} catch (Exception e) {
+				exceptionValue = Try.JScriptExceptionValue(e, ((INeedEngine)this).GetEngine());
+				result = false;
+			}
+			return result;
+		}
+		public virtual bool load_3010(object a_root) {
+			bool result = true;
+			object exceptionValue;
+			try {
+				if (result) {
+					result = load_config_3010(a_root);
+				}
+				if (result) {
+					result = load_parameters_3009(a_root);
+				}
+				if (result) {
+					result = load_structures_3009(a_root);
+				}
+				if (result) {
+					result = load_commands_3009(a_root);
+				}
+				if (result) {
+					result = load_script_3000(a_root);
+				}
+			} catch (Exception e) {
+				exceptionValue = Try.JScriptExceptionValue(e, ((INeedEngine)this).GetEngine());
+				result = false;
+			}
+			return result;
+		}
+		public virtual bool load_3011(object a_root) {
+			bool result = true;
+			object exceptionValue;
+			try {
+				if (result) {
+					result = load_config_3011(a_root);
+				}
+				if (result) {
+					result = load_parameters_3009(a_root);
+				}
+				if (result) {
+					result = load_structures_3009(a_root);
+				}
+				if (result) {
+					result = load_commands_3009(a_root);
+				}
+				if (result) {
+					result = load_script_3000(a_root);
+				}
+			} catch (Exception e) {
+				exceptionValue = Try.JScriptExceptionValue(e, ((INeedEngine)this).GetEngine());
+				result = false;
+			}
+			return result;
+		}
+		/// <summary>
+		/// Same as load_3011 except for the command loader. 3014 differs again only in its command
+		/// step.
+		/// </summary>
+		public virtual bool load_3012(object a_root) {
+			bool result = true;
+			object exceptionValue;
+			try {
+				if (result) {
+					result = load_config_3011(a_root);
+				}
+				if (result) {
+					result = load_parameters_3009(a_root);
+				}
+				if (result) {
+					result = load_structures_3009(a_root);
+				}
+				if (result) {
+					result = load_commands_3012(a_root);
+				}
+				if (result) {
+					result = load_script_3000(a_root);
+				}
+			} catch (Exception e) {
+				exceptionValue = Try.JScriptExceptionValue(e, ((INeedEngine)this).GetEngine());
+				result = false;
+			}
+			return result;
+		}
+		public virtual bool load_3014(object a_root) {
+			bool result = true;
+			object exceptionValue;
+			try {
+				if (result) {
+					result = load_config_3011(a_root);
+				}
+				if (result) {
+					result = load_parameters_3009(a_root);
+				}
+				if (result) {
+					result = load_structures_3009(a_root);
+				}
+				if (result) {
+					result = load_commands_3014(a_root);
+				}
+				if (result) {
+					result = load_script_3000(a_root);
+				}
+			} catch (Exception e) {
+				exceptionValue = Try.JScriptExceptionValue(e, ((INeedEngine)this).GetEngine());
+				result = false;
+			}
+			return result;
+		}
+		/// <summary>
+		/// Upgrades run after a version-specific load, each gated on file_version. Once result is
+		/// false, the later gated steps are skipped, but the zero_tool_length flip still runs.
+		/// </summary>
+		public virtual bool load_epilogue() {
+			bool result = true;
+			if (result) {
+				result = delete_dummy_list();
+			}
+			// Runs for files at version 2512 or older; the comparison is inclusive, so a 2512 file
+			// is included.
+			if (result && new Relational(59).EvaluateRelational(file_version, 2512) <= 0) {
+				result = debug_types();
+			}
+			// Unlike the other steps, the outcome of init_2_to_0 is not checked. A failure here
+			// does not stop the following upgrades.
+			if (result && new Relational(59).EvaluateRelational(file_version, 3008) <= 0) {
+				init_2_to_0();
+			}
+			// Runs for files at version 3006 or older, after init_2_to_0, which covers files up to
+			// 3008, so both steps run on those older files in this order.
+			if (result && new Relational(59).EvaluateRelational(file_version, 3006) <= 0) {
+				result = add_axes();
+			}
+			// Inclusive window: only versions 3007 through 3012 lose these axes. A 3006 file gets
+			// axes added above but none removed here.
+			if (result && new Relational(60).EvaluateRelational(file_version, 3007) >= 0 && new Relational(59).EvaluateRelational(file_version, 3012) <= 0) {
+				result = remove_AZ_EL();
+			}
+			// Runs for every version, after all the axis changes above.
+			if (result) {
+				result = replace_conflicted_params_in_script();
+			}
+			// Runs for every file older than 3017 and does not depend on result, so a file whose
+			// earlier upgrades failed is still flipped. Any value other than "ON" becomes "ON",
+			// and "ON" becomes "OFF". Calling this twice on the same object restores the original
+			// value.
+			if (new Relational(58).EvaluateRelational(file_version, 3017) < 0) {
+				zero_tool_length = ((!new Equality(53).EvaluateEquality(zero_tool_length, "ON")) ? "ON" : "OFF");
+			}
+			return result;
+		}
+		/// <summary>
+		/// Each replacement is applied to the result of the one before it, so the order of the
+		/// passes matters. Within each family, the patterns that build "%br(...)%" or "%pr(...)%"
+		/// forms run before the plain ones. The bare "AdvancedResponse(" and "StandardResponse("
+		/// renames run only after the passes that capture arguments. If these patterns are
+		/// reordered, a text may be rewritten by the wrong pattern first. Always returns true.
+		/// </summary>
+		public virtual bool replace_old_script_functions() {
+			LateBinding lateBinding = new LateBinding("Replace");
+			lateBinding.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re60, ((INeedEngine)this).GetEngine());
+			// $1 and $2 are groups captured by the pattern, and $2 is wrapped in %br(...)% inside
+			// quotes.
+			script_text = lateBinding.Call(new object[] { script_text, "AdvancedResponse($1\"%br($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding2 = new LateBinding("Replace");
+			lateBinding2.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re61, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding2.Call(new object[] { script_text, "AdvancedResponse($1\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding3 = new LateBinding("Replace");
+			lateBinding3.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re62, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding3.Call(new object[] { script_text, "StandardResponse($1\"%br($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding4 = new LateBinding("Replace");
+			lateBinding4.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re63, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding4.Call(new object[] { script_text, "StandardResponse($1\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding5 = new LateBinding("Replace");
+			lateBinding5.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re55, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding5.Call(new object[] { script_text, "AdvancedResponse(" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding6 = new LateBinding("Replace");
+			lateBinding6.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re56, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding6.Call(new object[] { script_text, "StandardResponse(" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding7 = new LateBinding("Replace");
+			lateBinding7.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re13, ((INeedEngine)this).GetEngine());
+			// The captured name $1 is put into quotes as the first argument to SetParam. The %pr
+			// form below does the same but wraps the name in %pr(...)%.
+			script_text = lateBinding7.Call(new object[] { script_text, "SetParam(\"$1\"," }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding8 = new LateBinding("Replace");
+			lateBinding8.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re17, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding8.Call(new object[] { script_text, "SetParam(\"%pr($1)%\"," }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding9 = new LateBinding("Replace");
+			lateBinding9.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re14, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding9.Call(new object[] { script_text, "SetParam(\"$1\",$2," }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding10 = new LateBinding("Replace");
+			lateBinding10.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re18, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding10.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",$2," }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding11 = new LateBinding("Replace");
+			lateBinding11.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re15, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding11.Call(new object[] { script_text, "SetParam(\"$1\",-" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding12 = new LateBinding("Replace");
+			lateBinding12.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re19, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding12.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",-" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding13 = new LateBinding("Replace");
+			lateBinding13.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re16, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding13.Call(new object[] { script_text, "SetParam(\"$1\",\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding14 = new LateBinding("Replace");
+			lateBinding14.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re20, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding14.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding15 = new LateBinding("Replace");
+			lateBinding15.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re57, ((INeedEngine)this).GetEngine());
+			// Three separate patterns are all renamed to the same "GetParam(" call.
+			script_text = lateBinding15.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding16 = new LateBinding("Replace");
+			lateBinding16.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re58, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding16.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding17 = new LateBinding("Replace");
+			lateBinding17.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re59, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding17.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding18 = new LateBinding("Replace");
+			lateBinding18.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re12, ((INeedEngine)this).GetEngine());
+			// Only group $2 is kept, wrapped in %pr(...)%. Group $1 is dropped from the output.
+			script_text = lateBinding18.Call(new object[] { script_text, "GetParam(\"%pr($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding lateBinding19 = new LateBinding("Replace");
+			lateBinding19.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re21, ((INeedEngine)this).GetEngine());
+			script_text = lateBinding19.Call(new object[] { script_text, "GetParam(\"%pr($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
+			return true;
+		}
+	}
+
+}

@@ -1,0 +1,183 @@
+using System;
+using Microsoft.JScript;
+using Microsoft.JScript.Vsa;
+
+namespace OptfileConverter3018
+{
+	
+	/// <summary>
+	/// Describes a parameter group. Unlike ParamObject, it also keeps a list of state names and a
+	/// matching list of state values, both sized by states_std_number.
+	/// </summary>
+	[Serializable()]	
+	public class ParamGroupObject : Microsoft.JScript.INeedEngine
+	{
+
+		public object state;
+		public object name;
+		public object type;
+		public object value_type;
+		public object description;
+		public object prefix;
+		public object postfix;
+		public object format;
+		public object param_group;
+		public object init_data;
+		public object init_mode;
+		public object states_std_number;
+		public object state_names;
+		public object state_values;
+		/// <summary>
+		/// Not serialized, so it is null after deserialization; GetEngine builds a new one on first
+		/// use.
+		/// </summary>
+		[NonSerialized()]
+		private VsaEngine engine;
+
+		//constructor method
+		public ParamGroupObject(object a_s_name, object a_s_type, object a_status, object a_i_param_group, object a_desc)
+			: base()
+		{
+			// Defaults come first, so whatever the arguments do not set keeps its initial value
+			// (value_type stays "s", both state arrays start empty).
+			initFields();
+			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.Equality equality = new Microsoft.JScript.Equality(53);
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(50);
+			Microsoft.JScript.LateBinding binding3 = new Microsoft.JScript.LateBinding("toString");
+			ParamGroupObject nameTarget = this;
+			binding.obj = Microsoft.JScript.Convert.ToObject(a_s_name, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			nameTarget.name = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			ParamGroupObject typeTarget = this;
+			binding2.obj = Microsoft.JScript.Convert.ToObject(a_s_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			typeTarget.type = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			// A true status adds the read-only bit. State is still 0 at this point, so it becomes
+			// 16.
+			if (equality.EvaluateEquality(a_status, true))
+			{
+				ParamGroupObject stateTarget = this;
+				object oldState = stateTarget.state;
+				stateTarget.state = binary.EvaluateBitwiseBinary(oldState, 16);
+			}
+			ParamGroupObject descTarget = this;
+			object descValue;
+			// Only a missing (undefined) description becomes an empty string; any other value is
+			// turned into a string through toString.
+			if (!string.Equals(Microsoft.JScript.Typeof.JScriptTypeof(a_desc), "undefined"))
+			{
+				binding3.obj = Microsoft.JScript.Convert.ToObject(a_desc, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				descValue = binding3.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			}
+			else
+			{
+				descValue = "";
+			}
+			descTarget.description = descValue;
+			param_group = a_i_param_group;
+		}
+
+		//field initialization method
+		private void initFields()
+		{
+			state = 0;
+			name = "";
+			type = "";
+			value_type = "s";
+			description = "";
+			prefix = "";
+			postfix = "";
+			format = 0;
+			param_group = 0;
+			init_data = System.DBNull.Value;
+			init_mode = 0;
+			states_std_number = 0;
+			state_names = Microsoft.JScript.Globals.ConstructArrayLiteral(new object[0]);
+			state_values = Microsoft.JScript.Globals.ConstructArrayLiteral(new object[0]);
+		}
+
+		//instance methods
+		public virtual void clear()
+		{
+			double num;
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(52);
+			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("length");
+			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("length");
+			Microsoft.JScript.Relational relational = new Microsoft.JScript.Relational(58);
+			ParamGroupObject stateTarget = this;
+			object oldState = stateTarget.state;
+			// -2 has every bit set except bit 0, so only the lowest flag is dropped and read-only
+			// and the others survive. Example: 17 becomes 16.
+			stateTarget.state = binary.EvaluateBitwiseBinary(oldState, -2);
+			prefix = "";
+			postfix = "";
+			format = 0;
+			init_data = System.DBNull.Value;
+			init_mode = 0;
+			// Setting length truncates or pads both arrays to states_std_number entries. State
+			// names keep their entries, while every state value is reset to an empty string below.
+			// Example: with 3, names [a,b,c,d] become [a,b,c] and values become ["","",""].
+			binding.obj = Microsoft.JScript.Convert.ToObject(state_names, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			binding.SetValue(states_std_number);
+			binding2.obj = Microsoft.JScript.Convert.ToObject(state_values, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			binding2.SetValue(states_std_number);
+			num = 0;
+			while (relational.EvaluateRelational(num, states_std_number) < 0)
+			{
+				Microsoft.JScript.LateBinding.SetIndexedPropertyValueStatic(state_values, new object[] { num }, "");
+				num += 1;
+			}
+		}
+
+		public virtual ParamGroupObject copy()
+		{
+			ParamGroupObject result;
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(52);
+			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding binding3 = new Microsoft.JScript.LateBinding("slice");
+			Microsoft.JScript.LateBinding binding4 = new Microsoft.JScript.LateBinding("slice");
+			// The constructor only takes the read-only bit from state; the full state is copied
+			// right after.
+			ParamGroupObject created = new ParamGroupObject(name, type, !Microsoft.JScript.Convert.ToBoolean(binary.EvaluateBitwiseBinary(state, 16), true) ? ((object)false) : ((object)true), param_group, description);
+			((Microsoft.JScript.INeedEngine)created).SetEngine(((Microsoft.JScript.INeedEngine)this).GetEngine());
+			ParamGroupObject clone = created;
+			// Numeric fields are converted to Int32, so the clone holds integers even if this
+			// object holds another numeric type.
+			clone.state = System.Convert.ToInt32(state);
+			ParamGroupObject prefixTarget = clone;
+			binding.obj = Microsoft.JScript.Convert.ToObject(prefix, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			prefixTarget.prefix = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			ParamGroupObject postfixTarget = clone;
+			binding2.obj = Microsoft.JScript.Convert.ToObject(postfix, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			postfixTarget.postfix = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			clone.format = System.Convert.ToInt32(format);
+			clone.init_data = init_data;
+			clone.init_mode = System.Convert.ToInt32(init_mode);
+			clone.states_std_number = System.Convert.ToInt32(states_std_number);
+			ParamGroupObject namesTarget = clone;
+			// slice(0) gives the clone its own arrays, so resizing or clearing one object's lists
+			// leaves the other alone. init_data is shared, not copied.
+			binding3.obj = Microsoft.JScript.Convert.ToObject(state_names, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			namesTarget.state_names = binding3.Call(new object[] { 0 }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			ParamGroupObject valuesTarget = clone;
+			binding4.obj = Microsoft.JScript.Convert.ToObject(state_values, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			valuesTarget.state_values = binding4.Call(new object[] { 0 }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			result = clone;
+			return result;
+		}
+		Microsoft.JScript.Vsa.VsaEngine Microsoft.JScript.INeedEngine.GetEngine()
+		{
+			if (engine == null)
+			{
+				engine = Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(OptfileConverter3018.ParamGroupObject).TypeHandle);
+			}
+			return engine;
+		}
+
+		void Microsoft.JScript.INeedEngine.SetEngine(Microsoft.JScript.Vsa.VsaEngine newEngine)
+		{
+			engine = newEngine;
+		}
+	}
+}

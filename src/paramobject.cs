@@ -1,0 +1,162 @@
+using System;
+using Microsoft.JScript;
+using Microsoft.JScript.Vsa;
+
+namespace OptfileConverter3018
+{
+	
+	/// <summary>
+	/// Describes a single parameter. Its state is a bit set built from the PFLAG_ constants below.
+	/// </summary>
+	[Serializable()]
+	public class ParamObject : INeedEngine
+	{
+
+		public const int PFLAG_INIT = 1;
+		public const int PFLAG_READONLY = 16;
+		public const int PFLAG_USER = 32;
+		public const int PFLAG_COORD = 64;
+		public const int PFLAG_GROUP = 256;
+		public const int PFLAG_INNER = 512;
+		public const int PFLAG_PARAM = 0;
+		/// <summary>
+		/// Combined masks: 288 is PFLAG_GROUP | PFLAG_USER (256 + 32), and 864 is PFLAG_INNER |
+		/// PFLAG_GROUP | PFLAG_COORD | PFLAG_USER (512 + 256 + 64 + 32). PFLAG_PARAM is 0, so a
+		/// plain parameter has none of these bits.
+		/// </summary>
+		public const int PFLAG_USER_GROUP = 288;
+		public const int PFLAG_TYPE = 864;
+		public object state;
+		public object name;
+		public object type;
+		public object value_type;
+		public object description;
+		public object prefix;
+		public object postfix;
+		public object format;
+		public object param_group;
+		public object init_data;
+		public object init_mode;
+		/// <summary>
+		/// Not serialized; GetEngine rebuilds it on first use after deserialization.
+		/// </summary>
+		[NonSerialized()]
+		private VsaEngine engine;
+
+		//constructor method
+		public ParamObject(object a_name, object a_type, object a_value_type, object a_status, object a_i_param_group, object a_desc)
+			: base()
+		{
+			initFields();
+			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding binding3 = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.Equality equality = new Microsoft.JScript.Equality(53);
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(50);
+			Microsoft.JScript.LateBinding binding4 = new Microsoft.JScript.LateBinding("toString");
+			state = 0;
+			ParamObject nameTarget = this;
+			binding.obj = Microsoft.JScript.Convert.ToObject(a_name, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			nameTarget.name = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			ParamObject typeTarget = this;
+			binding2.obj = Microsoft.JScript.Convert.ToObject(a_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			typeTarget.type = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			ParamObject valueTypeTarget = this;
+			binding3.obj = Microsoft.JScript.Convert.ToObject(a_value_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			valueTypeTarget.value_type = binding3.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			// A true status sets PFLAG_READONLY; state was just set to 0, so it becomes 16.
+			if (equality.EvaluateEquality(a_status, true))
+			{
+				ParamObject stateTarget = this;
+				object oldState = stateTarget.state;
+				stateTarget.state = binary.EvaluateBitwiseBinary(oldState, PFLAG_READONLY);
+			}
+			ParamObject descTarget = this;
+			object descValue;
+			// Only an undefined description becomes an empty string; any other value goes through
+			// toString.
+			if (!string.Equals(Microsoft.JScript.Typeof.JScriptTypeof(a_desc), "undefined"))
+			{
+				binding4.obj = Microsoft.JScript.Convert.ToObject(a_desc, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				descValue = binding4.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			}
+			else
+			{
+				descValue = "";
+			}
+			descTarget.description = descValue;
+			prefix = "";
+			postfix = "";
+			format = 0;
+			param_group = a_i_param_group;
+			init_data = System.DBNull.Value;
+			init_mode = 0;
+		}
+
+		//field initialization method
+		private void initFields()
+		{
+			state = 0;
+			name = "";
+			type = "";
+			value_type = "";
+			description = "";
+			prefix = "";
+			postfix = "";
+			format = 0;
+			param_group = 0;
+			init_data = System.DBNull.Value;
+			init_mode = 0;
+		}
+
+		//instance methods
+		public virtual void clear()
+		{
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(52);
+			ParamObject stateTarget = this;
+			object oldState = stateTarget.state;
+			// Clears only PFLAG_INIT: -2 has every other bit set, so 17 (INIT plus READONLY)
+			// becomes 16.
+			stateTarget.state = binary.EvaluateBitwiseBinary(oldState, -2);
+			prefix = "";
+			postfix = "";
+			format = 0;
+			init_data = System.DBNull.Value;
+			init_mode = 0;
+		}
+
+		public virtual ParamObject copy()
+		{
+			ParamObject result;
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(52);
+			// Read-only is taken from state only because the constructor needs it; the full state,
+			// with its other flags, is copied after.
+			ParamObject created = new ParamObject(name, type, value_type, !Microsoft.JScript.Convert.ToBoolean(binary.EvaluateBitwiseBinary(state, PFLAG_READONLY), true) ? ((object)false) : ((object)true), param_group, description);
+			((Microsoft.JScript.INeedEngine)created).SetEngine(((Microsoft.JScript.INeedEngine)this).GetEngine());
+			ParamObject clone = created;
+			clone.state = state;
+			// Values are assigned as they are, with none of the string or Int32 conversion done in
+			// ParamGroupObject.copy.
+			clone.prefix = prefix;
+			clone.postfix = postfix;
+			clone.format = format;
+			clone.init_data = init_data;
+			clone.init_mode = init_mode;
+			result = clone;
+			return result;
+		}
+		Microsoft.JScript.Vsa.VsaEngine Microsoft.JScript.INeedEngine.GetEngine()
+		{
+			if (engine == null)
+			{
+				engine = Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(OptfileConverter3018.ParamObject).TypeHandle);
+			}
+			return engine;
+		}
+
+		void Microsoft.JScript.INeedEngine.SetEngine(Microsoft.JScript.Vsa.VsaEngine newEngine)
+		{
+			engine = newEngine;
+		}
+	}
+}
