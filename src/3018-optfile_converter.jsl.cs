@@ -97,6 +97,10 @@ namespace OptfileConverter3018
         {
             this.engine = A_1;
         }
+        private VsaEngine GetEngine()
+        {
+            return ((INeedEngine)this).GetEngine();
+        }
     }
     
     [Serializable()]

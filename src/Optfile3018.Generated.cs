@@ -4,14 +4,14 @@ using System.Collections;
 namespace OptfileConverter3018
 {
     [Serializable]
-    public class CommandFrameObject
+    public class CommandFrameObject : Microsoft.JScript.INeedEngine
     {
         public object items_list;
         public object description;
 
         public CommandFrameObject()
         {
-            items_list = new ArrayList();
+            items_list = Microsoft.JScript.Globals.ConstructArrayLiteral(new object[0]);
             description = "";
         }
 
@@ -57,10 +57,26 @@ namespace OptfileConverter3018
                 }
             }
         }
+        [NonSerialized()]
+        private Microsoft.JScript.Vsa.VsaEngine engine;
+
+        Microsoft.JScript.Vsa.VsaEngine Microsoft.JScript.INeedEngine.GetEngine()
+        {
+            if (engine == null)
+            {
+                engine = Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(OptfileConverter3018.CommandFrameObject).TypeHandle);
+            }
+            return engine;
+        }
+
+        void Microsoft.JScript.INeedEngine.SetEngine(Microsoft.JScript.Vsa.VsaEngine newEngine)
+        {
+            engine = newEngine;
+        }
     }
 
     [Serializable]
-    public class CommandItemObject
+    public class CommandItemObject : Microsoft.JScript.INeedEngine
     {
         public const int CIT_TEXT = 0;
         public const int CIT_PARAM = 1;
@@ -108,10 +124,26 @@ namespace OptfileConverter3018
                 ((IDictionary)result.links).Add(key_2, Convert.ToInt32(source_links[key_2]));
             return result;
         }
+        [NonSerialized()]
+        private Microsoft.JScript.Vsa.VsaEngine engine;
+
+        Microsoft.JScript.Vsa.VsaEngine Microsoft.JScript.INeedEngine.GetEngine()
+        {
+            if (engine == null)
+            {
+                engine = Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(OptfileConverter3018.CommandItemObject).TypeHandle);
+            }
+            return engine;
+        }
+
+        void Microsoft.JScript.INeedEngine.SetEngine(Microsoft.JScript.Vsa.VsaEngine newEngine)
+        {
+            engine = newEngine;
+        }
     }
 
     [Serializable]
-    public class FormatObject
+    public class FormatObject : Microsoft.JScript.INeedEngine
     {
         public object name = "";
         public object description = "";
@@ -192,6 +224,22 @@ namespace OptfileConverter3018
             System.Convert.ToInt32(metr_dec_places), StaticObject.string_to_double(metr_scale),
             Microsoft.JScript.Convert.ToString(imper_zero_string, true), System.Convert.ToInt32(imper_dec_places),
             StaticObject.string_to_double(imper_scale));
+        }
+        [NonSerialized()]
+        private Microsoft.JScript.Vsa.VsaEngine engine;
+
+        Microsoft.JScript.Vsa.VsaEngine Microsoft.JScript.INeedEngine.GetEngine()
+        {
+            if (engine == null)
+            {
+                engine = Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(OptfileConverter3018.FormatObject).TypeHandle);
+            }
+            return engine;
+        }
+
+        void Microsoft.JScript.INeedEngine.SetEngine(Microsoft.JScript.Vsa.VsaEngine newEngine)
+        {
+            engine = newEngine;
         }
     }
 

@@ -23,7 +23,7 @@ namespace OptfileConverter3018
             object array2;
             double num2;
             result = true;
-            obj = LateCallMember(StaticObject.re48, "Match", a_text);
+            obj = LateCallMember(StaticObject.DefineFormatPattern, "Match", a_text);
             if (!Microsoft.JScript.Convert.ToBoolean(LateGetMember(obj, "Success"), true))
             {
                 flag = false;
@@ -52,7 +52,7 @@ namespace OptfileConverter3018
                     while (Relational.JScriptCompare(num2, LateGetMember(array2, "length")) < 0)
                     {
                         object item = LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), array2, new object[1] { num2 }, false, true, engine);
-                        object obj3 = LateCallMember(StaticObject.re10, "Match", item);
+                        object obj3 = LateCallMember(StaticObject.BacktickTokenPattern, "Match", item);
                         if (Microsoft.JScript.Convert.ToBoolean(LateGetMember(obj3, "Success"), true))
                         {
                             object value3 = LateGetMember(LateCallMember(obj3, "Groups", 2), "Value");

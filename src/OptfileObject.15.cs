@@ -35,13 +35,13 @@ public partial class OptfileObject {
             if (StringComparer.Ordinal.Equals(lv_list_set.ChildNodes[i].Name, "xsl:if")){
                 // Group 1 of re01 selects the handler by function name; a test with no match gives
                 // an empty group and falls through the switch unchanged.
-                lv_axial_coord_pair = StaticObject.re01.Match(lv_list_set.ChildNodes[i].Attributes[0].Value);
+                lv_axial_coord_pair = StaticObject.FunctionNamePattern.Match(lv_list_set.ChildNodes[i].Attributes[0].Value);
                 lv_axial_type = lv_axial_coord_pair.Groups[1].Value;
                 switch ((string)lv_axial_type) {
                     case "pmpCore:PutBSTRTo":
                         // String settings are matched a second time with re03 to split out the key
                         // (group 1) and value (group 2); unknown keys are ignored.
-                        lv_axial_coord_pair = StaticObject.re03.Match(lv_list_set.ChildNodes[i].Attributes[0].Value);
+                        lv_axial_coord_pair = StaticObject.PutBstrToPattern.Match(lv_list_set.ChildNodes[i].Attributes[0].Value);
                         lv_axial_value = lv_axial_coord_pair;
                         if (Microsoft.JScript.Convert.ToBoolean(lv_axial_value.Success, true)){
                             lv_axial_type = lv_axial_value.Groups[1].Value;
@@ -67,7 +67,7 @@ public partial class OptfileObject {
                     case "pmpCore:PutValueTo":
                         // Numeric settings use re04 in the same way; a failed match leaves
                         // everything unchanged.
-                        lv_axial_coord_pair = StaticObject.re04.Match(lv_list_set.ChildNodes[i].Attributes[0].Value);
+                        lv_axial_coord_pair = StaticObject.PutValueToIntPattern.Match(lv_list_set.ChildNodes[i].Attributes[0].Value);
                         lv_axial_value = lv_axial_coord_pair;
                         if (Microsoft.JScript.Convert.ToBoolean(lv_axial_value.Success, true)){
                             lv_axial_type = lv_axial_value.Groups[1].Value;

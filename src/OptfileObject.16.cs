@@ -4,9 +4,6 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Microsoft.JScript;
-using Subs;
-using Fundamental;
-using Kinematics;
 
 namespace OptfileConverter3018
 {
@@ -63,7 +60,7 @@ namespace OptfileConverter3018
                 // skipped.
                 if (match_name == "*" || match_name == "EC" || match_name == "text()")
                     continue;
-                dynamic select_match = ((dynamic)StaticObject.re69).Match(match_element[i].SelectSingleNode("./xsl:value-of", NamespaceManager).GetAttribute("select"));
+                dynamic select_match = ((dynamic)StaticObject.AuxTagPattern).Match(match_element[i].SelectSingleNode("./xsl:value-of", NamespaceManager).GetAttribute("select"));
                 // Only templates whose match names an already loaded block get adv_proc set.
                 // load_block_0017 must therefore run first.
                 if (((dynamic)block_list).Contains(match_name))
@@ -79,9 +76,9 @@ namespace OptfileConverter3018
             bool result;
             // Each replacement works on the output of the one before, so reordering these three
             // lines can change the result.
-            script_text = ((dynamic)StaticObject.re12).Replace(script_text, "$1\"%pr($2)%\"");
-            script_text = ((dynamic)StaticObject.re21).Replace(script_text, "$1\"%pr($2)%\"");
-            script_text = ((dynamic)StaticObject.re11).Replace(script_text, "$1\"%br($2)%\"");
+            script_text = ((dynamic)StaticObject.PutToStringArgPattern).Replace((string)script_text, "$1\"%pr($2)%\"");
+            script_text = ((dynamic)StaticObject.GetOfArgPattern).Replace((string)script_text, "$1\"%pr($2)%\"");
+            script_text = ((dynamic)StaticObject.ParseBlockStringArgPattern).Replace((string)script_text, "$1\"%br($2)%\"");
             result = true;
             return result;
         }
@@ -105,7 +102,7 @@ namespace OptfileConverter3018
                 {
                     // Groups[1] is the group name captured by re27. If there is no match it is
                     // empty, which falls through to the default case.
-                    dynamic group_match = ((dynamic)StaticObject.re27).Match(main_node1.ChildNodes[i].Attributes[0].Value);
+                    dynamic group_match = ((dynamic)StaticObject.PmpCoreCallPattern).Match(main_node1.ChildNodes[i].Attributes[0].Value);
                     string group_name = group_match.Groups[1].Value;
                     switch (group_name)
                     {

@@ -62,7 +62,7 @@ namespace OptfileConverter3018
 				l5 = l6.Attributes[0];
 				l4 = l5.Value;
 				
-				if (StaticObject.re47.IsMatch(l4))
+				if (StaticObject.DefineDefaultFormatStartPattern.IsMatch(l4))
 				{
 					// A second default format stops loading at once.
 					if (l_default_format_count != 0)
@@ -255,7 +255,7 @@ namespace OptfileConverter3018
 					
 					// Group 1 of re27 selects the action. Any action not listed in the switch is
 					// skipped.
-					l_match = StaticObject.re27.Match(l_child.Attributes[0].Value);
+					l_match = StaticObject.PmpCoreCallPattern.Match(l_child.Attributes[0].Value);
 					
 					l_action = l_match.Groups[1].Value;
 					

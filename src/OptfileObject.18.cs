@@ -203,7 +203,7 @@ namespace OptfileConverter3018
 
                             // Regex group 1 taken from the select attribute of the template's
                             // first xsl:if is used as the advanced procedure text.
-                            value = CallLateMember(StaticObject.re69, "Match",
+                            value = CallLateMember(StaticObject.AuxTagPattern, "Match",
                                 CallLateMember(CallLateMember(GetLateItem(obj1, i), "SelectSingleNode", "./xsl:if", NamespaceManager), "GetAttribute", "select"));
 
                             // Templates whose match name is not in block_list are ignored, so

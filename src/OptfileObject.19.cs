@@ -8,7 +8,7 @@ namespace OptfileConverter3018
 
 	public partial class OptfileObject : Microsoft.JScript.INeedEngine
 	{
-		public virtual bool load_config(object a_model_root)
+		public virtual bool load_config_0024(object a_model_root)
 		{
 			bool load_config_return_value;
 			bool parsing_result;
@@ -20,7 +20,7 @@ namespace OptfileConverter3018
 			bool predefined_setfeedratemode_def;
 			bool predefined_tiltedaxes_def;
 			bool predefined_tolerances_def;
-			// * load_config(a_model_root)
+			// * load_config_0024(a_model_root)
 			// *******************************
 			// *
 			// * Purpose:
@@ -41,7 +41,7 @@ namespace OptfileConverter3018
 			// A missing DefineConfiguration template sets parsing_result to false. The loop and
 			// every missing-block check then stop on that flag, so the method returns false
 			// without pushing any message.
-			object configuration_node = this.late_call(a_model_root, "SelectSingleNode", false, "/xsl:stylesheet/xsl:template[@name = \"DefineConfiguration\"]", this.NamespaceManager);
+			object configuration_node = this.late_call(a_model_root, "SelectSingleNode", false, "/xsl:stylesheet/xsl:template[@name = \"DefineConfiguration\"]", NamespaceManager);
 			if (Microsoft.JScript.Equality.JScriptEquals(configuration_node, DBNull.Value))
 			{
 				parsing_result = false;
@@ -64,7 +64,7 @@ namespace OptfileConverter3018
 					// Identification of the if statement.
 					object test_value = this.late_get(this.late_call(child_node, "Attributes", true, 0), "Value");
 					// Select the calculation instruction within the if statement.
-					object instruction = this.late_get(this.late_call(this.late_call(StaticObject.re01, "Match", false, test_value), "Groups", false, 1), "Value");
+					object instruction = this.late_get(this.late_call(this.late_call(StaticObject.FunctionNamePattern, "Match", false, test_value), "Groups", false, 1), "Value");
 					// The first capture group of re01 names the instruction. An instruction that
 					// matches no case below is ignored and does not fail the parse.
 					switch (instruction as string)
@@ -72,7 +72,7 @@ namespace OptfileConverter3018
 						case "pmpCore:PutBSTRTo":
 						{
 							// Locate the configuration parameter definition.
-							object bstr_match = this.late_call(StaticObject.re03, "Match", false, test_value);
+							object bstr_match = this.late_call(StaticObject.PutBstrToPattern, "Match", false, test_value);
 							// A PutBSTRTo test that re03 does not match is skipped silently.
 							if (Microsoft.JScript.Convert.ToBoolean(this.late_get(bstr_match, "Success"), true))
 							{
@@ -119,7 +119,7 @@ namespace OptfileConverter3018
 						case "pmpCore:PutValueTo":
 						{
 							// Locate the configuration parameter definition.
-							object value_match = this.late_call(StaticObject.re05, "Match", false, test_value);
+							object value_match = this.late_call(StaticObject.PutValueToBacktickPattern, "Match", false, test_value);
 							// A PutValueTo test that re05 does not match is skipped silently.
 							if (Microsoft.JScript.Convert.ToBoolean(this.late_get(value_match, "Success"), true))
 							{

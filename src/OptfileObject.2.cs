@@ -70,7 +70,7 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 					kin_type = 3;
 
 
-					m = StaticObject.re36.Match(config_node.InnerXml);
+					m = StaticObject.DefMultiaxisConfigDigitsPattern.Match(config_node.InnerXml);
 					if (m.Success)
 					{
 
@@ -81,7 +81,7 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 							// way.
 							kin_type = System.Convert.ToInt32(m.Groups[1].Value) != 0 ? 5 : 3;
 
-							m = StaticObject.re50.Match(config_node.InnerXml);
+							m = StaticObject.SetAxesNumberPattern.Match(config_node.InnerXml);
 
 							if (m.Success)
 							{
@@ -89,7 +89,7 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 							}
 
 
-							m = StaticObject.re42.Match(config_node.InnerXml);
+							m = StaticObject.DefXYZAxesLimitsPattern.Match(config_node.InnerXml);
 
 							if (m.Success)
 							{
@@ -108,13 +108,13 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 							}
 
 
-							if (param_list.Contains("AZ"))
+							if (((dynamic)param_list).Contains("AZ"))
 							{
 								// Spaces are stripped before re02 so the fixture name match is not
 								// broken by padding; a failed match leaves the name empty.
-								B_table_fixture_name = param_list["AZ"].prefix.Replace(" ", "");
+								B_table_fixture_name = ((dynamic)param_list)["AZ"].prefix.Replace(" ", "");
 
-								m = StaticObject.re02.Match(B_table_fixture_name);
+								m = StaticObject.LetterAToWPattern.Match(B_table_fixture_name);
 								if (m.Success)
 								{
 									B_table_fixture_name = m.Groups[1].Value;
@@ -129,11 +129,11 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 
 							if (System.Convert.ToDouble(file_version) < 1900)
 							{
-								result_node = StaticObject.re64;
+								result_node = StaticObject.SetAzimuthAxisPattern;
 							}
 							else
 							{
-								result_node = StaticObject.re65;
+								result_node = StaticObject.SetPrimaryTiltedAxisPattern;
 							}
 
 							m = result_node.Match(config_node.InnerXml);
@@ -158,11 +158,11 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 								}
 							}
 
-							if (param_list.Contains("EL"))
+							if (((dynamic)param_list).Contains("EL"))
 							{
-								A_table_fixture_name = param_list["EL"].prefix.Replace(" ", "");
+								A_table_fixture_name = ((dynamic)param_list)["EL"].prefix.Replace(" ", "");
 
-								m = StaticObject.re02.Match(A_table_fixture_name);
+								m = StaticObject.LetterAToWPattern.Match(A_table_fixture_name);
 								if (m.Success)
 								{
 									A_table_fixture_name = m.Groups[1].Value;
@@ -177,11 +177,11 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 
 							if (System.Convert.ToDouble(file_version) < 1900)
 							{
-								result_node = StaticObject.re66;
+								result_node = StaticObject.SetElevationAxisPattern;
 							}
 							else
 							{
-								result_node = StaticObject.re67;
+								result_node = StaticObject.SetSecondaryTiltedAxisColonPattern;
 							}
 
 							m = result_node.Match(config_node.InnerXml);
@@ -206,7 +206,7 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 							}
 
 
-							m = StaticObject.re53.Match(config_node.InnerXml);
+							m = StaticObject.SetModelOriginPattern.Match(config_node.InnerXml);
 							if (m.Success)
 							{
 
@@ -222,7 +222,7 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 							}
 
 
-							m = StaticObject.re52.Match(config_node.InnerXml);
+							m = StaticObject.SetInitialToolvectorPattern.Match(config_node.InnerXml);
 							if (m.Success)
 							{
 								spindle_axis_x = m.Groups[1].Value;

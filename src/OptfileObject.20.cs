@@ -160,7 +160,7 @@ public partial class OptfileObject
 		if(source_format_name == "") break;
 
 		// The corrected name, not the raw attribute, is what the format is created under.
-		source_format_name = correct_user_format_name(source_format_name);
+		source_format_name = (string)correct_user_format_name(source_format_name);
 
 		source_format_definition = ((XmlElement)source_format_list[i]).GetAttribute("definition");
 		if(source_format_definition == "") break;

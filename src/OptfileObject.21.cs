@@ -31,7 +31,7 @@ namespace OptfileConverter3018 {
 					} else {
 						l_id = ((XmlElement)structures.ChildNodes[i]).GetAttribute("id");
 						l_name = ((XmlElement)structures.ChildNodes[i]).GetAttribute("name");
-						l_name = correct_user_param_name(l_name);
+						l_name = (string)correct_user_param_name(l_name);
 						XmlNode l_structure_def = structures.ChildNodes[i].SelectSingleNode("./pmp:definition", NamespaceManager);
 						if (l_structure_def != null) {
 							for (j = 0; j < l_structure_def.ChildNodes.Count; j++) {

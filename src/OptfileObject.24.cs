@@ -105,32 +105,11 @@ namespace OptfileConverter3018
 			return ((Microsoft.JScript.INeedEngine)this).GetEngine();
 		}
 
-		private object GetLateMember(object target, string name)
-		{
-			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding(name);
-			binding.obj = Microsoft.JScript.Convert.ToObject(target, GetScriptEngine());
-			return binding.GetNonMissingValue();
-		}
-
-		private void SetLateMember(object target, string name, object value)
-		{
-			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding(name);
-			binding.obj = Microsoft.JScript.Convert.ToObject(target, GetScriptEngine());
-			binding.SetValue(value);
-		}
-
 		private object CallLateMember(object target, string name, object argument)
 		{
 			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding(name);
 			binding.obj = Microsoft.JScript.Convert.ToObject(target, GetScriptEngine());
 			return binding.Call(new object[] { argument }, false, false, GetScriptEngine());
-		}
-
-		private object GetLateItem(object list, object index)
-		{
-			VsaEngine engine = GetScriptEngine();
-			object thisObject = ((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject();
-			return Microsoft.JScript.LateBinding.CallValue(thisObject, list, new object[] { index }, false, true, engine);
 		}
 
 		private object GetParam(object name)

@@ -166,25 +166,11 @@ public virtual      bool replace_param(object a_reg, object a_replacement)
     /// The helpers below reach properties and methods by name at run time through the JScript
     /// engine. A misspelled name is only found when the call runs.
     /// </summary>
-    private object late_get(object a_obj, string a_name)
-    {
-        Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding(a_name);
-        binding.obj = Microsoft.JScript.Convert.ToObject(a_obj, late_engine());
-        return binding.GetNonMissingValue();
-    }
-
     private object late_get_item(object a_obj, string a_name, object a_index)
     {
         Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding(a_name);
         binding.obj = Microsoft.JScript.Convert.ToObject(a_obj, late_engine());
         return binding.Call(new object[]{a_index}, false, true, late_engine());
-    }
-
-    private void late_set(object a_obj, string a_name, object a_value)
-    {
-        Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding(a_name);
-        binding.obj = Microsoft.JScript.Convert.ToObject(a_obj, late_engine());
-        binding.SetValue(a_value);
     }
 
     private object late_call(object a_obj, string a_name, params object[] a_args)

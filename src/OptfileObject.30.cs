@@ -6,8 +6,6 @@ using System.Text.RegularExpressions;
 using Microsoft.JScript;
 using Microsoft.JScript.Vsa;
 
-using Fundamental;
-using Kinematics;
 
 using JSConvert = Microsoft.JScript.Convert;
 

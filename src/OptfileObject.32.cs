@@ -15,33 +15,6 @@ namespace OptfileConverter3018
             return ((Microsoft.JScript.INeedEngine)(this)).GetEngine();
         }
 
-        private object GetLateMember(object target, string memberName)
-        {
-            LateBinding binding = new LateBinding(memberName);
-            binding.obj = Microsoft.JScript.Convert.ToObject(target, ScriptEngine());
-            return binding.GetNonMissingValue();
-        }
-
-        private object CallLateMember(object target, string memberName, params object[] arguments)
-        {
-            LateBinding binding = new LateBinding(memberName);
-            binding.obj = Microsoft.JScript.Convert.ToObject(target, ScriptEngine());
-            return binding.Call(arguments, false, false, ScriptEngine());
-        }
-
-        private object GetLateMemberItem(object target, string memberName, object index)
-        {
-            LateBinding binding = new LateBinding(memberName);
-            binding.obj = Microsoft.JScript.Convert.ToObject(target, ScriptEngine());
-            return binding.Call(new object[]{index}, false, true, ScriptEngine());
-        }
-
-        private object GetLateItem(object collection, object index)
-        {
-            object defaultThis = ((Microsoft.JScript.IActivationObject)(ScriptEngine().ScriptObjectStackTop())).GetDefaultThisObject();
-            return Microsoft.JScript.LateBinding.CallValue(defaultThis, collection, new object[]{index}, false, true, ScriptEngine());
-        }
-
         private object CallLateValue(object thisObject, object callee, object argument)
         {
             return Microsoft.JScript.LateBinding.CallValue(thisObject, callee, new object[]{argument}, false, false, ScriptEngine());

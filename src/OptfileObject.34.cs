@@ -151,7 +151,7 @@ namespace OptfileConverter3018
                     stateAttribute = binding.Call(new object[] { "state" }, false, false, engine);
                     // An explicit state attribute wins; otherwise the enabled attribute maps
                     // "true" to "active" and anything else, including absence, to "inactive".
-                    if (notEqual.EvaluateEquality(stateAttribute, ""))
+                    if (!notEqual.EvaluateEquality(stateAttribute, ""))
                     {
                         stateText = stateAttribute;
                     }
@@ -167,7 +167,7 @@ namespace OptfileConverter3018
                     // Keeps only the text before the first "()", e.g. "onToolChange()" becomes
                     // "onToolChange". If "()" is absent, indexOf gives -1 and the substr length is
                     // -1.
-                    if (notEqual.EvaluateEquality(advResponse, ""))
+                    if (!notEqual.EvaluateEquality(advResponse, ""))
                     {
                         binding = new LateBinding("indexOf");
                         binding.obj = Microsoft.JScript.Convert.ToObject(advResponse, engine);
@@ -192,7 +192,7 @@ namespace OptfileConverter3018
                     binding = new LateBinding("GetAttribute");
                     binding.obj = Microsoft.JScript.Convert.ToObject(childNode, engine);
                     stateAttribute = binding.Call(new object[] { "state" }, false, false, engine);
-                    if (notEqual.EvaluateEquality(stateAttribute, ""))
+                    if (!notEqual.EvaluateEquality(stateAttribute, ""))
                     {
                         stateText = stateAttribute;
                     }

@@ -3,7 +3,6 @@ using System;
 using System.Windows.Forms;
 
 
-using Kinematics;
 
 namespace OptfileConverter3018
 {

@@ -48,7 +48,7 @@ namespace OptfileConverter3018
             // The pattern is bound late, so Match resolves at run time against whatever object
             // re31 holds. The same match result in v_temp is read again below for every group
             // value.
-            L_2_d.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re31, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
+            L_2_d.obj = Microsoft.JScript.Convert.ToObject(StaticObject.DefCoolantCodesPattern, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
             v_temp = L_2_d.Call(new object[] {
                         a_text}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
             L_3_d.obj = Microsoft.JScript.Convert.ToObject(v_temp, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
@@ -211,7 +211,7 @@ namespace OptfileConverter3018
             Microsoft.JScript.LateBinding L_22_d = new Microsoft.JScript.LateBinding("state_values");
             Microsoft.JScript.LateBinding L_23_d = new Microsoft.JScript.LateBinding("Groups");
             Microsoft.JScript.LateBinding L_24_d = new Microsoft.JScript.LateBinding("Value");
-            L_2_d.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re32, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
+            L_2_d.obj = Microsoft.JScript.Convert.ToObject(StaticObject.DefCutterCompCodesPattern, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
             v_temp = L_2_d.Call(new object[] {
                         a_text}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
             L_3_d.obj = Microsoft.JScript.Convert.ToObject(v_temp, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
@@ -344,7 +344,7 @@ namespace OptfileConverter3018
             Microsoft.JScript.LateBinding L_19_d = new Microsoft.JScript.LateBinding("state_values");
             Microsoft.JScript.LateBinding L_20_d = new Microsoft.JScript.LateBinding("Groups");
             Microsoft.JScript.LateBinding L_21_d = new Microsoft.JScript.LateBinding("Value");
-            L_2_d.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re41, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
+            L_2_d.obj = Microsoft.JScript.Convert.ToObject(StaticObject.DefSpinDirectionCodesPattern, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
             v_temp = L_2_d.Call(new object[] {
                         a_text}, false, false, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
             L_3_d.obj = Microsoft.JScript.Convert.ToObject(v_temp, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());

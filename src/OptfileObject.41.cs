@@ -19,7 +19,7 @@ namespace OptfileConverter3018
             bool flag;
 
             LateBinding match = new LateBinding("Match");
-            match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re39, engine);
+            match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.DefPlaneCodesPattern, engine);
             object obj2 = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
             success.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
@@ -102,7 +102,7 @@ namespace OptfileConverter3018
             bool flag;
 
             LateBinding match = new LateBinding("Match");
-            match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re34, engine);
+            match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.DefMotionCodesPattern, engine);
             object obj2 = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
             success.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
@@ -208,7 +208,7 @@ namespace OptfileConverter3018
             bool flag;
 
             LateBinding match = new LateBinding("Match");
-            match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re38, engine);
+            match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.DefNewGroupPattern, engine);
             object obj2 = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
             success.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
@@ -255,7 +255,7 @@ namespace OptfileConverter3018
             bool flag;
 
             LateBinding match = new LateBinding("Match");
-            match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re28, engine);
+            match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.AddValueToGroupPattern, engine);
             object obj2 = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
             success.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);

@@ -1,12 +1,11 @@
 using Microsoft.JScript;
 using System;
 using System.Xml.XPath;
-using Kinematics;
 namespace OptfileConverter3018{
 public partial class OptfileObject: Microsoft.JScript.INeedEngine{
 public virtual bool pmpCore_DefineDefaultFormat_1_7_1(Object a_text){{
 {
-var re = ((System.Text.RegularExpressions.Regex)StaticObject.re45).Match(System.Convert.ToString(a_text)) as System.Text.RegularExpressions.Match;
+var re = ((System.Text.RegularExpressions.Regex)StaticObject.DefineDefaultFormatPattern).Match(System.Convert.ToString(a_text)) as System.Text.RegularExpressions.Match;
 if(re.Success){{
 var line = re.Groups[1].Value as string;
 var pre = re.Groups[2].Value as string;
@@ -16,7 +15,7 @@ var defs = pre.Split('|');
 // loop is skipped.
 if(pre.Length>0){{
 for(var i=0;i<defs.Length;i++){{
-var text = ((System.Text.RegularExpressions.Regex)StaticObject.re10).Match(defs[i]);
+var text = ((System.Text.RegularExpressions.Regex)StaticObject.BacktickTokenPattern).Match(defs[i]);
 if(text.Success){{
 var t1 = text.Groups[2].Value;
 var t2 = StaticObject.subst2symbols(text.Groups[1].Value);
@@ -45,7 +44,7 @@ else{{
 {
 // The shorter form with no prefix list is tried only when the full form fails. It sets only the
 // default format.
-var re4 = ((System.Text.RegularExpressions.Regex)StaticObject.re46).Match(System.Convert.ToString(a_text)) as System.Text.RegularExpressions.Match;
+var re4 = ((System.Text.RegularExpressions.Regex)StaticObject.DefineDefaultFormatNamePattern).Match(System.Convert.ToString(a_text)) as System.Text.RegularExpressions.Match;
 if(re4.Success){{
 ((dynamic)format_list).Add(0,create_format_from_string_1700((String)("Default format"),re4.Groups[1].Value as string));
 }}
@@ -59,7 +58,7 @@ return true;
 }}
 public virtual bool pmpCore_DefFrameNumberAttributes_1_7_0(Object a_text){{
 {
-var re = ((System.Text.RegularExpressions.Regex)StaticObject.re33).Match(System.Convert.ToString(a_text)) as System.Text.RegularExpressions.Match;
+var re = ((System.Text.RegularExpressions.Regex)StaticObject.DefFrameNumberAttributesPattern).Match(System.Convert.ToString(a_text)) as System.Text.RegularExpressions.Match;
 if(re.Success){{
 frame_number_out = re.Groups[1].Value as string;
 frame_number_min = re.Groups[2].Value as string;
@@ -74,7 +73,7 @@ return true;
 }}
 public virtual bool pmpCore_DefArcAngleAttributes_1_7_0(Object a_text){{
 {
-var re = ((System.Text.RegularExpressions.Regex)StaticObject.re29).Match(System.Convert.ToString(a_text)) as System.Text.RegularExpressions.Match;
+var re = ((System.Text.RegularExpressions.Regex)StaticObject.DefArcAngleAttributesPattern).Match(System.Convert.ToString(a_text)) as System.Text.RegularExpressions.Match;
 if(re.Success){{
 arc_angle_zero = re.Groups[1].Value as string;
 arc_angle_min = re.Groups[2].Value as string;
@@ -88,7 +87,7 @@ return true;
 }}
 public virtual bool pmpCore_DefCircularAttributes_1_7_0(Object a_text){{
 {
-var re = ((System.Text.RegularExpressions.Regex)StaticObject.re30).Match(System.Convert.ToString(a_text)) as System.Text.RegularExpressions.Match;
+var re = ((System.Text.RegularExpressions.Regex)StaticObject.DefCircularAttributesPattern).Match(System.Convert.ToString(a_text)) as System.Text.RegularExpressions.Match;
 if(re.Success){{
 circle_arc_enable_xy = re.Groups[1].Value as string;
 // All three planes get group 1, so a single flag in the file turns arc output on or off for XY, XZ

@@ -9,11 +9,11 @@ namespace OptfileConverter3018
 		/// <summary>
 		/// Read block information from text.
 		/// </summary>
-		public virtual bool pmpCore_DefineBlock_1_7_0(System.Object a_text)
+		public virtual bool pmpCore_DefineBlock_1_7_0(dynamic a_text)
 		{
 			bool __return = true;
 			System.Object command=null,command_params=null,command_adv;
-			dynamic match = ((dynamic)StaticObject.re43).Match(a_text);
+			dynamic match = ((dynamic)StaticObject.DefineBlockWithCallPattern).Match(a_text);
 			if(match.Success)
 			{
 				command=match.Groups[1].Value;
@@ -40,7 +40,7 @@ namespace OptfileConverter3018
 				return __return;
 			}
 			// The re44 form has no third group, so an existing entry's adv_proc is left unchanged.
-			match = ((dynamic)StaticObject.re44).Match(a_text);
+			match = ((dynamic)StaticObject.DefineBlockPattern).Match(a_text);
 			// Text matching neither pattern returns false.
 			if(match.Success)
 			{

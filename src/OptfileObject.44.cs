@@ -53,7 +53,7 @@ namespace OptfileConverter3018
 			else
 			{
 				command_item.type = 1;
-				parameters = this.CallScriptMember(StaticObject.re08, "Match", a_text);
+				parameters = this.CallScriptMember(StaticObject.WordPrefixPattern, "Match", a_text);
 				a_text = this.GetGroupValue(parameters, 2);
 				command_item.code = this.GetGroupValue(parameters, 1);
 
@@ -85,7 +85,7 @@ namespace OptfileConverter3018
 					{
 						command_item.value_type = 1;
 						a_text = this.CallScriptMember(a_text, "substr", 1);
-						parameters = this.CallScriptMember(StaticObject.re07, "Match", a_text);
+						parameters = this.CallScriptMember(StaticObject.NumericPrefixPattern, "Match", a_text);
 						a_text = this.GetGroupValue(parameters, 2);
 						command_item.value = this.GetGroupValue(parameters, 1);
 					}
@@ -93,7 +93,7 @@ namespace OptfileConverter3018
 					{
 						command_item.value_type = 2;
 						a_text = this.CallScriptMember(a_text, "substr", 1);
-						parameters = this.CallScriptMember(StaticObject.re09, "Match", a_text);
+						parameters = this.CallScriptMember(StaticObject.AlphaNumericPrefixPattern, "Match", a_text);
 						a_text = this.GetGroupValue(parameters, 2);
 						command_item.value = this.GetGroupValue(parameters, 1);
 
@@ -110,7 +110,7 @@ namespace OptfileConverter3018
 						// Skips two characters, the "g" and the one after it, where the other
 						// branches skip one.
 						a_text = this.CallScriptMember(a_text, "substr", 2);
-						parameters = this.CallScriptMember(StaticObject.re09, "Match", a_text);
+						parameters = this.CallScriptMember(StaticObject.AlphaNumericPrefixPattern, "Match", a_text);
 						a_text = this.GetGroupValue(parameters, 2);
 						command_item.value = this.GetGroupValue(parameters, 1);
 
@@ -252,11 +252,6 @@ namespace OptfileConverter3018
 			}
 
 			return this.CallScriptMember(entry, "copy");
-		}
-
-		private VsaEngine GetScriptEngine()
-		{
-			return ((INeedEngine)this).GetEngine();
 		}
 
 		private object CallScriptMember(object target, string name, params object[] arguments)

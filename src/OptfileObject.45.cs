@@ -12,17 +12,6 @@ namespace OptfileConverter3018
             get { return ((INeedEngine)this).GetEngine(); }
         }
 
-        /// <summary>
-        /// Late-bound script call: the target is wrapped as a script object, so string and regex
-        /// methods resolve through the engine.
-        /// </summary>
-        private object call_member(object target, string member_name, params object[] arguments)
-        {
-            LateBinding binding = new LateBinding(member_name);
-            binding.obj = Microsoft.JScript.Convert.ToObject(target, script_engine);
-            return binding.Call(arguments, false, false, script_engine);
-        }
-
         private object member_value(object target, string member_name)
         {
             LateBinding binding = new LateBinding(member_name);
@@ -78,7 +67,7 @@ namespace OptfileConverter3018
             // The first four characters are flags. The rest holds a metric part and an imperial
             // part, split by re22 into groups 1 and 2.
             definition_tail = call_member(a_definition, "substr", 4);
-            spec_match_all = call_member(StaticObject.re22, "Match", definition_tail);
+            spec_match_all = call_member(StaticObject.MIInfixPattern, "Match", definition_tail);
             metric_spec = group_value(spec_match_all, 1);
             imperial_spec = group_value(spec_match_all, 2);
             // The imperial part is used only when output is not "MM" and the imperial part is not
@@ -92,7 +81,7 @@ namespace OptfileConverter3018
             {
                 active_spec = imperial_spec;
             }
-            spec_match = call_member(StaticObject.re06, "Match", active_spec);
+            spec_match = call_member(StaticObject.EncodedValuePattern, "Match", active_spec);
             // Fixed positions in the active part: 0 lead zeros, 1 integer zero, 2 trailing zeros,
             // 3 decimal zero. Each must be a digit, or Convert.ToInt32 throws.
             functionReturnValue.lead_zeros = System.Convert.ToInt32(call_member(active_spec, "charAt", 0));
@@ -124,7 +113,7 @@ namespace OptfileConverter3018
             functionReturnValue.dec_sep = System.Convert.ToInt32(group_value(spec_match, 2));
             // Per-unit values are read again from each part on its own, so both unit sets are
             // stored whatever the active unit.
-            spec_match = call_member(StaticObject.re06, "Match", metric_spec);
+            spec_match = call_member(StaticObject.EncodedValuePattern, "Match", metric_spec);
             functionReturnValue.metr_zero_string = group_value(spec_match, 1);
             functionReturnValue.metr_dec_places = System.Convert.ToInt32(group_value(spec_match, 5));
             functionReturnValue.metr_scale = StaticObject.string_to_double(group_value(spec_match, 7));
@@ -132,7 +121,7 @@ namespace OptfileConverter3018
             // above, so the imperial zero string, places and scale copy the metric ones.
             if (!script_equals(imperial_spec, "-the same"))
             {
-                spec_match = call_member(StaticObject.re06, "Match", imperial_spec);
+                spec_match = call_member(StaticObject.EncodedValuePattern, "Match", imperial_spec);
             }
             functionReturnValue.imper_zero_string = group_value(spec_match, 1);
             functionReturnValue.imper_dec_places = System.Convert.ToInt32(group_value(spec_match, 5));

@@ -3,7 +3,6 @@ namespace OptfileConverter3018
 using System;
 using Microsoft.JScript;
 using Microsoft.JScript.Vsa;
-using Kinematics;
 
 public partial class OptfileObject : Microsoft.JScript.INeedEngine
 {

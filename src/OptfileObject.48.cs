@@ -113,7 +113,7 @@ namespace OptfileConverter3018
             dynamic value;
             a_name = a_name.ToString().ToUpper();
             value = null;
-            System.Collections.IEnumerator std_param_enumerator = ((dynamic)s_global_data.param_list_std).Values.GetEnumerator();
+            System.Collections.IEnumerator std_param_enumerator = ((System.Collections.IEnumerable)((dynamic)s_global_data.param_list_std).Values).GetEnumerator();
             while (std_param_enumerator.MoveNext())
             {
                 value = std_param_enumerator.Current;
@@ -134,7 +134,7 @@ namespace OptfileConverter3018
             }
 
             value = null;
-            System.Collections.IEnumerator param_enumerator = ((dynamic)param_list).Values.GetEnumerator();
+            System.Collections.IEnumerator param_enumerator = ((System.Collections.IEnumerable)((dynamic)param_list).Values).GetEnumerator();
             while (param_enumerator.MoveNext())
             {
                 value = param_enumerator.Current;
@@ -154,7 +154,7 @@ namespace OptfileConverter3018
             dynamic value;
             a_name = a_name.ToString().ToUpper();
             value = null;
-            System.Collections.IEnumerator std_block_enumerator = ((dynamic)s_global_data.block_list_std).Values.GetEnumerator();
+            System.Collections.IEnumerator std_block_enumerator = ((System.Collections.IEnumerable)((dynamic)s_global_data.block_list_std).Values).GetEnumerator();
             while (std_block_enumerator.MoveNext())
             {
                 value = std_block_enumerator.Current;
@@ -165,7 +165,7 @@ namespace OptfileConverter3018
             }
 
             value = null;
-            System.Collections.IEnumerator block_enumerator = ((dynamic)block_list).Values.GetEnumerator();
+            System.Collections.IEnumerator block_enumerator = ((System.Collections.IEnumerable)((dynamic)block_list).Values).GetEnumerator();
             while (block_enumerator.MoveNext())
             {
                 value = block_enumerator.Current;
@@ -185,7 +185,7 @@ namespace OptfileConverter3018
             a_name = a_name.ToString().ToUpper();
             value = null;
 
-            System.Collections.IEnumerator format_enumerator = ((dynamic)format_list).Values.GetEnumerator();
+            System.Collections.IEnumerator format_enumerator = ((System.Collections.IEnumerable)((dynamic)format_list).Values).GetEnumerator();
             while (format_enumerator.MoveNext())
             {
                 value = format_enumerator.Current;

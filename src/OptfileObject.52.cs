@@ -246,22 +246,6 @@ namespace OptfileConverter3018
 
 			return xmlDoc;
 		}
-		/// <summary>
-		/// Members are resolved by name at run time through the script engine. For example, "push"
-		/// and "length" act on the engine's array objects.
-		/// </summary>
-		private object call_late_member(object target, string member_name, params object[] arguments)
-		{
-			LateBinding binding = new LateBinding(member_name);
-			binding.obj = Microsoft.JScript.Convert.ToObject(target, ((INeedEngine)this).GetEngine());
-			return binding.Call(arguments, false, false, ((INeedEngine)this).GetEngine());
-		}
-		private void set_late_member(object target, string member_name, object value)
-		{
-			LateBinding binding = new LateBinding(member_name);
-			binding.obj = Microsoft.JScript.Convert.ToObject(target, ((INeedEngine)this).GetEngine());
-			binding.SetValue(value);
-		}
 		private object call_late_value(object function, params object[] arguments)
 		{
 			return LateBinding.CallValue(this, function, arguments, false, false, ((INeedEngine)this).GetEngine());

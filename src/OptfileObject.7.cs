@@ -2,7 +2,6 @@ using System;
 using Microsoft.JScript;
 using Microsoft.JScript.Vsa;
 using System.Windows.Forms;
-using Kinematics;
 
 namespace OptfileConverter3018
 {
@@ -297,67 +296,67 @@ namespace OptfileConverter3018
 		/// </summary>
 		public virtual bool replace_old_script_functions() {
 			LateBinding lateBinding = new LateBinding("Replace");
-			lateBinding.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re60, ((INeedEngine)this).GetEngine());
+			lateBinding.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockQuotedPattern, ((INeedEngine)this).GetEngine());
 			// $1 and $2 are groups captured by the pattern, and $2 is wrapped in %br(...)% inside
 			// quotes.
 			script_text = lateBinding.Call(new object[] { script_text, "AdvancedResponse($1\"%br($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding2 = new LateBinding("Replace");
-			lateBinding2.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re61, ((INeedEngine)this).GetEngine());
+			lateBinding2.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockBrPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding2.Call(new object[] { script_text, "AdvancedResponse($1\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding3 = new LateBinding("Replace");
-			lateBinding3.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re62, ((INeedEngine)this).GetEngine());
+			lateBinding3.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockRawQuotedPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding3.Call(new object[] { script_text, "StandardResponse($1\"%br($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding4 = new LateBinding("Replace");
-			lateBinding4.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re63, ((INeedEngine)this).GetEngine());
+			lateBinding4.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockRawBrPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding4.Call(new object[] { script_text, "StandardResponse($1\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding5 = new LateBinding("Replace");
-			lateBinding5.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re55, ((INeedEngine)this).GetEngine());
+			lateBinding5.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockCallPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding5.Call(new object[] { script_text, "AdvancedResponse(" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding6 = new LateBinding("Replace");
-			lateBinding6.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re56, ((INeedEngine)this).GetEngine());
+			lateBinding6.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockRawCallPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding6.Call(new object[] { script_text, "StandardResponse(" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding7 = new LateBinding("Replace");
-			lateBinding7.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re13, ((INeedEngine)this).GetEngine());
+			lateBinding7.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrParamPlusPattern, ((INeedEngine)this).GetEngine());
 			// The captured name $1 is put into quotes as the first argument to SetParam. The %pr
 			// form below does the same but wraps the name in %pr(...)%.
 			script_text = lateBinding7.Call(new object[] { script_text, "SetParam(\"$1\"," }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding8 = new LateBinding("Replace");
-			lateBinding8.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re17, ((INeedEngine)this).GetEngine());
+			lateBinding8.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterPlusPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding8.Call(new object[] { script_text, "SetParam(\"%pr($1)%\"," }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding9 = new LateBinding("Replace");
-			lateBinding9.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re14, ((INeedEngine)this).GetEngine());
+			lateBinding9.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrNumberPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding9.Call(new object[] { script_text, "SetParam(\"$1\",$2," }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding10 = new LateBinding("Replace");
-			lateBinding10.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re18, ((INeedEngine)this).GetEngine());
+			lateBinding10.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterNumberPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding10.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",$2," }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding11 = new LateBinding("Replace");
-			lateBinding11.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re15, ((INeedEngine)this).GetEngine());
+			lateBinding11.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrMinusPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding11.Call(new object[] { script_text, "SetParam(\"$1\",-" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding12 = new LateBinding("Replace");
-			lateBinding12.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re19, ((INeedEngine)this).GetEngine());
+			lateBinding12.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterMinusPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding12.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",-" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding13 = new LateBinding("Replace");
-			lateBinding13.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re16, ((INeedEngine)this).GetEngine());
+			lateBinding13.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrBacktickPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding13.Call(new object[] { script_text, "SetParam(\"$1\",\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding14 = new LateBinding("Replace");
-			lateBinding14.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re20, ((INeedEngine)this).GetEngine());
+			lateBinding14.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterBacktickPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding14.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding15 = new LateBinding("Replace");
-			lateBinding15.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re57, ((INeedEngine)this).GetEngine());
+			lateBinding15.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetRealOfCallPattern, ((INeedEngine)this).GetEngine());
 			// Three separate patterns are all renamed to the same "GetParam(" call.
 			script_text = lateBinding15.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding16 = new LateBinding("Replace");
-			lateBinding16.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re58, ((INeedEngine)this).GetEngine());
+			lateBinding16.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetBstrOfCallPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding16.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding17 = new LateBinding("Replace");
-			lateBinding17.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re59, ((INeedEngine)this).GetEngine());
+			lateBinding17.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetIntOfCallPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding17.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding18 = new LateBinding("Replace");
-			lateBinding18.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re12, ((INeedEngine)this).GetEngine());
+			lateBinding18.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutToStringArgPattern, ((INeedEngine)this).GetEngine());
 			// Only group $2 is kept, wrapped in %pr(...)%. Group $1 is dropped from the output.
 			script_text = lateBinding18.Call(new object[] { script_text, "GetParam(\"%pr($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
 			LateBinding lateBinding19 = new LateBinding("Replace");
-			lateBinding19.obj = Microsoft.JScript.Convert.ToObject(StaticObject.re21, ((INeedEngine)this).GetEngine());
+			lateBinding19.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetOfArgPattern, ((INeedEngine)this).GetEngine());
 			script_text = lateBinding19.Call(new object[] { script_text, "GetParam(\"%pr($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
 			return true;
 		}

@@ -23,24 +23,24 @@ public partial class OptfileObject
     var  new_format = 
       document.CreateElement("pmp:format" , "urn:dorvitro");
     new_format.SetAttribute("name" , format.name);
-    new_format.SetAttribute("outputToTape" , format.output_to_tape);
-    new_format.SetAttribute("dependency" , format.dependency);
-    new_format.SetAttribute("incremental" , format.incremental);
-    new_format.SetAttribute("sign" , format.sign);
-    new_format.SetAttribute("leadZeros" , format.lead_zeros);
-    new_format.SetAttribute("trailZeros" , format.trail_zeros);
-    new_format.SetAttribute("intZero" , format.int_zero);
-    new_format.SetAttribute("decZero" , format.dec_zero);
-    new_format.SetAttribute("exponent" , format.exponent);
-    new_format.SetAttribute("widthMode" , format.width_mode);
-    new_format.SetAttribute("width" , format.width);
-    new_format.SetAttribute("decSep" , format.dec_sep);
+    new_format.SetAttribute("outputToTape" , ToXmlText(format.output_to_tape));
+    new_format.SetAttribute("dependency" , ToXmlText(format.dependency));
+    new_format.SetAttribute("incremental" , ToXmlText(format.incremental));
+    new_format.SetAttribute("sign" , ToXmlText(format.sign));
+    new_format.SetAttribute("leadZeros" , ToXmlText(format.lead_zeros));
+    new_format.SetAttribute("trailZeros" , ToXmlText(format.trail_zeros));
+    new_format.SetAttribute("intZero" , ToXmlText(format.int_zero));
+    new_format.SetAttribute("decZero" , ToXmlText(format.dec_zero));
+    new_format.SetAttribute("exponent" , ToXmlText(format.exponent));
+    new_format.SetAttribute("widthMode" , ToXmlText(format.width_mode));
+    new_format.SetAttribute("width" , ToXmlText(format.width));
+    new_format.SetAttribute("decSep" , ToXmlText(format.dec_sep));
     new_format.SetAttribute("mZeroString" , format.metr_zero_string);
-    new_format.SetAttribute("mDecPlaces" , format.metr_dec_places);
-    new_format.SetAttribute("mScale" , format.metr_scale);
+    new_format.SetAttribute("mDecPlaces" , ToXmlText(format.metr_dec_places));
+    new_format.SetAttribute("mScale" , ToXmlText(format.metr_scale));
     new_format.SetAttribute("iZeroString" , format.imper_zero_string);
-    new_format.SetAttribute("iDecPlaces" , format.imper_dec_places);
-    new_format.SetAttribute("iScale" , format.imper_scale);
+    new_format.SetAttribute("iDecPlaces" , ToXmlText(format.imper_dec_places));
+    new_format.SetAttribute("iScale" , ToXmlText(format.imper_scale));
     
     // An empty description writes no description element, so a format without one has no children.
     if (format.description != "")

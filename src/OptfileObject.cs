@@ -5,8 +5,6 @@ using System.Collections;
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using KinematicsModule;
-using Fundamental;
 
 namespace OptfileConverter3018
 {

@@ -28,12 +28,12 @@ namespace OptfileConverter3018
           dynamic if_test = init_nodes.ChildNodes[ i ].Attributes[ 0 ].Value ;
 
           // skip any if-tests that are not of a certain pattern
-          dynamic test_match = StaticObject.re23.Match( if_test ) ;
+          dynamic test_match = StaticObject.PmpCorePutBstrToPattern.Match( if_test ) ;
           // The four patterns are tried in order and the first success wins, so each must put key,
           // value and mode in groups 1 to 3.
-          if( !test_match.Success ) { test_match = StaticObject.re24.Match( if_test ) ; }
-          if( !test_match.Success ) { test_match = StaticObject.re25.Match( if_test ) ; }
-          if( !test_match.Success ) { test_match = StaticObject.re26.Match( if_test ) ; }
+          if( !test_match.Success ) { test_match = StaticObject.PmpCorePutIntToPattern.Match( if_test ) ; }
+          if( !test_match.Success ) { test_match = StaticObject.PmpCorePutValueToPattern.Match( if_test ) ; }
+          if( !test_match.Success ) { test_match = StaticObject.PmpCorePutValueToBacktickPattern.Match( if_test ) ; }
           if( !test_match.Success ) { continue ; }
 
           // extract the variable name and value
@@ -86,7 +86,7 @@ namespace OptfileConverter3018
         dynamic block_name = block_nodes[ i ].GetAttribute( "name" ) ;
         // Only names matching re5 are rewritten, keeping group 1 and passing group 2 through
         // correct_seq_0017; other names are stored as read.
-        if( StaticObject.re5.Match( block_name ).Success ) { block_name = StaticObject.re5.Match( block_name ).Groups[ 1 ].Value + correct_seq_0017( StaticObject.re5.Match( block_name ).Groups[ 2 ].Value ) ; }
+        if( StaticObject.PutValueToBacktickPattern.Match( block_name ).Success ) { block_name = StaticObject.PutValueToBacktickPattern.Match( block_name ).Groups[ 1 ].Value + correct_seq_0017( StaticObject.PutValueToBacktickPattern.Match( block_name ).Groups[ 2 ].Value ) ; }
 
         dynamic block_key = block_nodes[ i ].GetAttribute( "reg" ) ;
         dynamic block_data = block_nodes[ i ].GetAttribute( "data" ) ;
@@ -103,13 +103,14 @@ namespace OptfileConverter3018
           // store values in the block
           ((dynamic) block_list)[ block_key ].name = block_name.ToString() ;
           ((dynamic) block_list)[ block_key ].description = block_description.ToString() ;
-          create_frame_list_from_string_0017( ((dynamic) block_list)[ block_key ], block_data.ToString() ) ;
+          ((dynamic) block_list)[ block_key ].frames_list = create_frame_list_from_string_1700( block_data.ToString() ) ;
+          ((dynamic) block_list)[ block_key ].rebuild() ;
 
 
         } else {
 
           // add a new command frame to the block
-          ((dynamic) block_list).Add( block_key, create_command_from_string_0017( block_name, block_data, "", block_description, 0 ) ) ;
+          ((dynamic) block_list).Add( block_key, create_command_from_string_1700( block_name, block_data, "", block_description, 0 ) ) ;
 
         }
 
@@ -120,6 +121,11 @@ namespace OptfileConverter3018
       } // load block list
 
       return status ;
+    }
+
+    // The sequence part of a user block name is kept as it is read.
+    public virtual string correct_seq_0017( object a_seq ) {
+      return a_seq.ToString() ;
     }
   }
 }

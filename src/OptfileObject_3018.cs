@@ -18,7 +18,7 @@ namespace OptfileConverter3018
         {
             dynamic match;
 
-            match = StaticObject.re40.Match(a_text);
+            match = StaticObject.DefRatesAttributesPattern.Match(a_text);
 
             // On a failed match no field is changed, so values from earlier commands stay in place
             // and the caller sees false.
@@ -42,7 +42,7 @@ namespace OptfileConverter3018
         {
             dynamic match;
 
-            match = StaticObject.re35.Match(a_text);
+            match = StaticObject.DefMultiaxisConfigPattern.Match(a_text);
 
             if (!match.Success) return false;
 
@@ -61,7 +61,7 @@ namespace OptfileConverter3018
         {
             dynamic match;
 
-            match = StaticObject.re51.Match(a_text);
+            match = StaticObject.SetFeedrateModePattern.Match(a_text);
 
             if (!match.Success) return false;
 
@@ -81,7 +81,7 @@ namespace OptfileConverter3018
         {
             dynamic match;
 
-            match = StaticObject.re37.Match(a_text);
+            match = StaticObject.DefMxsTolerancesPattern.Match(a_text);
 
             if (!match.Success) return false;
 
@@ -104,7 +104,7 @@ namespace OptfileConverter3018
         {
             dynamic match;
 
-            match = StaticObject.re54.Match(a_text);
+            match = StaticObject.SetSecondaryTiltedAxisPattern.Match(a_text);
 
             if (!match.Success) return false;
 
@@ -134,7 +134,7 @@ namespace OptfileConverter3018
             dynamic name;
             StructObject str;
 
-            match = StaticObject.re49.Match(a_text);
+            match = StaticObject.DefineStructPattern.Match(a_text);
             
             if (!match.Success) return false;
 
@@ -145,7 +145,7 @@ namespace OptfileConverter3018
             str.frames_list = create_frame_list_from_string_1700(match.Groups[2].Value);
             // Adding to param_list under a name it already holds fails rather than replacing the
             // earlier structure, so each structure name can be defined only once.
-            param_list.Add(name, str);
+            ((dynamic)param_list).Add(name, str);
 
             return true;
         }
@@ -175,18 +175,18 @@ namespace OptfileConverter3018
         /// </summary>
         /// <param name="a_definition">Definition items separated by '|'.</param>
         /// <returns>Frame list whose first frame holds the items built from the definition.</returns>
-        public virtual List<CommandFrameObject> create_frame_list_from_string_1700(dynamic a_definition)
+        public virtual Microsoft.JScript.ArrayObject create_frame_list_from_string_1700(dynamic a_definition)
         {
-            List<CommandFrameObject> list = new List<CommandFrameObject>();
+            Microsoft.JScript.ArrayObject list = Microsoft.JScript.Globals.ConstructArrayLiteral(new object[0]);
             // Empty segments are skipped, so "a||b" or a trailing '|' adds no empty item; an empty
             // definition still yields one frame with no items.
             dynamic arr = Convert.ToString(a_definition).Split('|');
             // Every item goes into this single frame, so the returned list always holds exactly
             // one frame, even when the definition has no items.
-            list.Add(new CommandFrameObject());
+            ((System.Collections.IList)list).Add(new CommandFrameObject());
             for (int i = 0; i<arr.Length; i++)
                 if(Convert.ToString(arr[i])!="")
-                    list[0].items_list.Add(create_command_item_from_string_1700(arr[i]));
+                    ((System.Collections.IList)((CommandFrameObject)list[0]).items_list).Add(create_command_item_from_string_1700(arr[i]));
 
             return list;
         }

@@ -2,9 +2,6 @@ using System;
 using System.Windows.Forms;
 using Microsoft.JScript;
 using Microsoft.JScript.Vsa;
-using Jalvibex.Fundamental.Utility;
-using Jalvibex.Fundamental.EventLogger;
-using Jalvibex.Kinematics.Item;
 using JSConvert = Microsoft.JScript.Convert;
 
 namespace OptfileConverter3018
@@ -214,7 +211,7 @@ namespace OptfileConverter3018
 
 		public static bool NotEqual( object a_left, object a_right )
 		{
-			return new Equality( (int) JSToken.NotEqual ).EvaluateEquality( a_left, a_right );
+			return !new Equality( (int) JSToken.NotEqual ).EvaluateEquality( a_left, a_right );
 		}
 
 		public static bool GreaterThan( object a_left, object a_right )

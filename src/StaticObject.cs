@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System;
 using System.Windows.Forms;
 using System.Globalization;
-using Kinematics;
 
 namespace OptfileConverter3018 {
     using System;
@@ -36,22 +35,22 @@ namespace OptfileConverter3018 {
         /// Greedy, so it captures up to the last '(' on the line. For example, "a(b(c)" yields
         /// "a(b".
         /// </summary>
-        public static object FunctionNamePattern = new Regex("(.+)\\(", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex FunctionNamePattern = new Regex("(.+)\\(", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// Case-sensitive, and it stops at W, so X, Y and Z never match.
         /// </summary>
-        public static object LetterAToWPattern = new Regex("([A-W])", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object PutBstrToPattern = new Regex("PutBSTRTo\\(\\\'([^,]+)\\'\\,\\\'(.*)\\\',", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex LetterAToWPattern = new Regex("([A-W])", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex PutBstrToPattern = new Regex("PutBSTRTo\\(\\\'([^,]+)\\'\\,\\\'(.*)\\\',", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// The value must start with i or r, which is dropped. The first argument may not contain a
         /// comma.
         /// </summary>
-        public static object PutValueToIntPattern = new Regex("PutValueTo\\(\\\'([^,]+)\\'\\,\\\'[ir](.*)\\\',", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex PutValueToIntPattern = new Regex("PutValueTo\\(\\\'([^,]+)\\'\\,\\\'[ir](.*)\\\',", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// Also accepts a backtick in place of i or r. The greedy group 2 runs to the last "'," on
         /// the line.
         /// </summary>
-        public static object PutValueToBacktickPattern = new Regex("PutValueTo\\(\\\'([^,]+)\\'\\,\\\'[ir`](.*)\\`?\\\',", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex PutValueToBacktickPattern = new Regex("PutValueTo\\(\\\'([^,]+)\\'\\,\\\'[ir`](.*)\\`?\\\',", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// Example "`abc`1021W12Sxyz" gives groups "abc", 1, 0, 2, 1, 12, "xyz". The first and
         /// third digits are limited to 1|0 and 0|1|2.
@@ -110,11 +109,11 @@ namespace OptfileConverter3018 {
         /// The last argument is a single 0, 1 or 2. The greedy first group can run over the "','"
         /// separators if more quoted text follows.
         /// </summary>
-        public static object PmpCorePutBstrToPattern = new Regex("pmpCore:PutBSTRTo\\(\\'(.+)\\'\\,\\'(.+)\\'\\,([012])", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object PmpCorePutIntToPattern = new Regex("pmpCore:PutIntTo\\(\\'(.+)\\'\\,([^,]+),([012])", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object PmpCorePutValueToPattern = new Regex("pmpCore:PutValueTo\\(\\'(.+)\\'\\,\\'[ir](.+)\\'\\,([012])", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object PmpCorePutValueToBacktickPattern = new Regex("pmpCore:PutValueTo\\(\\'(.+)\\'\\,\\'`(.+)`\\'\\,([012])", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object PmpCoreCallPattern = new Regex("pmpCore\\:(.+)\\(", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex PmpCorePutBstrToPattern = new Regex("pmpCore:PutBSTRTo\\(\\'(.+)\\'\\,\\'(.+)\\'\\,([012])", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex PmpCorePutIntToPattern = new Regex("pmpCore:PutIntTo\\(\\'(.+)\\'\\,([^,]+),([012])", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex PmpCorePutValueToPattern = new Regex("pmpCore:PutValueTo\\(\\'(.+)\\'\\,\\'[ir](.+)\\'\\,([012])", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex PmpCorePutValueToBacktickPattern = new Regex("pmpCore:PutValueTo\\(\\'(.+)\\'\\,\\'`(.+)`\\'\\,([012])", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex PmpCoreCallPattern = new Regex("pmpCore\\:(.+)\\(", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// Unlike the PutXTo patterns above, there is no IgnoreCase, so the call name must match
         /// case exactly.
@@ -126,17 +125,17 @@ namespace OptfileConverter3018 {
         public static object DefCutterCompCodesPattern = new Regex("pmpCore\\:DefCutterComp_ON_OFF_LEFT_RIGHT_Codes\\(\\'(.*)\\\',\\\'(.*)\\\',\\\'(.*)\\\',\\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         public static object DefFrameNumberAttributesPattern = new Regex("pmpCore\\:DefFrameNumberAttributes\\(([^,]+)\\,([^,]+)\\,([^,]+)\\,(.+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         public static object DefMotionCodesPattern = new Regex("pmpCore\\:DefMotion_RAP_LIN_CW_CCW_SPL_Codes\\(\\'(.*)\\\',\\\'(.*)\\\',\\\'(.*)\\\',\\\'(.*)\\\',\\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object DefMultiaxisConfigPattern = new Regex("pmpCore\\:DefMultiaxisConfig\\(([^,]+)\\,([^,]+)\\,(.+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex DefMultiaxisConfigPattern = new Regex("pmpCore\\:DefMultiaxisConfig\\(([^,]+)\\,([^,]+)\\,(.+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// Matches only when the first argument is plain digits, with no sign, dot or spaces.
         /// </summary>
-        public static object DefMultiaxisConfigDigitsPattern = new Regex("pmpCore\\:DefMultiaxisConfig\\((\\d+),", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object DefMxsTolerancesPattern = new Regex("pmpCore\\:DefMxsTolerances\\(([^,]+)\\,([^,]+)\\,(.+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex DefMultiaxisConfigDigitsPattern = new Regex("pmpCore\\:DefMultiaxisConfig\\((\\d+),", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex DefMxsTolerancesPattern = new Regex("pmpCore\\:DefMxsTolerances\\(([^,]+)\\,([^,]+)\\,(.+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         public static object DefNewGroupPattern = new Regex("pmpCore\\:DefNewGroup\\(\\'(.*)\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         public static object DefPlaneCodesPattern = new Regex("pmpCore\\:DefPlane_XY_XZ_YZ_Codes\\(\\'(.*)\\\',\\\'(.*)\\\',\\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object DefRatesAttributesPattern = new Regex("pmpCore\\:DefRatesAttributes\\(([^,]+)\\,([^,]+)\\,([^,]+),\\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex DefRatesAttributesPattern = new Regex("pmpCore\\:DefRatesAttributes\\(([^,]+)\\,([^,]+)\\,([^,]+),\\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         public static object DefSpinDirectionCodesPattern = new Regex("pmpCore\\:DefSpinDirection_CW_CCW_Codes\\(\\'(.*)\\\',\\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object DefXYZAxesLimitsPattern = new Regex("pmpCore\\:DefXYZAxesLimits\\(([^,]+)\\,([^,]+)\\,([^,]+)\\,([^,]+)\\,([^,]+)\\,([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex DefXYZAxesLimitsPattern = new Regex("pmpCore\\:DefXYZAxesLimits\\(([^,]+)\\,([^,]+)\\,([^,]+)\\,([^,]+)\\,([^,]+)\\,([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// Try this before DefineBlockPattern. That pattern also matches the three-argument form,
         /// with the first two arguments merged into group 1.
@@ -153,21 +152,21 @@ namespace OptfileConverter3018 {
         /// </summary>
         public static object DefineDefaultFormatPattern = new Regex("pmpCore\\:DefineDefaultFormat\\(\\'(.*)\\\',\\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         public static object DefineDefaultFormatNamePattern = new Regex("pmpCore\\:DefineDefaultFormat\\(\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object DefineDefaultFormatStartPattern = new Regex("pmpCore\\:DefineDefaultFormat\\(", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex DefineDefaultFormatStartPattern = new Regex("pmpCore\\:DefineDefaultFormat\\(", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         public static object DefineFormatPattern = new Regex("pmpCore\\:DefineFormat\\(\\'(.*)\\\',\\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object DefineStructPattern = new Regex("pmpCore\\:DefineStruct\\(\\'(.*)\\\',\\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex DefineStructPattern = new Regex("pmpCore\\:DefineStruct\\(\\'(.*)\\\',\\\'(.*)\\\'\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// Only 3, 4 or 5 axes are recognized. Other counts do not match.
         /// </summary>
-        public static object SetAxesNumberPattern = new Regex("pmpMultiaxis\\:SetAxesNumber\\(([345])\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object SetFeedrateModePattern = new Regex("pmpMultiaxis\\:SetFeedrateMode\\(([^,]+)\\,(.+)\\)", RegexOptions.None | RegexOptions.Compiled);
-        public static object SetInitialToolvectorPattern = new Regex("pmpMultiaxis\\:SetInitialToolvector\\(([^,]+)\\,([^,]+)\\,([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object SetModelOriginPattern = new Regex("pmpMultiaxis\\:SetModelOrigin\\(([^,]+)\\,([^,]+)\\,([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex SetAxesNumberPattern = new Regex("pmpMultiaxis\\:SetAxesNumber\\(([345])\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex SetFeedrateModePattern = new Regex("pmpMultiaxis\\:SetFeedrateMode\\(([^,]+)\\,(.+)\\)", RegexOptions.None | RegexOptions.Compiled);
+        public static Regex SetInitialToolvectorPattern = new Regex("pmpMultiaxis\\:SetInitialToolvector\\(([^,]+)\\,([^,]+)\\,([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex SetModelOriginPattern = new Regex("pmpMultiaxis\\:SetModelOrigin\\(([^,]+)\\,([^,]+)\\,([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// Matches the same text as SetSecondaryTiltedAxisColonPattern. The extra escapes do not
         /// change what it accepts.
         /// </summary>
-        public static object SetSecondaryTiltedAxisPattern = new Regex("pmpMultiaxis\\:SetSecondaryTiltedAxis\\(([^,]+)\\,([^,]+)\\,([^,]+)\\,\\\'(TABLE|SPINDLE)\\\'\\,([^,]+)\\,([^,]+)\\,([^,]+)\\,([^,]+)\\,([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex SetSecondaryTiltedAxisPattern = new Regex("pmpMultiaxis\\:SetSecondaryTiltedAxis\\(([^,]+)\\,([^,]+)\\,([^,]+)\\,\\\'(TABLE|SPINDLE)\\\'\\,([^,]+)\\,([^,]+)\\,([^,]+)\\,([^,]+)\\,([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// Does not match "ParseBlockRaw(", because the literal '(' must follow "ParseBlock"
         /// directly.
@@ -185,10 +184,10 @@ namespace OptfileConverter3018 {
         public static object ParseBlockBrPattern = new Regex("ParseBlock\\((\\s*)\\\"(%br\\([^\\\"\\%]+\\)%)\\\"", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         public static object ParseBlockRawQuotedPattern = new Regex("ParseBlockRaw\\((\\s*)\\\"([^\\\"\\%]+)\\\"", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         public static object ParseBlockRawBrPattern = new Regex("ParseBlockRaw\\((\\s*)\\\"(%br\\([^\\\"\\%]+\\)%)\\\"", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object SetAzimuthAxisPattern = new Regex("pmpMultiaxis:SetAzimuthAxis\\(([^,]+),([^,]+),([^,]+),\\\'(TABLE|SPINDLE)\\\',([^,]+),([^,]+),([^,]+),([^,]+),([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object SetPrimaryTiltedAxisPattern = new Regex("pmpMultiaxis:SetPrimaryTiltedAxis\\(([^,]+),([^,]+),([^,]+),\\\'(TABLE|SPINDLE)\\\',([^,]+),([^,]+),([^,]+),([^,]+),([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object SetElevationAxisPattern = new Regex("pmpMultiaxis:SetElevationAxis\\(([^,]+),([^,]+),([^,]+),\\\'(TABLE|SPINDLE)\\\',([^,]+),([^,]+),([^,]+),([^,]+),([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
-        public static object SetSecondaryTiltedAxisColonPattern = new Regex("pmpMultiaxis:SetSecondaryTiltedAxis\\(([^,]+),([^,]+),([^,]+),\\\'(TABLE|SPINDLE)\\\',([^,]+),([^,]+),([^,]+),([^,]+),([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex SetAzimuthAxisPattern = new Regex("pmpMultiaxis:SetAzimuthAxis\\(([^,]+),([^,]+),([^,]+),\\\'(TABLE|SPINDLE)\\\',([^,]+),([^,]+),([^,]+),([^,]+),([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex SetPrimaryTiltedAxisPattern = new Regex("pmpMultiaxis:SetPrimaryTiltedAxis\\(([^,]+),([^,]+),([^,]+),\\\'(TABLE|SPINDLE)\\\',([^,]+),([^,]+),([^,]+),([^,]+),([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex SetElevationAxisPattern = new Regex("pmpMultiaxis:SetElevationAxis\\(([^,]+),([^,]+),([^,]+),\\\'(TABLE|SPINDLE)\\\',([^,]+),([^,]+),([^,]+),([^,]+),([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
+        public static Regex SetSecondaryTiltedAxisColonPattern = new Regex("pmpMultiaxis:SetSecondaryTiltedAxis\\(([^,]+),([^,]+),([^,]+),\\\'(TABLE|SPINDLE)\\\',([^,]+),([^,]+),([^,]+),([^,]+),([^\\)]+)\\)", RegexOptions.None | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         /// <summary>
         /// The character before "&gt;&lt;" must not be ']', so "]]&gt;&lt;" is not matched. Group 1
         /// holds that character, and a replacement has to write it back.
@@ -200,10 +199,49 @@ namespace OptfileConverter3018 {
         /// </summary>
         public static object AuxTagPattern = new Regex("aux:([A-Za-z0-9_]+)(.)", RegexOptions.None | RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.CultureInvariant);
         public object AlphaNumeric = null;
-        public object EmptyOptfileXML = null;
+        public string EmptyOptfileXML = null;
         public object revision_data = null;
         public object param_list_std;
         public object block_list_std;
+        /// <summary>
+        /// Fills the versions that load() reads and the standard parameters and commands that the
+        /// readers copy, rename and look up.
+        /// </summary>
+        public StaticObject() {
+            InitializeFields();
+            revision_data = new ArrayList(new int[] { 1700, 1710, 1720, 1730, 1800, 1810, 1900, 2000, 2100, 2110, 2200, 2300, 2310, 2400, 2500, 2510, 2511, 2512,
+                3000, 3001, 3002, 3003, 3004, 3005, 3006, 3007, 3008, 3009, 3010, 3011, 3012, 3013, 3014, 3015, 3016, 3017, 3018 });
+            SortedList std_params = new SortedList();
+            foreach (string[] p in new string[][] {
+                new string[] { "F", "Feedrate", "r" }, new string[] { "N", "Block Number", "i" }, new string[] { "OT", "Tool Length Offset", "r" },
+                new string[] { "PM", "Plunge Move", "r" }, new string[] { "S", "Spindle Speed", "r" }, new string[] { "T", "Tool Number", "i" },
+                new string[] { "VI", "Arc Centre I", "r" }, new string[] { "VJ", "Arc Centre J", "r" }, new string[] { "VK", "Arc Centre K", "r" },
+                new string[] { "X", "X Coordinate", "r" }, new string[] { "Y", "Y Coordinate", "r" }, new string[] { "Z", "Z Coordinate", "r" } }) {
+                std_params.Add(p[0], new ParamObject(p[1], "TLPARAM", p[2], false, 0, p[1]));
+            }
+            foreach (string[] g in new string[][] {
+                new string[] { "CO", "Coolant", "ON", "OFF", "FLOOD", "MIST", "TAP", "VAC" }, new string[] { "CU", "Cutter Compensation", "ON", "OFF", "LEFT", "RIGHT" },
+                new string[] { "MK", "Move Kind", "CUTTING", "RAPID" }, new string[] { "MM", "Motion Mode", "RAP", "LIN", "CW", "CCW", "SPL" },
+                new string[] { "MW", "Multi-Axis Workplane", "OFF", "ON" }, new string[] { "MZ", "Tool Length Mode", "PIVOT", "GAUGE_FACE", "TOOL_TIP" },
+                new string[] { "PL", "Plane", "XY", "XZ", "YZ" }, new string[] { "SE", "Spindle Direction", "CW", "CCW" },
+                new string[] { "TA", "Toolpath Type", "3AXIS", "5AXIS" }, new string[] { "TC", "Tool Change", "OFF", "ON" },
+                new string[] { "WM", "Workplane Mode", "EULER", "MACHINE" }, new string[] { "XP", "Tool Length Point", "OFF", "ON" } }) {
+                ParamGroupObject group = new ParamGroupObject(g[1], "GROUP", false, 0, g[1]);
+                for (int i = 2; i < g.Length; i++) {
+                    ((IList)group.state_names).Add(g[i]);
+                    ((IList)group.state_values).Add("");
+                }
+                group.states_std_number = g.Length - 2;
+                std_params.Add(g[0], group);
+            }
+            param_list_std = std_params;
+            SortedList std_blocks = new SortedList();
+            foreach (string[] b in new string[][] {
+                new string[] { "LN", "Linear Move" }, new string[] { "PE", "Program End" }, new string[] { "PS", "Program Start" }, new string[] { "TL", "Tool Change" } }) {
+                std_blocks.Add(b[0], new CommandObject(b[1], 0, 1, ""));
+            }
+            block_list_std = std_blocks;
+        }
         /// <summary>
         /// Reads numbers with the invariant culture, so "1.5" is 1.5 on any system locale. A comma
         /// counts as a group separator, so "1,5" becomes 15.

@@ -6,7 +6,6 @@ using Microsoft.JScript;
 using Microsoft.JScript.Vsa;
 
 namespace OptfileConverter3018 {
-	[Serializable()]
 	public partial class OptfileObject : INeedEngine
 	{
 		/// <summary>
@@ -18,6 +17,7 @@ namespace OptfileConverter3018 {
 		{
 			System.Boolean result = true;
 
+			XmlDocument model = (XmlDocument)this.model;
 			// Page 0 - General data about optfile
 			model.LoadXml(s_global_data.EmptyOptfileXML);
 			
