@@ -87,12 +87,12 @@ namespace OptfileConverter3018
                 description = this.read_cdata_value(this.call_late_method(child, "SelectSingleNode", engine, "./pmp:description", NamespaceManager), description, engine);
                 if (success)
                 {
-                    // An enabled attribute of exactly "false" gives state 2. An attribute that is
-                    // missing or holds any other value gives 0.
-                    command = this.create_command_from_string_1700(name, definition, advResponse, description, equal.EvaluateEquality(enabled, "false") ? (object)2 : (object)0);
+                    // An enabled attribute of exactly "false" gives state 0. An attribute that is
+                    // missing or holds any other value gives 2 (active), as in the 3009 reader.
+                    command = this.create_command_from_string_1700(name, definition, advResponse, description, equal.EvaluateEquality(enabled, "false") ? (object)0 : (object)2);
                     if (isUserCommand)
                     {
-                        // Bit 1 marks user commands. For a disabled user command, 2 | 1 gives
+                        // Bit 1 marks user commands. For an enabled user command, 2 | 1 gives
                         // state 3.
                         command.state = bitwiseOr.EvaluateBitwiseBinary(command.state, 1);
                     }

@@ -145,7 +145,7 @@ namespace OptfileConverter3018
 						{
 							pADefaultName = new System.Text.RegularExpressions.Regex(" ").Replace(parameters["AZ"].prefix, "", 1);
 
-							dynamic ar01 = ((dynamic)StaticObject.LetterAToWPattern).Match(pADefaultName);
+							dynamic ar01 = ((dynamic)StaticObject.LetterAToWPattern).Match((string)pADefaultName);
 							if (ar01.Success)
 							{
 								pADefaultName = ar01.Groups[1].Value;
@@ -186,7 +186,7 @@ namespace OptfileConverter3018
 						{
 							sADefaultName = new System.Text.RegularExpressions.Regex(" ").Replace(parameters["EL"].prefix, "", 1);
 
-							dynamic ar02 = ((dynamic)StaticObject.LetterAToWPattern).Match(sADefaultName);
+							dynamic ar02 = ((dynamic)StaticObject.LetterAToWPattern).Match((string)sADefaultName);
 							if (ar02.Success)
 							{
 								sADefaultName = ar02.Groups[1].Value;

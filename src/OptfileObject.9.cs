@@ -82,7 +82,7 @@ public partial class OptfileObject
     dynamic new_structure = 
       ((dynamic)a_structures_root).AppendChild( 
         document.CreateElement("pmp:structure" , "urn:dorvitro"));
-    new_structure.SetAttribute( "id", a_struct_id );
+    new_structure.SetAttribute( "id", ToXmlText(a_struct_id) );
     new_structure.SetAttribute( "name", structure.name );
 
     // Unlike formats, a structure always gets a description element, even when the text is empty,
