@@ -12,7 +12,7 @@ namespace OptfileConverter3018
 			bool return_value = true;
 			object n_configuration;
 			//Get <configuration>
-			n_configuration = (((XmlNode)((XmlDocument)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration", NamespaceManager)));
+			n_configuration = (((XmlNode)((XmlNode)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration", NamespaceManager)));
 			if (n_configuration == null) {
 				return_value = false;
 			}
@@ -25,7 +25,7 @@ namespace OptfileConverter3018
 			//Get <retract-reconfig>
 			if (return_value) {
 				XmlElement n_reconfig;
-				n_reconfig = ((XmlElement)((XmlDocument)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-retract-reconfig", NamespaceManager));
+				n_reconfig = ((XmlElement)((XmlNode)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-retract-reconfig", NamespaceManager));
 				//Store retract-reconfig attributes
 				if (n_reconfig != null) {
 					this.multiaxis_angular_limits = (n_reconfig.GetAttribute("limitMode"));
@@ -52,7 +52,7 @@ namespace OptfileConverter3018
 			string my_name = string.Empty, my_description = string.Empty;
 			XmlNode n_block;
 			//Get <parameters>
-			n_parameters_list = ((XmlDocument)a_model_root).SelectNodes("/pmp:option-file/pmp:parameters/pmp:format", NamespaceManager);
+			n_parameters_list = ((XmlNode)a_model_root).SelectNodes("/pmp:option-file/pmp:parameters/pmp:format", NamespaceManager);
 			if (n_parameters_list == null) {
 				return_value = false;
 			}

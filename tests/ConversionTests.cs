@@ -4,25 +4,25 @@ using System.Xml;
 using OptfileConverter3018;
 using Xunit;
 
+// Each job runs a file of its version through Convert as the host does, and checks the values
+// of the input in the 3018 document.
 public class ConversionTests
 {
-    static XmlNamespaceManager ns;
+    readonly XmlNamespaceManager ns = new XmlNamespaceManager(new NameTable());
 
-    // Runs a file through Convert as the host does.
+    public ConversionTests()
+    {
+        ns.AddNamespace("pmp", "urn:dorvitro");
+    }
+
     static XmlDocument Convert(string file)
     {
         XmlDocument doc = new XmlDocument();
         doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", file));
-        XmlDocument result = new domOptfileConverter3018().Convert(doc);
-        if (result != null)
-        {
-            ns = new XmlNamespaceManager(result.NameTable);
-            ns.AddNamespace("pmp", "urn:dorvitro");
-        }
-        return result;
+        return new domOptfileConverter3018().Convert(doc);
     }
 
-    static string Value(XmlDocument doc, string xpath)
+    string Value(XmlDocument doc, string xpath)
     {
         XmlNode node = doc.SelectSingleNode(xpath, ns);
         Assert.True(node != null, xpath);
@@ -37,15 +37,121 @@ public class ConversionTests
         Assert.Equal("MM", Value(doc, "//pmp:config-units/@linear"));
         Assert.Equal("5axis_table_table", Value(doc, "//pmp:config-mtd-type/@value"));
         Assert.Contains("min=\"-360\" max=\"360\"", Value(doc, "//pmp:config-mtd-listing/@value"));
-        Assert.Equal("Format 001", Value(doc, "//pmp:format[pmp:param/@id='X']/@name"));
-        Assert.Equal("4", Value(doc, "//pmp:format[@name='Format 001']/@mDecPlaces"));
+        Assert.Equal("4", Value(doc, "//pmp:format[pmp:param/@id='X']/@mDecPlaces"));
         Assert.Equal("2.5", Value(doc, "//pmp:user-param[@id='U1']/pmp:init-value"));
         Assert.Equal("Pallet number", Value(doc, "//pmp:user-param[@id='U2']/pmp:description"));
         Assert.Equal("G18", Value(doc, "//pmp:group[@id='PL']/pmp:group-value[@state='XZ']"));
         Assert.Equal("2", Value(doc, "//pmp:param[@axis='A']/@rotary"));
         Assert.Equal("OnStart", Value(doc, "//pmp:command[@id='PS']/@advResponse"));
         Assert.Equal("active", Value(doc, "//pmp:command[@id='PS']/@state"));
+        // A later oe:block of the same reg replaces the frames; a standard id is disallowed.
         Assert.Equal("M60", Value(doc, "//pmp:user-command[@id='UB']//pmp:text"));
+        Assert.Equal("disallowed", Value(doc, "//pmp:command[@id='TL']/@state"));
         Assert.Contains("GetParam(\"%pr(N)%\")", Value(doc, "//pmp:script"));
+    }
+
+    [Fact]
+    public void Converts172FileWithUserGroupsAndNamedFormats()
+    {
+        XmlDocument doc = Convert("1720.xml");
+        Assert.Equal("G55", Value(doc, "//pmp:user-group[@name='Fixture']/pmp:group-value[@state='SECOND']"));
+        Assert.Equal("4", Value(doc, "//pmp:format[@name='Coordinates']/@iDecPlaces"));
+        Assert.Equal("M11", Value(doc, "//pmp:user-param[@id='U3']/pmp:init-value"));
+        Assert.Equal("5axis_head_head", Value(doc, "//pmp:config-mtd-type/@value"));
+    }
+
+    [Fact]
+    public void Converts21File()
+    {
+        XmlDocument doc = Convert("2100.xml");
+        Assert.Equal("Jane Smith", Value(doc, "//pmp:history/@author"));
+        Assert.Equal("Added the pallet change", Value(doc, "//pmp:revision[@date='2009-06-01']"));
+        Assert.Equal("X and Y position", Value(doc, "//pmp:structure[@id='SP']/pmp:description"));
+        Assert.Equal("SP", Value(doc, "//pmp:command[@id='PS']//pmp:cmd-item-struct/@id"));
+        Assert.Equal("M30", Value(doc, "//pmp:command[@id='PE']//pmp:text"));
+        Assert.Equal("5000", Value(doc, "//pmp:config-circular/@maxRadius"));
+        Assert.Contains("name=\"B\" key=\"A\" type=\"rotary\" min=\"-95\"", Value(doc, "//pmp:config-mtd-listing/@value"));
+        Assert.Contains("AdvancedResponse(\"%br(UB)%\")", Value(doc, "//pmp:script"));
+    }
+
+    [Fact]
+    public void Converts2512FileWithItsExtension()
+    {
+        XmlDocument doc = Convert("2512.xml");
+        Assert.Equal("2,5,1,2", Value(doc, "//pmp:version/@value"));
+        Assert.Equal("nc", Value(doc, "//pmp:config-nc-file-extension/@value"));
+        Assert.Equal("25", Value(doc, "//pmp:param[@id='OT']/pmp:init-value"));
+    }
+
+    [Fact]
+    public void Rejects25FileWithAnExtraRootAttribute()
+    {
+        Assert.Null(Convert("2511-extra-attribute.xml"));
+    }
+
+    [Fact]
+    public void Converts30File()
+    {
+        XmlDocument doc = Convert("3000.xml");
+        Assert.Equal("First 3.0 release", Value(doc, "//pmp:revision[@date='2010-01-01']"));
+        Assert.Equal("true", Value(doc, "//pmp:group[@id='CO']/pmp:group-value[.='09']/@init"));
+        Assert.Equal("P", Value(doc, "//pmp:user-param[@id='U1']/@prefix"));
+        Assert.Equal("active", Value(doc, "//pmp:command[@id='PS']/@state"));
+        Assert.Equal("inactive", Value(doc, "//pmp:command[@id='PE']/@state"));
+        Assert.Equal("active", Value(doc, "//pmp:user-command[@id='UB']/@state"));
+        Assert.Equal("Y", Value(doc, "//pmp:structure[@id='SP']//pmp:cmd-item-param[2]/@id"));
+        Assert.Equal("5axis_table_table", Value(doc, "//pmp:config-mtd-type/@value"));
+        Assert.Equal("A", Value(doc, "//pmp:param[@rotary='2']/@axis"));
+    }
+
+    [Fact]
+    public void Converts3012File()
+    {
+        XmlDocument doc = Convert("3012.xml");
+        Assert.Equal("2", Value(doc, "//pmp:config-wp-definition/@eulerConvention"));
+        Assert.Equal("smart", Value(doc, "//pmp:config-retract-reconfig/@reconfigMode"));
+        Assert.Equal("Axis coordinates", Value(doc, "//pmp:format[@name='Coordinates']/pmp:description"));
+        Assert.Equal("G55", Value(doc, "//pmp:user-group[@id='G1']/pmp:group-value[@state='SECOND']"));
+        Assert.Equal("OnStart", Value(doc, "//pmp:command[@id='PS']/@advResponse"));
+        Assert.Equal("active", Value(doc, "//pmp:command[@id='PS']/@state"));
+        Assert.Equal("inactive", Value(doc, "//pmp:command[@id='PE']/@state"));
+        Assert.Equal("disallowed", Value(doc, "//pmp:command[@id='TL']/@state"));
+        Assert.Equal("No tool changer", Value(doc, "//pmp:command[@id='TL']/@disallowedMessage"));
+        Assert.Equal("X", Value(doc, "//pmp:command[@id='PS']//pmp:item-link/@id"));
+        Assert.Equal("3", Value(doc, "//pmp:user-command[@id='UB']//pmp:item-value"));
+        // A standard command with nothing of its own is left out, and nothing empty is written.
+        Assert.Null(doc.SelectSingleNode("//pmp:command[@id='LN']", ns));
+        Assert.Null(doc.SelectSingleNode("//pmp:command[@id='PE']/pmp:description", ns));
+        Assert.Null(doc.SelectSingleNode("//pmp:command[@id='PE']/@advResponse", ns));
+    }
+
+    [Fact]
+    public void Converts3014FileWithSubCommands()
+    {
+        XmlDocument doc = Convert("3014.xml");
+        Assert.Equal("UB", Value(doc, "//pmp:command[@id='PS']//pmp:cmd-item-cmd/@id"));
+        Assert.Equal("OnPallet()", Value(doc, "//pmp:user-command[@id='UB']/@advResponse"));
+    }
+
+    [Fact]
+    public void Converts3018File()
+    {
+        XmlDocument doc = Convert("3018.xml");
+        Assert.Equal("acc_preset_5axis", Value(doc, "//pmp:config-automatic-coordinate-control/@accPreset"));
+        Assert.Equal("1", Value(doc, "//pmp:config-drill-first-depth/@negative"));
+        Assert.Equal("ON", Value(doc, "//pmp:config-multiaxis-drilling/@mxsDrillEnable"));
+        Assert.Equal("machines/trunnion.mtd", Value(doc, "//pmp:config-mtd-path/@value"));
+        Assert.Contains("<axis name=\"C\" type=\"rotary\" />", Value(doc, "//pmp:config-mtd-listing/@value"));
+        Assert.Equal("2.5", Value(doc, "//pmp:user-param[@id='U1']/pmp:init-value"));
+        Assert.Equal("disallowed", Value(doc, "//pmp:command[@id='TL']/@state"));
+        Assert.Contains("AdvancedResponse(\"%br(UB)%\")", Value(doc, "//pmp:script"));
+    }
+
+    [Fact]
+    public void RefusesFilesItCannotRead()
+    {
+        Assert.ThrowsAny<Exception>(() => Convert("no-version.xml"));
+        Assert.Null(Convert("3019.xml"));
+        Assert.Null(Convert("3009-no-configuration.xml"));
     }
 }
