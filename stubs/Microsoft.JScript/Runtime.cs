@@ -117,7 +117,7 @@ namespace Microsoft.JScript
     public class RegExpObject
     {
         internal readonly Regex regex;
-        public readonly bool global;
+        internal readonly bool global;
 
         internal RegExpObject(Regex regex, bool global) { this.regex = regex; this.global = global; }
 
