@@ -89,7 +89,7 @@ namespace Microsoft.JScript
             Invoke(setter, obj, args.Concat(new[] { value }).ToArray());
         }
 
-        static bool IsArrayMember(string name) { return name == "push" || name == "splice" || name == "slice" || name == "toString"; }
+        static bool IsArrayMember(string name) { return name == "push" || name == "splice" || name == "slice"; }
 
         static PropertyInfo[] Indexers(object target)
         {

@@ -47,13 +47,9 @@ namespace Microsoft.JScript
                     List<object> copy = new List<object>();
                     for (int i = from; i < to; i++) copy.Add(list[i]);
                     return new ArrayObject(copy);
-                case "toString":
-                    return new ArrayObject(new List<object>((IEnumerable<object>)CastAll(list))).ToString();
             }
             throw new JScriptException("Array has no method " + name);
         }
-
-        static IEnumerable<object> CastAll(IList list) { foreach (object v in list) yield return v; }
 
         // A negative start counts from the end, and the result stays within the list.
         static int Index(IList list, object value)
