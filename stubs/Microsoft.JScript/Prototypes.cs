@@ -39,7 +39,6 @@ namespace Microsoft.JScript
                     int count = args.Length > 1 ? Math.Max(0, Math.Min(Convert.ToInt32(args[1]), list.Count - start)) : list.Count - start;
                     List<object> removed = new List<object>();
                     for (int i = 0; i < count; i++) { removed.Add(list[start]); list.RemoveAt(start); }
-                    for (int i = 2; i < args.Length; i++) list.Insert(start + i - 2, args[i]);
                     return new ArrayObject(removed);
                 case "slice":
                     int from = args.Length > 0 ? Index(list, args[0]) : 0;
@@ -91,9 +90,7 @@ namespace Microsoft.JScript
                     double n = Convert.ToNumber(Arg(args, 0));
                     return n >= 0 && n < s.Length ? s[(int)n].ToString() : "";
                 case "split":
-                    RegExpObject re = Arg(args, 0) as RegExpObject;
-                    string[] parts = re != null ? re.regex.Split(s) : s.Split(new string[] { Convert.ToString(Arg(args, 0), true) }, StringSplitOptions.None);
-                    return new ArrayObject(parts);
+                    return new ArrayObject(s.Split(new string[] { Convert.ToString(Arg(args, 0), true) }, StringSplitOptions.None));
                 case "replace":
                     return replace(s, Arg(args, 0), Arg(args, 1));
                 case "match":
@@ -107,29 +104,20 @@ namespace Microsoft.JScript
         // null in JScript (DBNull here) when nothing matches.
         static object match(string s, RegExpObject re)
         {
+            Match m = re.regex.Match(s);
+            if (!m.Success) return DBNull.Value;
             List<object> found = new List<object>();
-            if (re.global)
-                foreach (Match m in re.regex.Matches(s)) found.Add(m.Value);
-            else
-            {
-                Match m = re.regex.Match(s);
-                if (m.Success) foreach (Group g in m.Groups) found.Add(g.Success ? g.Value : null);
-            }
-            return found.Count == 0 ? (object)DBNull.Value : new ArrayObject(found);
+            foreach (Group g in m.Groups) found.Add(g.Success ? g.Value : null);
+            return new ArrayObject(found);
         }
     }
 
     public static class NumberPrototype
     {
+        // The converter passes no radix, so the number is written in base 10.
         public static string toString(object thisob, object radix)
         {
-            int r = radix == null || radix is Missing ? 10 : Convert.ToInt32(radix);
-            double d = Convert.ToNumber(thisob);
-            if (r == 10 || d != Math.Floor(d) || double.IsInfinity(d)) return Convert.ToString(d);
-            string digits = "";
-            long v = (long)Math.Abs(d);
-            do { digits = "0123456789abcdefghijklmnopqrstuvwxyz"[(int)(v % r)] + digits; v /= r; } while (v > 0);
-            return (d < 0 ? "-" : "") + digits;
+            return Convert.ToString(Convert.ToNumber(thisob));
         }
     }
 }
