@@ -20,13 +20,13 @@ namespace OptfileConverter3018
                 for (var j = 0; j < frames[i].items_list.length; j++) 
                 {
                     var cmd = frames[i].items_list[j];
-                    if (cmd.code == a_old_reg) 
+                    if (Microsoft.JScript.Equality.JScriptEquals(cmd.code, a_old_reg)) 
                     {
                         cmd.code = a_new_reg;
                     }
                     if (cmd.value_type == 2 || cmd.value_type == 4) 
                     {
-                        if (cmd.value == a_old_reg) 
+                        if (Microsoft.JScript.Equality.JScriptEquals(cmd.value, a_old_reg)) 
                         {
                             cmd.value = a_new_reg;
                         }

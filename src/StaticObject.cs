@@ -213,8 +213,8 @@ namespace OptfileConverter3018 {
                 3000, 3001, 3002, 3003, 3004, 3005, 3006, 3007, 3008, 3009, 3010, 3011, 3012, 3013, 3014, 3015, 3016, 3017, 3018 });
             SortedList std_params = new SortedList();
             foreach (string[] p in new string[][] {
-                new string[] { "N", "Block Number", "i" }, new string[] { "OT", "Tool Length Offset", "r" },
-                new string[] { "PM", "Plunge Move", "r" }, new string[] { "T", "Tool Number", "i" },
+                new string[] { "F", "Feedrate", "r" }, new string[] { "N", "Block Number", "i" }, new string[] { "OT", "Tool Length Offset", "r" },
+                new string[] { "PM", "Plunge Move", "r" }, new string[] { "S", "Spindle Speed", "r" }, new string[] { "T", "Tool Number", "i" },
                 new string[] { "VI", "Arc Centre I", "r" }, new string[] { "VJ", "Arc Centre J", "r" }, new string[] { "VK", "Arc Centre K", "r" },
                 new string[] { "X", "X Coordinate", "r" }, new string[] { "Y", "Y Coordinate", "r" }, new string[] { "Z", "Z Coordinate", "r" } }) {
                 std_params.Add(p[0], new ParamObject(p[1], "TLPARAM", p[2], false, 0, p[1]));

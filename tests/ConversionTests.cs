@@ -48,6 +48,8 @@ public class ConversionTests
         Assert.Equal("M60", Value(doc, "//pmp:user-command[@id='UB']//pmp:text"));
         Assert.Equal("disallowed", Value(doc, "//pmp:command[@id='TL']/@state"));
         Assert.Contains("GetParam(\"%pr(N)%\")", Value(doc, "//pmp:script"));
+        Assert.Equal("F", Value(doc, "//pmp:param[@id='F']/@prefix"));
+        Assert.NotNull(doc.SelectSingleNode("//pmp:command[@id='TL']//pmp:cmd-item-param[@id='F']", ns));
     }
 
     [Fact]
@@ -58,6 +60,20 @@ public class ConversionTests
         Assert.Equal("4", Value(doc, "//pmp:format[@name='Coordinates']/@iDecPlaces"));
         Assert.Equal("M11", Value(doc, "//pmp:user-param[@id='U3']/pmp:init-value"));
         Assert.Equal("5axis_head_head", Value(doc, "//pmp:config-mtd-type/@value"));
+    }
+
+    [Fact]
+    public void Converts18FileRenamingAxisItems()
+    {
+        XmlDocument doc = Convert("1810.xml");
+        // AZ becomes the table's rotary axis, in the code and in a value; EL, with no second
+        // rotary on the 4-axis machine, becomes a user parameter.
+        string axis = Value(doc, "//pmp:param[@axis='A']/@id");
+        Assert.Equal(axis, Value(doc, "//pmp:command[@id='LN']//pmp:cmd-item-param[2]/@id"));
+        Assert.Equal(axis, Value(doc, "//pmp:user-command[@id='UB']//pmp:item-value"));
+        string user = Value(doc, "//pmp:user-param[@name='Secondary Angle_USER']/@id");
+        Assert.Equal(user, Value(doc, "//pmp:command[@id='LN']//pmp:cmd-item-param[3]/@id"));
+        Assert.Null(doc.SelectSingleNode("//pmp:cmd-item-param[@id='AZ' or @id='EL']", ns));
     }
 
     [Fact]
