@@ -100,6 +100,12 @@ public class ConversionTests
     }
 
     [Fact]
+    public void Rejects25FileWithAnExtraRootAttribute()
+    {
+        Assert.Null(Convert("2511-extra-attribute.xml"));
+    }
+
+    [Fact]
     public void Converts30File()
     {
         XmlDocument doc = Convert("3000.xml");
@@ -163,6 +169,5 @@ public class ConversionTests
         Assert.ThrowsAny<Exception>(() => Convert("no-version.xml"));
         Assert.Null(Convert("3019.xml"));
         Assert.Null(Convert("3009-no-configuration.xml"));
-        Assert.Null(Convert("2511-extra-attribute.xml"));
     }
 }
