@@ -34,7 +34,7 @@ public virtual bool load_format_0017(object a_model_root)
   // The result is false when no DefineFormats template exists.
   if (Equality.JScriptEquals(vXslNode,System.DBNull.Value))
   {
-   __ReturnValue=false;
+   return false;
   }
   vSelectNodes.obj=Microsoft.JScript.Convert.ToObject(vXslNode, ((INeedEngine)this).GetEngine());
   vXslNodesets=vSelectNodes.Call(new object[] {"./xsl:if",NamespaceManager},false,false,((INeedEngine)this).GetEngine());
@@ -43,8 +43,7 @@ public virtual bool load_format_0017(object a_model_root)
   while (true)
   {
    vCount.obj=Microsoft.JScript.Convert.ToObject(vXslNodesets, ((INeedEngine)this).GetEngine());
-   // Stops at the end of the node list or right after the first failed registration. A missing
-   // template also ends it before any registration.
+   // Stops at the end of the node list or right after the first failed registration.
    if (!(vLessThan.EvaluateRelational(vXslNodeNumber,vCount.GetNonMissingValue())<0) || !__ReturnValue)
    {
     break;

@@ -53,21 +53,36 @@ public partial class OptfileObject
 		}
 		
 		var source_number_formatting_node = (XmlElement)model_root.SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-number-formatting", NamespaceManager);
-		config_DS = source_number_formatting_node.GetAttribute("decimalSeparator");
-	    config_EX = source_number_formatting_node.GetAttribute("exponentLetter");
+		if(source_number_formatting_node != null)
+		{
+			config_DS = source_number_formatting_node.GetAttribute("decimalSeparator");
+		    config_EX = source_number_formatting_node.GetAttribute("exponentLetter");
+		}
 		
 		var source_line_end_node = (XmlElement)model_root.SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-line-end", NamespaceManager);
-		config_ES = source_line_end_node.GetAttribute("value");
+		if(source_line_end_node != null)
+		{
+			config_ES = source_line_end_node.GetAttribute("value");
+		}
 		
 		var source_arc_tolerance_node = (XmlElement)model_root.SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-arc-tolerance", NamespaceManager);
-		config_AL = source_arc_tolerance_node.GetAttribute("mode");
-		config_AT = source_arc_tolerance_node.GetAttribute("value");
+		if(source_arc_tolerance_node != null)
+		{
+			config_AL = source_arc_tolerance_node.GetAttribute("mode");
+			config_AT = source_arc_tolerance_node.GetAttribute("value");
+		}
 		
 		var source_tool_length_comp_node = (XmlElement)model_root.SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-tool-length-comp", NamespaceManager);
-		zero_tool_length = source_tool_length_comp_node.GetAttribute("value");
+		if(source_tool_length_comp_node != null)
+		{
+			zero_tool_length = source_tool_length_comp_node.GetAttribute("value");
+		}
 		
 		var source_wp_def_node = (XmlElement)model_root.SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-wp-definition", NamespaceManager);
-		config_WM = source_wp_def_node.GetAttribute("value");
+		if(source_wp_def_node != null)
+		{
+			config_WM = source_wp_def_node.GetAttribute("value");
+		}
 		
 		var source_frame_no_node = (XmlElement)model_root.SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-frame-number", NamespaceManager);
 
@@ -169,8 +184,8 @@ public partial class OptfileObject
 		if(source_format_description_node != null)
 		{
 			// A description is taken only when the first child is a CDATA section. Plain text
-			// content leaves the description empty.
-			if(source_format_description_node.ChildNodes[0].Name == "#cdata-section")
+			// content, or none, leaves the description empty.
+			if(source_format_description_node.ChildNodes[0] != null && source_format_description_node.ChildNodes[0].Name == "#cdata-section")
 			{
 				source_format_description = source_format_description_node.ChildNodes[0].Value;
 			}

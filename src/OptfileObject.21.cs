@@ -13,8 +13,8 @@ namespace OptfileConverter3018 {
 			if (structures == null) {
 				return_value = false;
 			}
-			// These values persist across entries. An entry without a definition or description
-			// reuses the previous entry's text.
+			// The definition and description are reset for each entry, so one without them gets
+			// empty text.
 			string l_id = "";
 			string l_name = "";
 			string l_data = "";
@@ -29,6 +29,8 @@ namespace OptfileConverter3018 {
 						return_value = false;
 						break;
 					} else {
+						l_data = "";
+						l_description = "";
 						l_id = ((XmlElement)structures.ChildNodes[i]).GetAttribute("id");
 						l_name = ((XmlElement)structures.ChildNodes[i]).GetAttribute("name");
 						l_name = (string)correct_user_param_name(l_name);

@@ -55,7 +55,7 @@ namespace OptfileConverter3018
                     }
                     advResponse = this.call_late_method(child, "GetAttribute", engine, "advResponse");
                     enabled = this.call_late_method(child, "GetAttribute", engine, "enabled");
-                    if (!notEqual.EvaluateEquality(advResponse, ""))
+                    if (!notEqual.EvaluateEquality(advResponse, "") && Microsoft.JScript.Convert.ToNumber(this.call_late_method(advResponse, "indexOf", engine, "()")) >= 0)
                     {
                         advResponse = this.call_late_method(advResponse, "substr", engine, 0, this.call_late_method(advResponse, "indexOf", engine, "()"));
                     }

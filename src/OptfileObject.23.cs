@@ -55,17 +55,32 @@ namespace OptfileConverter3018
             }
             object obj3 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-number-formatting", OptfileObject.NamespaceManager);
             // These values are stored exactly as GetAttribute returns them, with no conversion.
-            this.config_DS = this.call_late_bound(obj3, "GetAttribute", (object) "decimalSeparator");
-            this.config_EX = this.call_late_bound(obj3, "GetAttribute", (object) "exponentLetter");
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj3, System.DBNull.Value)))
+            {
+                this.config_DS = this.call_late_bound(obj3, "GetAttribute", (object) "decimalSeparator");
+                this.config_EX = this.call_late_bound(obj3, "GetAttribute", (object) "exponentLetter");
+            }
             object obj4 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-line-end", OptfileObject.NamespaceManager);
-            this.config_ES = this.call_late_bound(obj4, "GetAttribute", (object) "value");
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj4, System.DBNull.Value)))
+            {
+                this.config_ES = this.call_late_bound(obj4, "GetAttribute", (object) "value");
+            }
             object obj5 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-arc-tolerance", OptfileObject.NamespaceManager);
-            this.config_AL = this.call_late_bound(obj5, "GetAttribute", (object) "mode");
-            this.config_AT = this.call_late_bound(obj5, "GetAttribute", (object) "value");
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj5, System.DBNull.Value)))
+            {
+                this.config_AL = this.call_late_bound(obj5, "GetAttribute", (object) "mode");
+                this.config_AT = this.call_late_bound(obj5, "GetAttribute", (object) "value");
+            }
             object obj6 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-tool-length-comp", OptfileObject.NamespaceManager);
-            this.zero_tool_length = this.call_late_bound(obj6, "GetAttribute", (object) "value");
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj6, System.DBNull.Value)))
+            {
+                this.zero_tool_length = this.call_late_bound(obj6, "GetAttribute", (object) "value");
+            }
             object obj7 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-wp-definition", OptfileObject.NamespaceManager);
-            this.config_WM = this.call_late_bound(obj7, "GetAttribute", (object) "value");
+            if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj7, System.DBNull.Value)))
+            {
+                this.config_WM = this.call_late_bound(obj7, "GetAttribute", (object) "value");
+            }
             object obj8 = this.call_late_bound(a_model_root, "SelectSingleNode", (object) "/pmp:option-file/pmp:configuration/pmp:config-frame-number", OptfileObject.NamespaceManager);
             if (!System.Convert.ToBoolean(Microsoft.JScript.Equality.JScriptEquals(obj8, System.DBNull.Value)))
             {

@@ -37,9 +37,9 @@ namespace OptfileConverter3018 {
        }
 
       }
-     // A quoted "DV" and "%pr(DV)%" both end up as "%pr(PM)%".
-     this.script_text = StringPrototype.replace(this.script_text, "\"DV\"", "\"%pr(PM)%\"");
-     this.script_text = StringPrototype.replace(this.script_text, "\"%pr(DV)%\"", "\"%pr(PM)%\"");
+     // Every quoted "DV" and "%pr(DV)%" ends up as "%pr(PM)%".
+     this.script_text = Microsoft.JScript.Convert.ToString(this.script_text, true).Replace("\"DV\"", "\"%pr(PM)%\"");
+     this.script_text = Microsoft.JScript.Convert.ToString(this.script_text, true).Replace("\"%pr(DV)%\"", "\"%pr(PM)%\"");
      ((dynamic)this.param_list).Remove("DV");
      return flag;
    }

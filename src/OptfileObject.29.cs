@@ -161,12 +161,11 @@ namespace OptfileConverter3018
                 // Selects both plain and user parameters of this format, in document order.
                 paramNodes = new LateBinding("SelectNodes", Microsoft.JScript.Convert.ToObject(formatNode, engine)).Call(new object[] { "./pmp:param | pmp:user-param", NamespaceManager }, false, false, engine);
                 paramIndex = 0;
-                while (paramIndex < Microsoft.JScript.Convert.ToNumber(new LateBinding("Count", Microsoft.JScript.Convert.ToObject(paramNodes, engine)).GetNonMissingValue()))
+                while (paramIndex < Microsoft.JScript.Convert.ToNumber(new LateBinding("Count", Microsoft.JScript.Convert.ToObject(paramNodes, engine)).GetNonMissingValue()) && result)
                 {
                     object paramNode = LateBinding.CallValue(thisObject, paramNodes, new object[] { paramIndex }, false, true, engine);
-                    // Once result is false, the axis check is skipped, so every remaining
-                    // parameter goes to load_param_3000. result then only shows the last call's
-                    // outcome, and the outer loop stops after this format.
+                    // The first parameter that fails stops this loop and the outer one, and its
+                    // false becomes the method's result.
                     if (result
                         && (!Equality.JScriptEquals(new LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(paramNode, engine)).Call(new object[] { "axis" }, false, false, engine), "")
                             || !Equality.JScriptEquals(new LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(paramNode, engine)).Call(new object[] { "wp-axis" }, false, false, engine), "")))

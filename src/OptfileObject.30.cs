@@ -105,28 +105,31 @@ public virtual bool replace_state(object a_reg, object a_old_state, object a_new
         RegexOptions options = RegexOptions.Compiled | RegexOptions.CultureInvariant;
         string reg = JSConvert.ToString(a_reg, true);
         string old_state = JSConvert.ToString(a_old_state, true);
-        string new_state = JSConvert.ToString(a_new_state, true);
+        string new_state = JSConvert.ToString(a_new_state, true).Replace("$", "$$");
+        // The names are matched literally, so characters such as ( . + $ keep no regex meaning.
+        string reg_pattern = Regex.Escape(reg);
+        string old_state_pattern = Regex.Escape(old_state);
         Regex re;
         
         // handles basic scripting
-        re = new Regex("SetParam\\s*\\(\\s*\"%pr\\(" + reg + "\\)%\"\\s*,\\s*\"" + old_state + "\"", options);
+        re = new Regex("SetParam\\s*\\(\\s*\"%pr\\(" + reg_pattern + "\\)%\"\\s*,\\s*\"" + old_state_pattern + "\"", options);
         script_text = re.Replace(JSConvert.ToString(script_text, true), "SetParam(\"%pr(" + reg + ")%\",\"" + new_state + "\"");
         
         //handles old extended syntax
-        re = new Regex("SetParam\\s*\\(\\s*\"" + reg + "\"\\s*,\\s*\"" + old_state + "\"", options);
+        re = new Regex("SetParam\\s*\\(\\s*\"" + reg_pattern + "\"\\s*,\\s*\"" + old_state_pattern + "\"", options);
         script_text = re.Replace(JSConvert.ToString(script_text, true), "SetParam(\"%pr(" + reg + ")%\",\"" + new_state + "\"");
     
         // extended syntax
-        re = new Regex("GetParam\\s*\\(\\s*\"%pr\\(" + reg + "\\)%\"\\s*\\)\\s*==\\s*\"" + old_state + "\"", options);
+        re = new Regex("GetParam\\s*\\(\\s*\"%pr\\(" + reg_pattern + "\\)%\"\\s*\\)\\s*==\\s*\"" + old_state_pattern + "\"", options);
         script_text = re.Replace(JSConvert.ToString(script_text, true), "GetParam(\"%pr(" + reg + ")%\") == \"" + new_state + "\"");
     
-        re = new Regex("GetParam\\s*\\(\\s*\"%pr\\(" + reg + "\\)%\"\\s*\\)\\s*\\!=\\s*\"" + old_state + "\"", options);
+        re = new Regex("GetParam\\s*\\(\\s*\"%pr\\(" + reg_pattern + "\\)%\"\\s*\\)\\s*\\!=\\s*\"" + old_state_pattern + "\"", options);
         script_text = re.Replace(JSConvert.ToString(script_text, true), "GetParam(\"%pr(" + reg + ")%\") != \"" + new_state + "\"");
     
-        re = new Regex("GetParam\\s*\\(\\s*\"" + reg + "\"\\s*\\)\\s*==\\s*\"" + old_state + "\"", options);
+        re = new Regex("GetParam\\s*\\(\\s*\"" + reg_pattern + "\"\\s*\\)\\s*==\\s*\"" + old_state_pattern + "\"", options);
         script_text = re.Replace(JSConvert.ToString(script_text, true), "GetParam(\"%pr(" + reg + ")%\") == \"" + new_state + "\"");
         
-        re = new Regex("GetParam\\s*\\(\\s*\"" + reg + "\"\\s*\\)\\s*!=\\s*\"" + old_state + "\"", options);
+        re = new Regex("GetParam\\s*\\(\\s*\"" + reg_pattern + "\"\\s*\\)\\s*!=\\s*\"" + old_state_pattern + "\"", options);
         script_text = re.Replace(JSConvert.ToString(script_text, true), "GetParam(\"%pr(" + reg + ")%\") != \"" + new_state + "\"");
     
         // simple syntax
@@ -135,7 +138,7 @@ public virtual bool replace_state(object a_reg, object a_old_state, object a_new
             // Any quoted string equal to the old state is rewritten here, not only ones tied to
             // this parameter, so a state name shared with another group changes there too. ON and
             // OFF are left out because they are too common to rewrite blindly.
-            re = new Regex("\"" + old_state + "\"", options);
+            re = new Regex("\"" + old_state_pattern + "\"", options);
             script_text = re.Replace(JSConvert.ToString(script_text, true), "\"" + new_state + "\"");
         }
     }

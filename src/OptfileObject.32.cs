@@ -46,12 +46,13 @@ namespace OptfileConverter3018
 			{
 				ok = false;
 			}
-			// description is set once outside the loop, so a structure without a description node
-			// keeps the text of the previous structure that had one.
+			// description is reset for each structure, so one without a description node gets an
+			// empty one.
 			description = "";
 			index = 0;
 			while (IsLessThan(index, GetLateMember(structures, "Count")) && ok)
 			{
+				description = "";
 				object structure = GetLateItem(structures, index);
 				id = CallLateMember(structure, "GetAttribute", "id");
 				name = CallLateMember(structure, "GetAttribute", "name");
@@ -116,11 +117,10 @@ namespace OptfileConverter3018
 					}
 					advProc = CallLateMember(node, "GetAttribute", "advResponse");
 					enabledText = CallLateMember(node, "GetAttribute", "enabled");
-					if (!Microsoft.JScript.Equality.JScriptEquals(advProc, ""))
+					if (!Microsoft.JScript.Equality.JScriptEquals(advProc, "") && Microsoft.JScript.Convert.ToNumber(CallLateMember(advProc, "indexOf", "()")) >= 0)
 					{
-						// Keeps only the text before the first "()", so "Foo()" becomes "Foo". If
-						// "()" is absent, indexOf gives -1 and substr treats the negative length
-						// as zero, leaving an empty name.
+						// Keeps only the text before the first "()", so "Foo()" becomes "Foo". A
+						// name without "()" is kept whole.
 						advProc = CallLateMember(advProc, "substr", 0, CallLateMember(advProc, "indexOf", "()"));
 					}
 				}

@@ -62,8 +62,11 @@ namespace OptfileConverter3018
 			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments5, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// The decimal separator and exponent letter both come from config-number-formatting,
 			// read as attribute text.
-			this.config_DS = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "decimalSeparator" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			this.config_EX = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "exponentLetter" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
+			{
+				this.config_DS = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "decimalSeparator" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				this.config_EX = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "exponentLetter" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			}
 			object[] arguments6 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-separator", NamespaceManager };
 			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments6, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
@@ -79,13 +82,19 @@ namespace OptfileConverter3018
 			object[] arguments8 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-line-end", NamespaceManager };
 			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments8, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// The line-end setting is taken from the value attribute of config-line-end.
-			this.config_ES = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
+			{
+				this.config_ES = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			}
 			object[] arguments9 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-arc-tolerance", NamespaceManager };
 			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments9, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// The arc tolerance element supplies two settings: mode goes to config_AL and value
 			// goes to config_AT.
-			this.config_AL = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "mode" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			this.config_AT = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
+			{
+				this.config_AL = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "mode" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				this.config_AT = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			}
 			// This selects the tool-length element by option-file version. A comparison result
 			// below zero means file_version is under 3017. For example, 3016 reads
 			// config-tool-length-comp, while 3017 and later read
@@ -105,11 +114,17 @@ namespace OptfileConverter3018
 			}
 			// Both branches above assign node, so the value attribute is read from whichever
 			// element the version chose.
-			this.zero_tool_length = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
+			{
+				this.zero_tool_length = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			}
 			object[] arguments11 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-wp-definition", NamespaceManager };
 			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments11, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// The workplane definition is stored from the value attribute of config-wp-definition.
-			this.config_WM = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
+			{
+				this.config_WM = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			}
 			object[] arguments12 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-frame-number", NamespaceManager };
 			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments12, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)

@@ -165,8 +165,8 @@ namespace OptfileConverter3018
                     binding.obj = Microsoft.JScript.Convert.ToObject(childNode, engine);
                     disallowedMessage = binding.Call(new object[] { "disallowedMessage" }, false, false, engine);
                     // Keeps only the text before the first "()", e.g. "onToolChange()" becomes
-                    // "onToolChange". If "()" is absent, indexOf gives -1 and the substr length is
-                    // -1.
+                    // "onToolChange". If "()" is absent, indexOf gives -1 and the name is kept
+                    // whole.
                     if (!notEqual.EvaluateEquality(advResponse, ""))
                     {
                         binding = new LateBinding("indexOf");
@@ -174,7 +174,8 @@ namespace OptfileConverter3018
                         advResponseEnd = binding.Call(new object[] { "()" }, false, false, engine);
                         binding = new LateBinding("substr");
                         binding.obj = Microsoft.JScript.Convert.ToObject(advResponse, engine);
-                        advResponse = binding.Call(new object[] { 0, advResponseEnd }, false, false, engine);
+                        if (Microsoft.JScript.Convert.ToNumber(advResponseEnd) >= 0)
+                            advResponse = binding.Call(new object[] { 0, advResponseEnd }, false, false, engine);
                     }
                 }
                 else if (equal.EvaluateEquality(nodeName, "pmp:user-command"))

@@ -53,14 +53,18 @@ namespace OptfileConverter3018
                 if (node.GetAttribute("group") == "true")
                 {
                     // Groups take a copy of the standard entry so later state and description
-                    // changes leave the shared standard list untouched.
-                    if (std_list.Contains(param_id))
+                    // changes leave the shared standard list untouched. A group already in the
+                    // list is not added again; its states, format and prefix are updated below.
+                    if (!(list.Contains(param_id)))
                     {
-                        list.Add(param_id, std_list[param_id].copy());
-                    }
-                    else
-                    {
-                        list.Add(param_id, new ParamGroupObject(param_name, "UGROUP", false, 11, ""));
+                        if (std_list.Contains(param_id))
+                        {
+                            list.Add(param_id, std_list[param_id].copy());
+                        }
+                        else
+                        {
+                            list.Add(param_id, new ParamGroupObject(param_name, "UGROUP", false, 11, ""));
+                        }
                     }
                     param = list[param_id];
                     group_nodes = node.SelectNodes("./pmp:group-value", NamespaceManager);

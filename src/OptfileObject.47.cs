@@ -7,7 +7,8 @@ using Microsoft.JScript.Vsa;
 public partial class OptfileObject : Microsoft.JScript.INeedEngine
 {
 /// <summary>
-/// Returns the first two-character id not in a_dictionary, or "" when every pair is taken. Scans
+/// Returns the first two-character id in neither a_dictionary nor param_list, so two renamed
+/// parameters never share an id, or "" when every pair is taken. Scans
 /// from the highest AlphaNumeric indices down: first char from 25 to 10, second from 35 to 0.
 /// </summary>
 public virtual object get_free_param_id_new(object a_dictionary)
@@ -29,7 +30,7 @@ public virtual object get_free_param_id_new(object a_dictionary)
 			// Plus gives string concatenation here, so the two chars join into a two-character id
 			// rather than being added numerically.
 			v_ref_val_1 = (new Plus()).EvaluatePlus(v_first_char, v_second_char).ToString();
-			if(late_contains(a_dictionary, v_ref_val_1)==false)
+			if(late_contains(a_dictionary, v_ref_val_1)==false && late_contains(param_list, v_ref_val_1)==false)
 				return v_ref_val_1;
 		}
 		v_ref_convert_30-=1;

@@ -38,8 +38,8 @@ namespace OptfileConverter3018
 				var n = node.SelectSingleNode("./pmp:init-value", NamespaceManager);
 				if( n != null && !(n is DBNull) ){
 					// Only a CDATA first child counts as a value; an element with no children
-					// throws and fails the load.
-					if( n.ChildNodes.Item(0).Name == "#cdata-section"){
+					// gives none.
+					if( n.ChildNodes.Item(0) != null && n.ChildNodes.Item(0).Name == "#cdata-section"){
 						init_data= n.ChildNodes.Item(0).Value;
 					}
 				}
@@ -48,7 +48,7 @@ namespace OptfileConverter3018
 				n = node.SelectSingleNode("./pmp:description", NamespaceManager);
 				object description = ""; //description用変数
 				if( n != null && !(n is DBNull) ){
-					if( n.ChildNodes.Item(0).Name == "#cdata-section"){
+					if( n.ChildNodes.Item(0) != null && n.ChildNodes.Item(0).Name == "#cdata-section"){
 						description = n.ChildNodes.Item(0).Value;
 					}
 				}

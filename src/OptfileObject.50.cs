@@ -41,7 +41,11 @@ namespace OptfileConverter3018
 				}
 				// A standard group is copied, so the per-file changes made below never touch the
 				// shared entry in s_global_data.param_list_std.
-				if (Microsoft.JScript.Convert.ToBoolean(CallMember(engine, s_global_data.param_list_std, "Contains", id), true)
+				// A group already in param_list is not added again; it is filled below.
+				if (Microsoft.JScript.Convert.ToBoolean(CallMember(engine, param_list, "Contains", id), true))
+				{
+				}
+				else if (Microsoft.JScript.Convert.ToBoolean(CallMember(engine, s_global_data.param_list_std, "Contains", id), true)
 					&& equal.EvaluateEquality(GetMember(engine, GetEntry(engine, s_global_data, s_global_data.param_list_std, id), "type"), "GROUP"))
 				{
 					CallMember(engine, param_list, "Add", id, CallMember(engine, GetEntry(engine, s_global_data, s_global_data.param_list_std, id), "copy"));
@@ -84,8 +88,8 @@ namespace OptfileConverter3018
 						// and values stay aligned.
 						Microsoft.JScript.LateBinding.SetIndexedPropertyValueStatic(GetMember(engine, entry, "state_names"), new object[] { stateIndex }, CallMember(engine, GetItem(engine, valueNodes, i), "GetAttribute", "state"));
 						Microsoft.JScript.LateBinding.SetIndexedPropertyValueStatic(GetMember(engine, entry, "state_values"), new object[] { stateIndex }, GetMember(engine, GetItem(engine, valueNodes, i), "InnerText"));
-						// This is a double negation: the block runs when the init attribute equals
-						// "" under JScript equality, not when it is set.
+						// JScript's != form: EvaluateEquality answers the equality and the result is
+						// negated, so the block runs when the init attribute is set.
 						if (!notEqual.EvaluateEquality(CallMember(engine, GetItem(engine, valueNodes, i), "GetAttribute", "init"), ""))
 						{
 							// OR-ing 1 marks the initial state while keeping any other bits

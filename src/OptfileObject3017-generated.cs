@@ -45,12 +45,11 @@ namespace OptfileConverter3018
           // command from the global list before continuing. otherwise the user command list will be overwritten during conversion.
           if( !((dynamic) param_list).Contains( test_key ) ) {
 
-            // If neither list holds the key, nothing is added and the state update below indexes a
-            // missing entry.
+            // If neither list holds the key, the init value has no variable and is skipped.
             if( ((dynamic) s_global_data.param_list_std).Contains( test_key ) ) {
 
               ((dynamic) param_list).Add( test_key, ((dynamic) s_global_data.param_list_std)[ test_key ].copy() ) ;
-            }
+            } else { continue ; }
           }
 
           ((dynamic) param_list)[ test_key ].state = System.Convert.ToInt32( ((dynamic) param_list)[ test_key ].state ) | 1 ;

@@ -37,15 +37,15 @@ namespace OptfileConverter3018
 				cmd = OptfileLateBinding.Call( model, "CreateElement", engine, "pmp:user-command", "urn:dorvitro" );
 				OptfileLateBinding.Call( cmd, "SetAttribute", engine, "name", OptfileLateBinding.Get( a_command, "name", engine ) );
 			}
-			else if ( !( OptfileLateBinding.NotEqual( OptfileLateBinding.Get( a_command, "adv_proc", engine ), "" ) &&
-				OptfileLateBinding.NotEqual( OptfileLateBinding.Get( a_command, "description", engine ), "" ) &&
+			else if ( !( OptfileLateBinding.Equal( OptfileLateBinding.Get( a_command, "adv_proc", engine ), "" ) &&
+				OptfileLateBinding.Equal( OptfileLateBinding.Get( a_command, "description", engine ), "" ) &&
 				!OptfileLateBinding.Equal( OptfileLateBinding.BitwiseAnd( OptfileLateBinding.Get( a_command, "state", engine ), 2 ), 2 ) &&
 				!OptfileLateBinding.Equal( OptfileLateBinding.BitwiseAnd( OptfileLateBinding.Get( a_command, "state", engine ), 4 ), 4 ) &&
 				!OptfileLateBinding.GreaterThan( OptfileLateBinding.Get( OptfileLateBinding.Get( a_command, "frames_list", engine ), "length", engine ), 1 ) &&
 				!OptfileLateBinding.GreaterThan( OptfileLateBinding.Get( OptfileLateBinding.Get( OptfileLateBinding.Item( a_command, "frames_list", 0, engine ), "items_list", engine ), "length", engine ), 0 ) ) )
 			{
-				// A standard command is skipped only when all of these hold: it has an advanced
-				// procedure and a description, state bits 2 and 4 are clear, it has at most one
+				// A standard command is skipped only when all of these hold: it has no advanced
+				// procedure and no description, state bits 2 and 4 are clear, it has at most one
 				// frame, and that first frame has no items. If any one fails, it is written as a
 				// pmp:command.
 				cmd = OptfileLateBinding.Call( model, "CreateElement", engine, "pmp:command", "urn:dorvitro" );

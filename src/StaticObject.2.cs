@@ -89,10 +89,10 @@ namespace OptfileConverter3018
         }//StaticObject.timestamp2datetime
        public static long datetime2timestamp(System.DateTime a_datetime)
         {
-            // This epoch has an unspecified Kind, and Subtract ignores Kind. A Local value is
-            // therefore not shifted to UTC before subtracting.
+            // Subtract ignores Kind, so the date is taken to UTC first, as timestamp2datetime
+            // gives it back.
             System.DateTime epoch = new System.DateTime(1970, 1, 1);
-            System.TimeSpan s = a_datetime.Subtract(epoch);
+            System.TimeSpan s = a_datetime.ToUniversalTime().Subtract(epoch);
             // Fractional milliseconds are rounded to the nearest whole number, e.g. 1970-01-02
             // 00:00 gives 86400000. Dates before 1970 come out negative.
             long t = System.Convert.ToInt64(s.TotalMilliseconds);

@@ -145,6 +145,7 @@ namespace OptfileConverter3018
 			// Numeric fields are converted to Int32, so the clone holds integers even if this
 			// object holds another numeric type.
 			clone.state = System.Convert.ToInt32(state);
+			clone.value_type = value_type;
 			ParamGroupObject prefixTarget = clone;
 			binding.obj = Microsoft.JScript.Convert.ToObject(prefix, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			prefixTarget.prefix = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());

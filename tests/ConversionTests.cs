@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Xml;
 using OptfileConverter3018;
 using Xunit;
@@ -15,11 +16,20 @@ public class ConversionTests
         ns.AddNamespace("pmp", "urn:dorvitro");
     }
 
-    static XmlDocument Convert(string file)
+    // An edit changes the file's text in the one place a case is about.
+    static XmlDocument Convert(string file, Func<string, string> edit = null)
     {
+        string text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", file));
+        string edited = edit == null ? text : edit(text);
+        Assert.True(edit == null || edited != text, "the edit changes nothing");
         XmlDocument doc = new XmlDocument();
-        doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", file));
+        doc.LoadXml(edited);
         return new domOptfileConverter3018().Convert(doc);
+    }
+
+    static string DropConfig(string text, string elements)
+    {
+        return Regex.Replace(text, "<pmp:config-(" + elements + ")[^>]*/>", "");
     }
 
     string Value(XmlDocument doc, string xpath)
@@ -50,6 +60,8 @@ public class ConversionTests
         Assert.Contains("GetParam(\"%pr(N)%\")", Value(doc, "//pmp:script"));
         Assert.Equal("F", Value(doc, "//pmp:param[@id='F']/@prefix"));
         Assert.NotNull(doc.SelectSingleNode("//pmp:command[@id='TL']//pmp:cmd-item-param[@id='F']", ns));
+        // An init value for a variable that no list holds is skipped.
+        Assert.NotNull(Convert("1700.xml", t => t.Replace("PutValueTo('U1'", "PutValueTo('ZZ'")));
     }
 
     [Fact]
@@ -118,6 +130,17 @@ public class ConversionTests
         Assert.Equal("Y", Value(doc, "//pmp:structure[@id='SP']//pmp:cmd-item-param[2]/@id"));
         Assert.Equal("5axis_table_table", Value(doc, "//pmp:config-mtd-type/@value"));
         Assert.Equal("A", Value(doc, "//pmp:param[@rotary='2']/@axis"));
+        // Every quoted DV in the script becomes PM.
+        doc = Convert("3000.xml", t => t.Replace("var d = GetRealOf(\"U1\");", "SetParam(\"DV\",1); SetParam(\"DV\",2);"));
+        Assert.DoesNotContain("\"DV\"", Value(doc, "//pmp:script"));
+        // Optional configuration elements may be missing, and a format's description empty.
+        Assert.NotNull(Convert("3000.xml", t => DropConfig(t, "number-formatting|line-end|arc-tolerance|tool-length-comp|wp-definition")));
+        Assert.NotNull(Convert("3000.xml", t => DropConfig(t.Replace("3,0,0,0", "3,0,0,2"), "number-formatting|line-end|arc-tolerance|tool-length-comp|wp-definition")));
+        Assert.NotNull(Convert("3000.xml", t => t.Replace("1024W9S1i-the same\">", "1024W9S1i-the same\"><pmp:description/>")));
+        Assert.NotNull(Convert("3000.xml", t => t.Replace("3,0,0,0", "3,0,0,7").Replace("<pmp:param id=\"X\"", "<pmp:param id=\"Q0\" axis=\"X\" linear=\"1\" prefix=\"X\"><pmp:description/></pmp:param><pmp:param id=\"X\"")));
+        // A group met again in a later format is filled again, not added twice.
+        doc = Convert("3000.xml", t => t.Replace("<pmp:param id=\"X\"", "<pmp:param id=\"CO\" prefix=\"M\" group=\"true\"><pmp:group-value state=\"ON\">07</pmp:group-value></pmp:param><pmp:param id=\"X\""));
+        Assert.Equal("07", Value(doc, "//pmp:group[@id='CO']/pmp:group-value[@state='ON']"));
     }
 
     [Fact]
@@ -135,10 +158,24 @@ public class ConversionTests
         Assert.Equal("No tool changer", Value(doc, "//pmp:command[@id='TL']/@disallowedMessage"));
         Assert.Equal("X", Value(doc, "//pmp:command[@id='PS']//pmp:item-link/@id"));
         Assert.Equal("3", Value(doc, "//pmp:user-command[@id='UB']//pmp:item-value"));
-        // A standard command with nothing of its own is left out, and nothing empty is written.
-        Assert.Null(doc.SelectSingleNode("//pmp:command[@id='LN']", ns));
+        // A standard command keeps its own handler and description; one with nothing of its own
+        // is left out, and nothing empty is written.
+        Assert.Equal("OnLine", Value(doc, "//pmp:command[@id='LN']/@advResponse"));
+        Assert.Equal("Linear move", Value(doc, "//pmp:command[@id='LN']/pmp:description"));
+        Assert.Null(Convert("3012.xml", t => t.Replace(" advResponse=\"OnLine()\" state=\"inactive\"><pmp:description>Linear move</pmp:description>", ">")).SelectSingleNode("//pmp:command[@id='LN']", ns));
         Assert.Null(doc.SelectSingleNode("//pmp:command[@id='PE']/pmp:description", ns));
         Assert.Null(doc.SelectSingleNode("//pmp:command[@id='PE']/@advResponse", ns));
+        Assert.NotNull(Convert("3012.xml", t => DropConfig(t, "number-formatting|line-end|arc-tolerance|tool-length-comp")));
+        // A structure without a description doesn't take the one before it.
+        doc = Convert("3012.xml", t => t.Replace("</pmp:structures>", "<pmp:structure id=\"SQ\" name=\"Depth\"><pmp:definition/></pmp:structure></pmp:structures>"));
+        Assert.Null(doc.SelectSingleNode("//pmp:structure[@id='SQ']/pmp:description[.!='']", ns));
+        // User parameters whose ids clash with standard ones each get their own free id.
+        doc = Convert("3012.xml", t => t.Replace("<pmp:param id=\"X\" prefix=\"X\" postfix=\"\"/><pmp:param id=\"Y\" prefix=\"Y\" postfix=\"\"/>",
+            "<pmp:user-param id=\"X\" name=\"Probe X\" prefix=\"\" postfix=\"\"/><pmp:user-param id=\"Y\" name=\"Probe Y\" prefix=\"\" postfix=\"\"/>"));
+        Assert.NotEqual(Value(doc, "//pmp:user-param[@name='Probe X']/@id"), Value(doc, "//pmp:user-param[@name='Probe Y']/@id"));
+        // A group met again in a later format is filled again, not added twice.
+        doc = Convert("3012.xml", t => t.Replace("<pmp:param id=\"X\"", "<pmp:group id=\"CO\" prefix=\"M\" postfix=\"\"><pmp:group-value state=\"ON\">07</pmp:group-value></pmp:group><pmp:param id=\"X\""));
+        Assert.Equal("07", Value(doc, "//pmp:group[@id='CO']/pmp:group-value[@state='ON']"));
     }
 
     [Fact]
@@ -169,5 +206,8 @@ public class ConversionTests
         Assert.ThrowsAny<Exception>(() => Convert("no-version.xml"));
         Assert.Null(Convert("3019.xml"));
         Assert.Null(Convert("3009-no-configuration.xml"));
+        Assert.Null(Convert("1700.xml", t => t.Replace("name=\"DefineFormats\">", "name=\"Formats\">")));
+        // A 3.007 parameter that fails ends the load, whatever follows it.
+        Assert.Null(Convert("3000.xml", t => t.Replace("3,0,0,0", "3,0,0,7").Replace("<pmp:param id=\"X\"", "<pmp:param id=\"Q0\" axis=\"X\" prefix=\"X\"/><pmp:param id=\"X\"")));
     }
 }
