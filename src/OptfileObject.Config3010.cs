@@ -100,7 +100,7 @@ namespace OptfileConverter3018
 			// config-tool-length-comp, while 3017 and later read
 			// config-use-zero-tool-length-in-kinematics. Both feed the same zero_tool_length
 			// field.
-			bool old_version = new Microsoft.JScript.Relational(58).EvaluateRelational(this.file_version, 3017) < 0;
+			bool old_version = new Microsoft.JScript.Relational((int)JSToken.LessThan).EvaluateRelational(this.file_version, 3017) < 0;
 			object[] arguments10;
 			if (old_version)
 			{

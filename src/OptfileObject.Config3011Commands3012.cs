@@ -88,10 +88,10 @@ namespace OptfileConverter3018
             VsaEngine engine;
             LateBinding binding;
             LateBinding countBinding;
-            Relational relational = new Relational(0x3a);
-            Equality equal = new Equality(0x35);
-            Equality notEqual = new Equality(0x36);
-            BitwiseBinary userFlagOperator = new BitwiseBinary(0x32);
+            Relational relational = new Relational((int)JSToken.LessThan);
+            Equality equal = new Equality((int)JSToken.Equal);
+            Equality notEqual = new Equality((int)JSToken.NotEqual);
+            BitwiseBinary userFlagOperator = new BitwiseBinary((int)JSToken.BitwiseOr);
             engine = ((INeedEngine) this).GetEngine();
             @bool = true;
             binding = new LateBinding("SelectSingleNode");

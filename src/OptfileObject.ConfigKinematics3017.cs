@@ -84,7 +84,7 @@ namespace OptfileConverter3018
         public virtual Boolean load_config_acc(System.Object a_model_root) {
             Boolean result;
             Microsoft.JScript.Relational versionCompare;
-            versionCompare = new Microsoft.JScript.Relational(60);
+            versionCompare = new Microsoft.JScript.Relational((int)Microsoft.JScript.JSToken.GreaterThanEqual);
             // The comparison is non-negative when file_version is at least 3017. Example: 3017 and
             // 3018 call the reader, while 3016 returns true.
             if (versionCompare.EvaluateRelational(file_version, 3017) >= 0) result = load_config_acc_3017(a_model_root); else result = true;
@@ -152,7 +152,7 @@ namespace OptfileConverter3018
         public virtual Boolean load_config_drill(System.Object a_model_root) {
             Boolean result;
             Microsoft.JScript.Relational versionCompare;
-            versionCompare = new Microsoft.JScript.Relational(60);
+            versionCompare = new Microsoft.JScript.Relational((int)Microsoft.JScript.JSToken.GreaterThanEqual);
             // Example: a version 3008 file is read, and a version 3007 file returns true with the
             // drill fields untouched.
             if (versionCompare.EvaluateRelational(file_version, 3008) >= 0) result = load_config_drill_3008(a_model_root); else result = true;
@@ -226,7 +226,7 @@ namespace OptfileConverter3018
                     this.drill_clear_plane_origin = StaticObject.string_to_double(getClearPlaneOrigin.Call(new System.Object[]{"origin"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()));
                     getClearPlaneNegative = new Microsoft.JScript.LateBinding("GetAttribute");
                     getClearPlaneNegative.obj = Microsoft.JScript.Convert.ToObject(drillNode, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-                    clearPlaneZero = new Microsoft.JScript.Equality(54);
+                    clearPlaneZero = new Microsoft.JScript.Equality((int)Microsoft.JScript.JSToken.NotEqual);
                     // The flag is false only when the attribute compares equal to "0" under
                     // JScript loose equality. Any other value sets it to true.
                     this.drill_clear_plane_negative = !clearPlaneZero.EvaluateEquality(getClearPlaneNegative.Call(new System.Object[]{"negative"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()), "0");
@@ -241,7 +241,7 @@ namespace OptfileConverter3018
                     this.drill_first_depth_origin = StaticObject.string_to_double(getFirstDepthOrigin.Call(new System.Object[]{"origin"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()));
                     getFirstDepthNegative = new Microsoft.JScript.LateBinding("GetAttribute");
                     getFirstDepthNegative.obj = Microsoft.JScript.Convert.ToObject(drillNode, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-                    firstDepthZero = new Microsoft.JScript.Equality(54);
+                    firstDepthZero = new Microsoft.JScript.Equality((int)Microsoft.JScript.JSToken.NotEqual);
                     this.drill_first_depth_negative = !firstDepthZero.EvaluateEquality(getFirstDepthNegative.Call(new System.Object[]{"negative"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()), "0");
                 }
                 selectHoleTop = new Microsoft.JScript.LateBinding("SelectSingleNode");
@@ -254,7 +254,7 @@ namespace OptfileConverter3018
                     this.drill_hole_top_origin = StaticObject.string_to_double(getHoleTopOrigin.Call(new System.Object[]{"origin"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()));
                     getHoleTopNegative = new Microsoft.JScript.LateBinding("GetAttribute");
                     getHoleTopNegative.obj = Microsoft.JScript.Convert.ToObject(drillNode, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-                    holeTopZero = new Microsoft.JScript.Equality(54);
+                    holeTopZero = new Microsoft.JScript.Equality((int)Microsoft.JScript.JSToken.NotEqual);
                     this.drill_hole_top_negative = !holeTopZero.EvaluateEquality(getHoleTopNegative.Call(new System.Object[]{"negative"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()), "0");
                 }
                 // The peck depth element has only a negative flag read from it. No origin value is
@@ -266,7 +266,7 @@ namespace OptfileConverter3018
                 {
                     getPeckDepthNegative = new Microsoft.JScript.LateBinding("GetAttribute");
                     getPeckDepthNegative.obj = Microsoft.JScript.Convert.ToObject(drillNode, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-                    peckDepthZero = new Microsoft.JScript.Equality(54);
+                    peckDepthZero = new Microsoft.JScript.Equality((int)Microsoft.JScript.JSToken.NotEqual);
                     this.drill_peck_depth_negative = !peckDepthZero.EvaluateEquality(getPeckDepthNegative.Call(new System.Object[]{"negative"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()), "0");
                 }
                 selectTotalDepth = new Microsoft.JScript.LateBinding("SelectSingleNode");
@@ -279,7 +279,7 @@ namespace OptfileConverter3018
                     this.drill_total_depth_origin = StaticObject.string_to_double(getTotalDepthOrigin.Call(new System.Object[]{"origin"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()));
                     getTotalDepthNegative = new Microsoft.JScript.LateBinding("GetAttribute");
                     getTotalDepthNegative.obj = Microsoft.JScript.Convert.ToObject(drillNode, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-                    totalDepthZero = new Microsoft.JScript.Equality(54);
+                    totalDepthZero = new Microsoft.JScript.Equality((int)Microsoft.JScript.JSToken.NotEqual);
                     this.drill_total_depth_negative = !totalDepthZero.EvaluateEquality(getTotalDepthNegative.Call(new System.Object[]{"negative"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()), "0");
                 }
                 selectRetractHeight = new Microsoft.JScript.LateBinding("SelectSingleNode");
@@ -295,13 +295,13 @@ namespace OptfileConverter3018
                     this.drill_retract_2nd_height_origin = StaticObject.string_to_double(getRetractHeightOrigin.Call(new System.Object[]{"origin"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()));
                     getRetractHeightNegative = new Microsoft.JScript.LateBinding("GetAttribute");
                     getRetractHeightNegative.obj = Microsoft.JScript.Convert.ToObject(drillNode, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-                    retractHeightZero = new Microsoft.JScript.Equality(54);
+                    retractHeightZero = new Microsoft.JScript.Equality((int)Microsoft.JScript.JSToken.NotEqual);
                     this.drill_retract_2nd_height_negative = !retractHeightZero.EvaluateEquality(getRetractHeightNegative.Call(new System.Object[]{"negative"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()), "0");
                 }
                 // This version gate sits inside the 3008 reader. A file between 3008 and 3017 gets
                 // every drill field except the multi-axis pair. Example: version 3017 reads six
                 // elements and skips config-multiaxis-drilling.
-                versionCompare = new Microsoft.JScript.Relational(60);
+                versionCompare = new Microsoft.JScript.Relational((int)Microsoft.JScript.JSToken.GreaterThanEqual);
                 if (versionCompare.EvaluateRelational(file_version, 3018) >= 0)
                 {
                     selectMultiaxis = new Microsoft.JScript.LateBinding("SelectSingleNode");

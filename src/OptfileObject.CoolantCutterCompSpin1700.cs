@@ -333,14 +333,14 @@ namespace OptfileConverter3018
             Microsoft.JScript.LateBinding L_10_d = new Microsoft.JScript.LateBinding("length");
             // L_11_d performs the loop's less-than test, and L_13_d and L_18_d perform the
             // equality tests against "CW" and "CCW".
-            Microsoft.JScript.Relational L_11_d = new Microsoft.JScript.Relational(58);
+            Microsoft.JScript.Relational L_11_d = new Microsoft.JScript.Relational((int)Microsoft.JScript.JSToken.LessThan);
             Microsoft.JScript.LateBinding L_12_d = new Microsoft.JScript.LateBinding("state_names");
-            Microsoft.JScript.Equality L_13_d = new Microsoft.JScript.Equality(53);
+            Microsoft.JScript.Equality L_13_d = new Microsoft.JScript.Equality((int)Microsoft.JScript.JSToken.Equal);
             Microsoft.JScript.LateBinding L_14_d = new Microsoft.JScript.LateBinding("state_values");
             Microsoft.JScript.LateBinding L_15_d = new Microsoft.JScript.LateBinding("Groups");
             Microsoft.JScript.LateBinding L_16_d = new Microsoft.JScript.LateBinding("Value");
             Microsoft.JScript.LateBinding L_17_d = new Microsoft.JScript.LateBinding("state_names");
-            Microsoft.JScript.Equality L_18_d = new Microsoft.JScript.Equality(53);
+            Microsoft.JScript.Equality L_18_d = new Microsoft.JScript.Equality((int)Microsoft.JScript.JSToken.Equal);
             Microsoft.JScript.LateBinding L_19_d = new Microsoft.JScript.LateBinding("state_values");
             Microsoft.JScript.LateBinding L_20_d = new Microsoft.JScript.LateBinding("Groups");
             Microsoft.JScript.LateBinding L_21_d = new Microsoft.JScript.LateBinding("Value");

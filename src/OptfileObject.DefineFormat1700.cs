@@ -16,73 +16,70 @@ namespace OptfileConverter3018
         public virtual bool pmpCore_DefineFormat_1_7_0(object a_name, object a_text)
         {
             VsaEngine engine = ((INeedEngine)this).GetEngine();
+            object match;
             bool result;
-            object obj;
-            bool flag;
-            int num;
-            object array2;
-            double num2;
-            result = true;
-            obj = LateCallMember(StaticObject.DefineFormatPattern, "Match", a_text);
-            if (!Microsoft.JScript.Convert.ToBoolean(LateGetMember(obj, "Success"), true))
+            int format_id;
+            object items;
+            double i;
+            match = LateCallMember(StaticObject.DefineFormatPattern, "Match", a_text);
+            if (!Microsoft.JScript.Convert.ToBoolean(LateGetMember(match, "Success"), true))
             {
-                flag = false;
+                result = false;
             }
             else
             {
                 // The format id is taken before the format is added to format_list, and the same
                 // id is written into every parameter listed below.
-                num = free_format_id();
-                object value = LateGetMember(LateCallMember(obj, "Groups", 1), "Value");
-                object value2 = LateGetMember(LateCallMember(obj, "Groups", 2), "Value");
-                LateCallMember(format_list, "Add", num, create_format_from_string_1700(a_name, value));
-                object obj2 = value2;
+                format_id = free_format_id();
+                object definition = LateGetMember(LateCallMember(match, "Groups", 1), "Value");
+                object param_part = LateGetMember(LateCallMember(match, "Groups", 2), "Value");
+                LateCallMember(format_list, "Add", format_id, create_format_from_string_1700(a_name, definition));
                 // An empty parameter part still registers the format; it is then simply assigned
                 // to no parameter.
-                if (Equality.JScriptEquals(LateGetMember(obj2, "length"), 0))
+                if (Equality.JScriptEquals(LateGetMember(param_part, "length"), 0))
                 {
-                    flag = true;
+                    result = true;
                 }
                 else
                 {
                     // Each "|"-separated item must match re10; items that do not match are skipped
                     // without error.
-                    array2 = LateCallMember(obj2, "split", "|");
-                    num2 = 0.0;
-                    while (Relational.JScriptCompare(num2, LateGetMember(array2, "length")) < 0)
+                    items = LateCallMember(param_part, "split", "|");
+                    i = 0.0;
+                    while (Relational.JScriptCompare(i, LateGetMember(items, "length")) < 0)
                     {
-                        object item = LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), array2, new object[1] { num2 }, false, true, engine);
-                        object obj3 = LateCallMember(StaticObject.BacktickTokenPattern, "Match", item);
-                        if (Microsoft.JScript.Convert.ToBoolean(LateGetMember(obj3, "Success"), true))
+                        object item = LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), items, new object[1] { i }, false, true, engine);
+                        object item_match = LateCallMember(StaticObject.BacktickTokenPattern, "Match", item);
+                        if (Microsoft.JScript.Convert.ToBoolean(LateGetMember(item_match, "Success"), true))
                         {
-                            object value3 = LateGetMember(LateCallMember(obj3, "Groups", 2), "Value");
+                            object param_name = LateGetMember(LateCallMember(item_match, "Groups", 2), "Value");
                             // Group 1 becomes the prefix after subst2symbols; group 2 is the
                             // parameter name.
-                            object value4 = StaticObject.subst2symbols(LateGetMember(LateCallMember(obj3, "Groups", 1), "Value"));
+                            object prefix = StaticObject.subst2symbols(LateGetMember(LateCallMember(item_match, "Groups", 1), "Value"));
                             // Parameters already in this file are updated in place, so a name
                             // listed twice ends with the prefix of its last entry.
-                            if (Microsoft.JScript.Convert.ToBoolean(LateCallMember(param_list, "Contains", value3), true))
+                            if (Microsoft.JScript.Convert.ToBoolean(LateCallMember(param_list, "Contains", param_name), true))
                             {
-                                LateSetMember(LateBinding.CallValue(this, param_list, new object[1] { value3 }, false, false, engine), "format", num);
-                                LateSetMember(LateBinding.CallValue(this, param_list, new object[1] { value3 }, false, false, engine), "prefix", value4);
+                                LateSetMember(LateBinding.CallValue(this, param_list, new object[1] { param_name }, false, false, engine), "format", format_id);
+                                LateSetMember(LateBinding.CallValue(this, param_list, new object[1] { param_name }, false, false, engine), "prefix", prefix);
                             }
-                            else if (Microsoft.JScript.Convert.ToBoolean(LateCallMember(s_global_data.param_list_std, "Contains", value3), true))
+                            else if (Microsoft.JScript.Convert.ToBoolean(LateCallMember(s_global_data.param_list_std, "Contains", param_name), true))
                             {
                                 // A standard parameter is copied into this file's list before it
                                 // is given the format, so the shared standard entry keeps its own
                                 // format and prefix.
-                                object stdParam = LateBinding.CallValue(s_global_data, s_global_data.param_list_std, new object[1] { value3 }, false, false, engine);
-                                LateCallMember(param_list, "Add", value3, LateCallMember(stdParam, "copy"));
-                                LateSetMember(LateBinding.CallValue(this, param_list, new object[1] { value3 }, false, false, engine), "format", num);
-                                LateSetMember(LateBinding.CallValue(this, param_list, new object[1] { value3 }, false, false, engine), "prefix", value4);
+                                object stdParam = LateBinding.CallValue(s_global_data, s_global_data.param_list_std, new object[1] { param_name }, false, false, engine);
+                                LateCallMember(param_list, "Add", param_name, LateCallMember(stdParam, "copy"));
+                                LateSetMember(LateBinding.CallValue(this, param_list, new object[1] { param_name }, false, false, engine), "format", format_id);
+                                LateSetMember(LateBinding.CallValue(this, param_list, new object[1] { param_name }, false, false, engine), "prefix", prefix);
                             }
                         }
-                        num2 += 1;
+                        i += 1;
                     }
-                    flag = result;
+                    result = true;
                 }
             }
-            return flag;
+            return result;
         }
         public virtual object correct_user_format_name(object a_name)
         {

@@ -14,18 +14,16 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 	object versionNode;
 	bool result;
 	object root;
-	LateBinding availableLanguages_time_check;
-	LateBinding list;
-	LateBinding documentElement_time_check;
-	LateBinding list_time_check;
-	LateBinding currentNavigator;
-	LateBinding documentElement;
-	LateBinding currentNavigator_time_check;
-	LateBinding currentNavigator_time_check_time_check;
-	LateBinding currentNavigator_time_check_time_check_time_check;
-	LateBinding create;
+	LateBinding name_table;
+	LateBinding select_node;
+	LateBinding document_element;
+	LateBinding select_stylesheet_node;
+	LateBinding stylesheet_root;
+	LateBinding get_pmpost;
+	LateBinding get_pmpost_value;
+	LateBinding binding;
 	LateBinding substr;
-	LateBinding substr_time_check;
+	LateBinding substr_three;
 	this.GetEngine();
 	// The separator pattern is built once and cached in ImportScope. It matches every "." and ","
 	// in the version text, not just the first.
@@ -38,19 +36,18 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 	// partial load never keeps values from an earlier file.
 	clear();
 	model= a_model;
-	availableLanguages_time_check = new LateBinding("NameTable");
-	availableLanguages_time_check.obj = Convert.ToObject(model, this.GetEngine());
+	name_table = new LateBinding("NameTable");
+	name_table.obj = Convert.ToObject(model, this.GetEngine());
 	// The namespace manager must share the document's own NameTable, or the prefixed XPath queries
 	// below will not match.
-	NamespaceManager = new System.Xml.XmlNamespaceManager((System.Xml.XmlNameTable)availableLanguages_time_check.GetNonMissingValue());
+	NamespaceManager = new System.Xml.XmlNamespaceManager((System.Xml.XmlNameTable)name_table.GetNonMissingValue());
 	NamespaceManager.AddNamespace( "pmp", "urn:dorvitro" );
-	list = new LateBinding("SelectSingleNode");
-	currentNavigator = list;
-	documentElement_time_check = new LateBinding("DocumentElement");
-	documentElement_time_check.obj = Convert.ToObject(model, this.GetEngine());
-	currentNavigator.obj = Convert.ToObject(documentElement_time_check.GetNonMissingValue(), this.GetEngine());
+	select_node = new LateBinding("SelectSingleNode");
+	document_element = new LateBinding("DocumentElement");
+	document_element.obj = Convert.ToObject(model, this.GetEngine());
+	select_node.obj = Convert.ToObject(document_element.GetNonMissingValue(), this.GetEngine());
 	// The current layout is tried first: option-file/header/version, carrying a value attribute.
-	versionNode= currentNavigator.Call(new object[] {
+	versionNode= select_node.Call(new object[] {
 		"/pmp:option-file/pmp:header/pmp:version[@value]",
 		NamespaceManager
 	}, false, false, this.GetEngine());
@@ -64,12 +61,11 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 		NamespaceManager.AddNamespace( "msxsl", "urn:schemas-microsoft-com:xslt" );
 		NamespaceManager.AddNamespace( "pmpCore", "urn:pmpost-service-object" );
 		NamespaceManager.AddNamespace( "pmpMultiaxis", "urn:pmpost-multiaxis-object" );
-		list_time_check = new LateBinding("SelectSingleNode");
-		currentNavigator_time_check = list_time_check;
-		documentElement = new LateBinding("DocumentElement");
-		documentElement.obj = Convert.ToObject(model, this.GetEngine());
-		currentNavigator_time_check.obj = Convert.ToObject(documentElement.GetNonMissingValue(), this.GetEngine());
-		versionNode =currentNavigator_time_check.Call(new object[] {
+		select_stylesheet_node = new LateBinding("SelectSingleNode");
+		stylesheet_root = new LateBinding("DocumentElement");
+		stylesheet_root.obj = Convert.ToObject(model, this.GetEngine());
+		select_stylesheet_node.obj = Convert.ToObject(stylesheet_root.GetNonMissingValue(), this.GetEngine());
+		versionNode =select_stylesheet_node.Call(new object[] {
 			"/xsl:stylesheet/oe:version[@value]",
 			NamespaceManager
 		}, false, false, this.GetEngine());
@@ -82,14 +78,14 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 	}
 	else
 	{
-		create = new LateBinding("GetAttribute");
-		create.obj = Convert.ToObject(versionNode, this.GetEngine());
-		versionText= create.Call(new object[] {
+		binding = new LateBinding("GetAttribute");
+		binding.obj = Convert.ToObject(versionNode, this.GetEngine());
+		versionText= binding.Call(new object[] {
 			"value"
 		}, false, false, this.GetEngine());
-		availableLanguages_time_check = new LateBinding("replace");
-		availableLanguages_time_check.obj = Convert.ToObject(versionText, this.GetEngine());
-		versionText= availableLanguages_time_check.Call(new object[] {
+		binding = new LateBinding("replace");
+		binding.obj = Convert.ToObject(versionText, this.GetEngine());
+		versionText= binding.Call(new object[] {
 			ImportScope.Pattern18
 			, ""
 		}, false, false, this.GetEngine());
@@ -98,23 +94,23 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 		// Below 2500 the fourth digit is replaced with zero, e.g. "2115" becomes "2110". Minor
 		// revisions then share one switch case. From 2500 on, all digits are kept.
 		if ((System.Convert.ToInt32( substr.Call(new object[] {
-			((int)0)
-			, ((int)4)
+			0
+			, 4
 		}, false, false, this.GetEngine()) )) < 2500)
 		{
-			substr_time_check = new LateBinding("substr");
-			substr_time_check.obj = Convert.ToObject(versionText, this.GetEngine());
-			versionText= ((Convert.ToString( substr_time_check.Call(new object[] {
-				((int)0)
-				, ((int)3)
+			substr_three = new LateBinding("substr");
+			substr_three.obj = Convert.ToObject(versionText, this.GetEngine());
+			versionText= ((Convert.ToString( substr_three.Call(new object[] {
+				0
+				, 3
 			}, false, false, this.GetEngine()) , true)) + "0");
 		}
 		// The whole stripped text is parsed, so text with non-digits throws here.
 		file_version= (System.Convert.ToInt32( versionText ));
-		currentNavigator_time_check_time_check = new LateBinding("GetAttribute");
-		currentNavigator_time_check_time_check.obj = Convert.ToObject(versionNode, this.GetEngine());
+		get_pmpost = new LateBinding("GetAttribute");
+		get_pmpost.obj = Convert.ToObject(versionNode, this.GetEngine());
 		// Without a pmpost attribute the post version keeps the same default that clear() sets.
-		if ((System.String.IsNullOrEmpty( ((Convert.ToString( currentNavigator_time_check_time_check.Call(new object[] {
+		if ((System.String.IsNullOrEmpty( ((Convert.ToString( get_pmpost.Call(new object[] {
 			"pmpost"
 		}, false, false, this.GetEngine()) , true))) )))
 		{
@@ -122,17 +118,17 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 		}
 		else
 		{
-			currentNavigator_time_check_time_check_time_check = new LateBinding("GetAttribute");
-			currentNavigator_time_check_time_check_time_check.obj = Convert.ToObject(versionNode, this.GetEngine());
-			post_version= currentNavigator_time_check_time_check_time_check.Call(new object[] {
+			get_pmpost_value = new LateBinding("GetAttribute");
+			get_pmpost_value.obj = Convert.ToObject(versionNode, this.GetEngine());
+			post_version= get_pmpost_value.Call(new object[] {
 				"pmpost"
 			}, false, false, this.GetEngine());
 		}
-		create = new LateBinding("Contains");
-		create.obj = Convert.ToObject(s_global_data.revision_data, this.GetEngine());
+		binding = new LateBinding("Contains");
+		binding.obj = Convert.ToObject(s_global_data.revision_data, this.GetEngine());
 		// An unlisted version returns false before any section is read. The object still holds the
 		// defaults and the model set above.
-		if (!(Convert.ToBoolean( create.Call(new object[] {
+		if (!(Convert.ToBoolean( binding.Call(new object[] {
 			file_version
 		}, false, false, this.GetEngine()) , true)))
 		{
@@ -140,12 +136,12 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 		}
 		else
 		{
-			create = new LateBinding("url");
-			create.obj = Convert.ToObject(model, this.GetEngine());
-			file_name= create.GetNonMissingValue();
-			create = new LateBinding("DocumentElement");
-			create.obj = Convert.ToObject(model, this.GetEngine());
-			root= create.GetNonMissingValue();
+			binding = new LateBinding("url");
+			binding.obj = Convert.ToObject(model, this.GetEngine());
+			file_name= binding.GetNonMissingValue();
+			binding = new LateBinding("DocumentElement");
+			binding.obj = Convert.ToObject(model, this.GetEngine());
+			root= binding.GetNonMissingValue();
 			// Each step runs only if every earlier step succeeded, in this order: prologue,
 			// history, acceleration, drilling, version section, kinematics, epilogue.
 			if (loaded)
@@ -296,18 +292,18 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 }
 
 public virtual void clear(){
-	LateBinding create;
-	LateBinding create_time_check;
-	LateBinding create_time_check_time_check;
-	LateBinding length;
+	LateBinding revision_length;
+	LateBinding clear_params;
+	LateBinding clear_blocks;
+	LateBinding clear_formats;
 	file_name= "";
 	file_version= 0;
 	post_version= "3,57,5,198";
 	output_units= "MM";
 	output_angle= "DEG";
 	// The default created and modified dates are the first of January 2003, at midnight UTC.
-	history_created_date= new System.DateTime(((int)2.0030E+003), ((int)1), ((int)1), ((int)0), ((int)0), ((int)0), (System.DateTimeKind.Utc));
-	history_lm_date= new System.DateTime(((int)2.0030E+003), ((int)1), ((int)1), ((int)0), ((int)0), ((int)0), (System.DateTimeKind.Utc));
+	history_created_date= new System.DateTime(2003, 1, 1, 0, 0, 0, (System.DateTimeKind.Utc));
+	history_lm_date= new System.DateTime(2003, 1, 1, 0, 0, 0, (System.DateTimeKind.Utc));
 	history_author= "";
 	history_customer= "";
 	history_machine_tool= "";
@@ -317,91 +313,91 @@ public virtual void clear(){
 	history_special_note= "";
 	history_notes= "";
 	// Setting length to zero empties the existing history_revision array in place.
-	create = new LateBinding("length");
-	create.obj = Convert.ToObject(history_revision, this.GetEngine());
-	create.SetValue( ((int)0) );
+	revision_length = new LateBinding("length");
+	revision_length.obj = Convert.ToObject(history_revision, this.GetEngine());
+	revision_length.SetValue( 0 );
 	script_lang= "";
 	script_text= "";
 	config_DS= "";
 	config_EX= "";
 	config_ES= "";
-	config_AT= ((int)0);
-	config_AL= ((int)0);
+	config_AT= 0;
+	config_AL= 0;
 	config_WM= "";
 	config_separator= "";
 	config_trim_spaces= "";
-	frame_number_min= ((int)0);
-	frame_number_max= ((int)0);
-	frame_number_inc= ((int)0);
-	frame_number_out= ((int)0);
-	arc_angle_zero= ((int)0);
-	arc_angle_min= ((int)0);
-	arc_angle_max= ((int)0);
-	circle_arc_enable_xy= ((int)0);
-	circle_arc_enable_xz= ((int)0);
-	circle_arc_enable_yz= ((int)0);
-	circle_quad_split= ((int)0);
-	circle_pmpost_lin= ((int)0);
-	circle_max_radius= ((int)0);
-	circle_min_radius= ((int)0);
-	rate_min= ((int)0);
-	rate_max_rapid= ((int)0);
-	rate_max_feed= ((int)0);
-	rate_external= ((int)0);
-	drill_clear_plane_origin= ((int)0);
+	frame_number_min= 0;
+	frame_number_max= 0;
+	frame_number_inc= 0;
+	frame_number_out= 0;
+	arc_angle_zero= 0;
+	arc_angle_min= 0;
+	arc_angle_max= 0;
+	circle_arc_enable_xy= 0;
+	circle_arc_enable_xz= 0;
+	circle_arc_enable_yz= 0;
+	circle_quad_split= 0;
+	circle_pmpost_lin= 0;
+	circle_max_radius= 0;
+	circle_min_radius= 0;
+	rate_min= 0;
+	rate_max_rapid= 0;
+	rate_max_feed= 0;
+	rate_external= 0;
+	drill_clear_plane_origin= 0;
 	drill_clear_plane_negative= false;
-	drill_first_depth_origin= ((int)0);
+	drill_first_depth_origin= 0;
 	drill_first_depth_negative= false;
-	drill_hole_top_origin= ((int)0);
+	drill_hole_top_origin= 0;
 	drill_hole_top_negative= false;
 	drill_peck_depth_negative= false;
-	drill_total_depth_origin= ((int)0);
+	drill_total_depth_origin= 0;
 	drill_total_depth_negative= false;
-	drill_retract_2nd_height_origin= ((int)0);
+	drill_retract_2nd_height_origin= 0;
 	drill_retract_2nd_height_negative= false;
 	multiaxis_drill_enable= "OFF";
 	multiaxis_drill_avoid_acc= "ON";
-	mtd_type= ((int)0);
+	mtd_type= 0;
 	mtd_path= "";
 	mtd_data= "";
-	multiaxis_pref= ((int)0);
-	multiaxis_linearization= ((int)0);
-	multiaxis_recalc_mode= ((int)0);
-	multiaxis_recalc_coef= ((int)0);
-	acc_enable= ((int)0);
+	multiaxis_pref= 0;
+	multiaxis_linearization= 0;
+	multiaxis_recalc_mode= 0;
+	multiaxis_recalc_coef= 0;
+	acc_enable= 0;
 	acc_preset= "acc_preset_3axis";
 	acc_cfg_3axis= "acc_cfg_3axis_fff";
 	acc_cfg_3plus2= "acc_cfg_3plus2_fff";
 	acc_cfg_multiaxis= "acc_cfg_multiaxis_fff";
 	multiaxis_angular_limits= "stop_program";
-	multiaxis_min_rotation= ((int)0);
-	multiaxis_rotations_limit= ((int)3);
+	multiaxis_min_rotation= 0;
+	multiaxis_rotations_limit= 3;
 	multiaxis_reconfig_mode= "simple";
-	multiaxis_withdrawal_distance= ((int)100);
-	multiaxis_plunge_distance= ((int)10);
-	multiaxis_retract_rate_mode= ((int)0);
-	multiaxis_retract_rate_specific= ((int)1);
-	multiaxis_plunge_rate_mode= ((int)0);
-	multiaxis_plunge_rate_specific= ((int)1);
-	tolerance_type= ((int)0);
-	tolerance_linear= ((int)0);
-	tolerance_angular= ((int)0);
+	multiaxis_withdrawal_distance= 100;
+	multiaxis_plunge_distance= 10;
+	multiaxis_retract_rate_mode= 0;
+	multiaxis_retract_rate_specific= 1;
+	multiaxis_plunge_rate_mode= 0;
+	multiaxis_plunge_rate_specific= 1;
+	tolerance_type= 0;
+	tolerance_linear= 0;
+	tolerance_angular= 0;
 	// The parameter, block and format lists are emptied in place, not replaced.
-	create_time_check = new LateBinding("Clear");
-	create_time_check.obj = Convert.ToObject(param_list, this.GetEngine());
-	create_time_check.Call(new object[] {
+	clear_params = new LateBinding("Clear");
+	clear_params.obj = Convert.ToObject(param_list, this.GetEngine());
+	clear_params.Call(new object[] {
 	}, false, false, this.GetEngine());
-	create_time_check_time_check = new LateBinding("Clear");
-	create_time_check_time_check.obj = Convert.ToObject(block_list, this.GetEngine());
-	create_time_check_time_check.Call(new object[] {
+	clear_blocks = new LateBinding("Clear");
+	clear_blocks.obj = Convert.ToObject(block_list, this.GetEngine());
+	clear_blocks.Call(new object[] {
 	}, false, false, this.GetEngine());
-	length = new LateBinding("Clear");
-	length.obj = Convert.ToObject(format_list, this.GetEngine());
-	length.Call(new object[] {
+	clear_formats = new LateBinding("Clear");
+	clear_formats.obj = Convert.ToObject(format_list, this.GetEngine());
+	clear_formats.Call(new object[] {
 	}, false, false, this.GetEngine());
 	debugger_msg= Globals.ConstructArrayLiteral(new object[] {
 	});
-	debugger_err= ((int)0);
+	debugger_err= 0;
 	// A new SortedList replaces the old one, so references to the previous replacements are cut
 	// off from this object.
 	param_replacements= new System.Collections.SortedList();

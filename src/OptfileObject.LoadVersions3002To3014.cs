@@ -256,22 +256,22 @@ namespace OptfileConverter3018
 			}
 			// Runs for files at version 2512 or older; the comparison is inclusive, so a 2512 file
 			// is included.
-			if (result && new Relational(59).EvaluateRelational(file_version, 2512) <= 0) {
+			if (result && new Relational((int)JSToken.LessThanEqual).EvaluateRelational(file_version, 2512) <= 0) {
 				result = debug_types();
 			}
 			// Unlike the other steps, the outcome of init_2_to_0 is not checked. A failure here
 			// does not stop the following upgrades.
-			if (result && new Relational(59).EvaluateRelational(file_version, 3008) <= 0) {
+			if (result && new Relational((int)JSToken.LessThanEqual).EvaluateRelational(file_version, 3008) <= 0) {
 				init_2_to_0();
 			}
 			// Runs for files at version 3006 or older, after init_2_to_0, which covers files up to
 			// 3008, so both steps run on those older files in this order.
-			if (result && new Relational(59).EvaluateRelational(file_version, 3006) <= 0) {
+			if (result && new Relational((int)JSToken.LessThanEqual).EvaluateRelational(file_version, 3006) <= 0) {
 				result = add_axes();
 			}
 			// Inclusive window: only versions 3007 through 3012 lose these axes. A 3006 file gets
 			// axes added above but none removed here.
-			if (result && new Relational(60).EvaluateRelational(file_version, 3007) >= 0 && new Relational(59).EvaluateRelational(file_version, 3012) <= 0) {
+			if (result && new Relational((int)JSToken.GreaterThanEqual).EvaluateRelational(file_version, 3007) >= 0 && new Relational((int)JSToken.LessThanEqual).EvaluateRelational(file_version, 3012) <= 0) {
 				result = remove_AZ_EL();
 			}
 			// Runs for every version, after all the axis changes above.
@@ -282,8 +282,8 @@ namespace OptfileConverter3018
 			// earlier upgrades failed is still flipped. Any value other than "ON" becomes "ON",
 			// and "ON" becomes "OFF". Calling this twice on the same object restores the original
 			// value.
-			if (new Relational(58).EvaluateRelational(file_version, 3017) < 0) {
-				zero_tool_length = ((!new Equality(53).EvaluateEquality(zero_tool_length, "ON")) ? "ON" : "OFF");
+			if (new Relational((int)JSToken.LessThan).EvaluateRelational(file_version, 3017) < 0) {
+				zero_tool_length = ((!new Equality((int)JSToken.Equal).EvaluateEquality(zero_tool_length, "ON")) ? "ON" : "OFF");
 			}
 			return result;
 		}

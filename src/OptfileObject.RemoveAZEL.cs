@@ -45,11 +45,11 @@ namespace OptfileConverter3018
                     type_binding.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{plist_index}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
                     // Only parameters of type "AXIS" whose axis_type is "rotary" are sorted.
                     // Linear axes and other entries leave every slot untouched.
-                    if (new Microsoft.JScript.Equality(53).EvaluateEquality(type_binding.GetNonMissingValue(), "AXIS"))
+                    if (new Microsoft.JScript.Equality((int)JSToken.Equal).EvaluateEquality(type_binding.GetNonMissingValue(), "AXIS"))
                     {
                         Microsoft.JScript.LateBinding axis_type_binding = new Microsoft.JScript.LateBinding("axis_type");
                         axis_type_binding.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{plist_index}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
-                        if (new Microsoft.JScript.Equality(53).EvaluateEquality(axis_type_binding.GetNonMissingValue(), "rotary"))
+                        if (new Microsoft.JScript.Equality((int)JSToken.Equal).EvaluateEquality(axis_type_binding.GetNonMissingValue(), "rotary"))
                         {
                             Microsoft.JScript.LateBinding wp_axis_binding = new Microsoft.JScript.LateBinding("is_wp_axis");
                             wp_axis_binding.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{plist_index}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
@@ -104,13 +104,13 @@ namespace OptfileConverter3018
             // types. With offset 2, AZ reads slot 2, WA reads slot 3, EL reads slot 0 and WE reads
             // slot 1. Every other mtd_type keeps offset 0, and SA always reads slot 4.
             offset=0;
-            if (new Microsoft.JScript.Equality(53).EvaluateEquality(this.mtd_type, "5axis_table_head")||new Microsoft.JScript.Equality(53).EvaluateEquality(this.mtd_type, "5axis_table_table"))
+            if (new Microsoft.JScript.Equality((int)JSToken.Equal).EvaluateEquality(this.mtd_type, "5axis_table_head")||new Microsoft.JScript.Equality((int)JSToken.Equal).EvaluateEquality(this.mtd_type, "5axis_table_table"))
             {
                 offset=2;
             }
             // AZ is kept only when head axis 1 was found. Its source key is then taken from slot 0
             // plus offset.
-            if (new Microsoft.JScript.Equality(53).EvaluateEquality(plist[0], ""))
+            if (new Microsoft.JScript.Equality((int)JSToken.Equal).EvaluateEquality(plist[0], ""))
             {
                 this.remove_param_ex("AZ", "Primary Angle", "r");
             }
@@ -121,7 +121,7 @@ namespace OptfileConverter3018
                 source_prefix.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{plist[0+offset]}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
                 // The prefix is carried over only when the source's prefix is not empty. Otherwise
                 // AZ keeps its own prefix.
-                if (!new Microsoft.JScript.Equality(54).EvaluateEquality(source_prefix.GetNonMissingValue(), ""))
+                if (!new Microsoft.JScript.Equality((int)JSToken.NotEqual).EvaluateEquality(source_prefix.GetNonMissingValue(), ""))
                 {
                     Microsoft.JScript.LateBinding target_prefix = new Microsoft.JScript.LateBinding("prefix");
                     target_prefix.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{"AZ"}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
@@ -176,7 +176,7 @@ namespace OptfileConverter3018
             }
             // WA depends on workpiece axis 1 being found. When present, its source key comes from
             // slot 1 plus offset, so with offset 2 it reads workpiece axis 2.
-            if (new Microsoft.JScript.Equality(53).EvaluateEquality(plist[1], ""))
+            if (new Microsoft.JScript.Equality((int)JSToken.Equal).EvaluateEquality(plist[1], ""))
             {
                 this.remove_param_ex("WA", "Primary WP Angle", "r");
             }
@@ -186,7 +186,7 @@ namespace OptfileConverter3018
                 // The source prefix is read from the shifted slot, the same slot that
                 // replace_param receives below.
                 source_prefix.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{plist[1+offset]}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
-                if (!new Microsoft.JScript.Equality(54).EvaluateEquality(source_prefix.GetNonMissingValue(), ""))
+                if (!new Microsoft.JScript.Equality((int)JSToken.NotEqual).EvaluateEquality(source_prefix.GetNonMissingValue(), ""))
                 {
                     Microsoft.JScript.LateBinding target_prefix = new Microsoft.JScript.LateBinding("prefix");
                     target_prefix.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{"WA"}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
@@ -239,7 +239,7 @@ namespace OptfileConverter3018
             }
             // EL depends on head axis 2 being found. Its source is slot 2 minus offset, so with
             // offset 2 it reads head axis 1 from slot 0.
-            if (new Microsoft.JScript.Equality(53).EvaluateEquality(plist[2], ""))
+            if (new Microsoft.JScript.Equality((int)JSToken.Equal).EvaluateEquality(plist[2], ""))
             {
                 this.remove_param_ex("EL", "Secondary Angle", "r");
             }
@@ -248,7 +248,7 @@ namespace OptfileConverter3018
                 Microsoft.JScript.LateBinding source_prefix = new Microsoft.JScript.LateBinding("prefix");
                 // Prefix source for EL uses the same slot 2 minus offset as the replacement below.
                 source_prefix.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{plist[2-offset]}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
-                if (!new Microsoft.JScript.Equality(54).EvaluateEquality(source_prefix.GetNonMissingValue(), ""))
+                if (!new Microsoft.JScript.Equality((int)JSToken.NotEqual).EvaluateEquality(source_prefix.GetNonMissingValue(), ""))
                 {
                     Microsoft.JScript.LateBinding target_prefix = new Microsoft.JScript.LateBinding("prefix");
                     target_prefix.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{"EL"}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
@@ -301,7 +301,7 @@ namespace OptfileConverter3018
             }
             // WE depends on workpiece axis 2 being found. Its source is slot 3 minus offset, so
             // with offset 2 it reads workpiece axis 1 from slot 1.
-            if (new Microsoft.JScript.Equality(53).EvaluateEquality(plist[3], ""))
+            if (new Microsoft.JScript.Equality((int)JSToken.Equal).EvaluateEquality(plist[3], ""))
             {
                 this.remove_param_ex("WE", "Secondary WP Angle", "r");
             }
@@ -310,7 +310,7 @@ namespace OptfileConverter3018
                 Microsoft.JScript.LateBinding source_prefix = new Microsoft.JScript.LateBinding("prefix");
                 // Prefix source for WE uses the same slot 3 minus offset as the replacement below.
                 source_prefix.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{plist[3-offset]}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
-                if (!new Microsoft.JScript.Equality(54).EvaluateEquality(source_prefix.GetNonMissingValue(), ""))
+                if (!new Microsoft.JScript.Equality((int)JSToken.NotEqual).EvaluateEquality(source_prefix.GetNonMissingValue(), ""))
                 {
                     Microsoft.JScript.LateBinding target_prefix = new Microsoft.JScript.LateBinding("prefix");
                     target_prefix.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{"WE"}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
@@ -363,7 +363,7 @@ namespace OptfileConverter3018
             }
             // SA exists only for head axis 3, and no workpiece axis maps to it. Its source is slot
             // 4 regardless of the machine type.
-            if (new Microsoft.JScript.Equality(53).EvaluateEquality(plist[4], ""))
+            if (new Microsoft.JScript.Equality((int)JSToken.Equal).EvaluateEquality(plist[4], ""))
             {
                 this.remove_param_ex("SA", "Third Angle", "r");
             }
@@ -372,7 +372,7 @@ namespace OptfileConverter3018
                 Microsoft.JScript.LateBinding source_prefix = new Microsoft.JScript.LateBinding("prefix");
                 // No offset here, so the prefix always comes from head axis 3.
                 source_prefix.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{plist[4]}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
-                if (!new Microsoft.JScript.Equality(54).EvaluateEquality(source_prefix.GetNonMissingValue(), ""))
+                if (!new Microsoft.JScript.Equality((int)JSToken.NotEqual).EvaluateEquality(source_prefix.GetNonMissingValue(), ""))
                 {
                     Microsoft.JScript.LateBinding target_prefix = new Microsoft.JScript.LateBinding("prefix");
                     target_prefix.obj = Microsoft.JScript.Convert.ToObject(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[]{"SA"}, false, false, ((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());

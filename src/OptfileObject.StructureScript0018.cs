@@ -21,7 +21,7 @@ namespace OptfileConverter3018
         {
             bool result = true;
             double i;
-            object struct_node_list, node1, obj1, obj2, obj3, obj4;
+            object struct_node_list, struct_node, name, reg, description, entry;
 
             // A missing template is detected by comparing with DBNull through JScript loose
             // equality, not with a C# null check.
@@ -52,106 +52,106 @@ namespace OptfileConverter3018
                 // JScript numeric comparison.
                 for (i = 0; LateLess(i, GetLateMember(struct_node_list, "Count")); i += 1)
                 {
-                    node1 = GetLateItem(struct_node_list, i);
-                    obj1 = CallLateMember(node1, "GetAttribute", "name");
-                    obj2 = CallLateMember(node1, "GetAttribute", "reg");
+                    struct_node = GetLateItem(struct_node_list, i);
+                    name = CallLateMember(struct_node, "GetAttribute", "name");
+                    reg = CallLateMember(struct_node, "GetAttribute", "reg");
 
                     // The name is corrected before it is used either to rename an existing entry
                     // or to build a new StructObject.
-                    obj1 = correct_user_param_name(obj1);
+                    name = correct_user_param_name(name);
 
                     // Defaults to an empty description when the struct has no oe:desc or CDATA
                     // child. When several such children exist, the last one in document order
                     // wins.
-                    obj3 = "";
-                    for (double j = 0; LateLess(j, GetLateMember(GetLateMember(node1, "ChildNodes"), "Count")); j += 1)
+                    description = "";
+                    for (double j = 0; LateLess(j, GetLateMember(GetLateMember(struct_node, "ChildNodes"), "Count")); j += 1)
                     {
-                        if (LateEquals(GetLateMember(GetLateMemberItem(node1, "ChildNodes", j), "Name"), "oe:desc"))
+                        if (LateEquals(GetLateMember(GetLateMemberItem(struct_node, "ChildNodes", j), "Name"), "oe:desc"))
                         {
-                            obj3 = GetLateMember(GetLateMemberItem(node1, "ChildNodes", j), "InnerText");
+                            description = GetLateMember(GetLateMemberItem(struct_node, "ChildNodes", j), "InnerText");
                         }
 
-                        if (LateEquals(GetLateMember(GetLateMemberItem(node1, "ChildNodes", j), "Name"), "#cdata-section"))
+                        if (LateEquals(GetLateMember(GetLateMemberItem(struct_node, "ChildNodes", j), "Name"), "#cdata-section"))
                         {
-                            obj3 = GetLateMember(GetLateMemberItem(node1, "ChildNodes", j), "Value");
+                            description = GetLateMember(GetLateMemberItem(struct_node, "ChildNodes", j), "Value");
                         }
                     }
 
                     // The reg attribute is the key into param_list. If the key exists, only name
                     // and description change. If it is new, a StructObject is added under that
                     // key.
-                    if (Microsoft.JScript.Convert.ToBoolean(CallLateMember(param_list, "Contains", obj2), true))
+                    if (Microsoft.JScript.Convert.ToBoolean(CallLateMember(param_list, "Contains", reg), true))
                     {
-                        obj4 = CallLateValue(param_list, obj2);
+                        entry = CallLateValue(param_list, reg);
                         // Known types are set through typed casts. Any other object falls back to
                         // late-bound assignment.
-                        if (obj4 is CommandObject)
+                        if (entry is CommandObject)
                         {
-                            ((CommandObject)obj4).name = CallLateMember(obj1, "toString");
+                            ((CommandObject)entry).name = CallLateMember(name, "toString");
                         }
-                        else if (obj4 is FormatObject)
+                        else if (entry is FormatObject)
                         {
-                            ((FormatObject)obj4).name = CallLateMember(obj1, "toString");
+                            ((FormatObject)entry).name = CallLateMember(name, "toString");
                         }
-                        else if (obj4 is ParamAxisObject)
+                        else if (entry is ParamAxisObject)
                         {
-                            ((ParamAxisObject)obj4).name = CallLateMember(obj1, "toString");
+                            ((ParamAxisObject)entry).name = CallLateMember(name, "toString");
                         }
-                        else if (obj4 is ParamGroupObject)
+                        else if (entry is ParamGroupObject)
                         {
-                            ((ParamGroupObject)obj4).name = CallLateMember(obj1, "toString");
+                            ((ParamGroupObject)entry).name = CallLateMember(name, "toString");
                         }
-                        else if (obj4 is ParamObject)
+                        else if (entry is ParamObject)
                         {
-                            ((ParamObject)obj4).name = CallLateMember(obj1, "toString");
+                            ((ParamObject)entry).name = CallLateMember(name, "toString");
                         }
                         else
                         {
-                            SetLateMember(obj4, "name", CallLateMember(obj1, "toString"));
+                            SetLateMember(entry, "name", CallLateMember(name, "toString"));
                         }
 
                         // The entry is fetched again so the description pass uses the current list
                         // value.
-                        obj4 = CallLateValue(param_list, obj2);
+                        entry = CallLateValue(param_list, reg);
                         // CommandFrameObject is tested before the others and gets only a
                         // description here, not a name. Any other object in the name pass above
                         // falls back to the late-bound setter.
-                        if (obj4 is CommandFrameObject)
+                        if (entry is CommandFrameObject)
                         {
-                            ((CommandFrameObject)obj4).description = CallLateMember(obj3, "toString");
+                            ((CommandFrameObject)entry).description = CallLateMember(description, "toString");
                         }
-                        else if (obj4 is CommandObject)
+                        else if (entry is CommandObject)
                         {
-                            ((CommandObject)obj4).description = CallLateMember(obj3, "toString");
+                            ((CommandObject)entry).description = CallLateMember(description, "toString");
                         }
-                        else if (obj4 is FormatObject)
+                        else if (entry is FormatObject)
                         {
-                            ((FormatObject)obj4).description = CallLateMember(obj3, "toString");
+                            ((FormatObject)entry).description = CallLateMember(description, "toString");
                         }
-                        else if (obj4 is ParamAxisObject)
+                        else if (entry is ParamAxisObject)
                         {
-                            ((ParamAxisObject)obj4).description = CallLateMember(obj3, "toString");
+                            ((ParamAxisObject)entry).description = CallLateMember(description, "toString");
                         }
-                        else if (obj4 is ParamGroupObject)
+                        else if (entry is ParamGroupObject)
                         {
-                            ((ParamGroupObject)obj4).description = CallLateMember(obj3, "toString");
+                            ((ParamGroupObject)entry).description = CallLateMember(description, "toString");
                         }
-                        else if (obj4 is ParamObject)
+                        else if (entry is ParamObject)
                         {
-                            ((ParamObject)obj4).description = CallLateMember(obj3, "toString");
+                            ((ParamObject)entry).description = CallLateMember(description, "toString");
                         }
                         else
                         {
-                            SetLateMember(obj4, "description", CallLateMember(obj3, "toString"));
+                            SetLateMember(entry, "description", CallLateMember(description, "toString"));
                         }
                     }
                     else
                     {
                         // A new structure must share this object's script engine, or its later
                         // late-bound calls would have no engine.
-                        StructObject new_struct = new StructObject(obj1, obj3);
+                        StructObject new_struct = new StructObject(name, description);
                         ((INeedEngine)new_struct).SetEngine(((INeedEngine)this).GetEngine());
-                        CallLateMember(param_list, "Add", obj2, new_struct);
+                        CallLateMember(param_list, "Add", reg, new_struct);
                     }
                 }
             }
@@ -166,59 +166,59 @@ namespace OptfileConverter3018
         /// </summary>
         public virtual bool load_script_0018(object a_model_root)
         {
-            object obj1;
+            object selection;
             bool result;
             double i;
-            object obj2, obj3;
+            object match_name, entry;
 
-            obj1 = CallLateMember(a_model_root, "SelectSingleNode", "/xsl:stylesheet/oe:script[@language]", NamespaceManager);
-            if (Microsoft.JScript.Equality.JScriptEquals(obj1, System.DBNull.Value))
+            selection = CallLateMember(a_model_root, "SelectSingleNode", "/xsl:stylesheet/oe:script[@language]", NamespaceManager);
+            if (Microsoft.JScript.Equality.JScriptEquals(selection, System.DBNull.Value))
             {
                 result = false;
             }
             else
             {
-                this.script_lang = CallLateMember(obj1, "GetAttribute", "language");
-                this.script_text = GetLateMember(obj1, "InnerText");
+                this.script_lang = CallLateMember(selection, "GetAttribute", "language");
+                this.script_text = GetLateMember(selection, "InnerText");
 
                 // Templates matching /PROGRAM are excluded by the XPath. The other generic matches
                 // are filtered out in the loop below.
-                obj1 = CallLateMember(a_model_root, "SelectNodes", "/xsl:stylesheet/xsl:template[@match != \"/PROGRAM\"]", NamespaceManager);
-                if (Microsoft.JScript.Equality.JScriptEquals(obj1, System.DBNull.Value))
+                selection = CallLateMember(a_model_root, "SelectNodes", "/xsl:stylesheet/xsl:template[@match != \"/PROGRAM\"]", NamespaceManager);
+                if (Microsoft.JScript.Equality.JScriptEquals(selection, System.DBNull.Value))
                 {
                     result = false;
                 }
                 else
                 {
-                    for (i = 0; LateLess(i, GetLateMember(obj1, "Count")); i += 1)
+                    for (i = 0; LateLess(i, GetLateMember(selection, "Count")); i += 1)
                     {
-                        obj3 = GetLateItem(obj1, i);
-                        obj2 = CallLateMember(obj3, "GetAttribute", "match");
+                        entry = GetLateItem(selection, i);
+                        match_name = CallLateMember(entry, "GetAttribute", "match");
 
                         // Only templates whose match names a block are considered. Wildcard, EC
                         // and text() templates carry no block procedure.
-                        if (!LateEquals(obj2, "*") && !LateEquals(obj2, "EC") && !LateEquals(obj2, "text()"))
+                        if (!LateEquals(match_name, "*") && !LateEquals(match_name, "EC") && !LateEquals(match_name, "text()"))
                         {
-                            object value;
+                            object match;
 
                             // Regex group 1 taken from the select attribute of the template's
                             // first xsl:if is used as the advanced procedure text.
-                            value = CallLateMember(StaticObject.AuxTagPattern, "Match",
-                                CallLateMember(CallLateMember(GetLateItem(obj1, i), "SelectSingleNode", "./xsl:if", NamespaceManager), "GetAttribute", "select"));
+                            match = CallLateMember(StaticObject.AuxTagPattern, "Match",
+                                CallLateMember(CallLateMember(GetLateItem(selection, i), "SelectSingleNode", "./xsl:if", NamespaceManager), "GetAttribute", "select"));
 
                             // Templates whose match name is not in block_list are ignored, so
                             // unknown blocks never cause a failure.
-                            if (Microsoft.JScript.Convert.ToBoolean(CallLateMember(block_list, "Contains", obj2), true))
+                            if (Microsoft.JScript.Convert.ToBoolean(CallLateMember(block_list, "Contains", match_name), true))
                             {
-                                obj3 = CallLateValue(block_list, obj2);
+                                entry = CallLateValue(block_list, match_name);
 
-                                if (obj3 is CommandObject)
+                                if (entry is CommandObject)
                                 {
-                                    ((CommandObject)obj3).adv_proc = GetLateMember(CallLateMember(value, "Groups", 1), "Value");
+                                    ((CommandObject)entry).adv_proc = GetLateMember(CallLateMember(match, "Groups", 1), "Value");
                                 }
                                 else
                                 {
-                                    SetLateMember(obj3, "adv_proc", GetLateMember(CallLateMember(value, "Groups", 1), "Value"));
+                                    SetLateMember(entry, "adv_proc", GetLateMember(CallLateMember(match, "Groups", 1), "Value"));
                                 }
                             }
                         }

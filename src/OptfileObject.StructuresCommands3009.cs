@@ -6,8 +6,6 @@ namespace OptfileConverter3018
 {
     public partial class OptfileObject : Microsoft.JScript.INeedEngine
     {
-        private const int JsTokenBitwiseOr = 50;
-        private const int JsTokenLessThan = 58;
         private const int UserCommandBlockGroup = 7;
 
         private Microsoft.JScript.Vsa.VsaEngine ScriptEngine()
@@ -26,7 +24,7 @@ namespace OptfileConverter3018
         /// </summary>
         private bool IsLessThan(object left, object right)
         {
-            return new Relational(JsTokenLessThan).EvaluateRelational(left, right) < 0;
+            return new Relational((int)JSToken.LessThan).EvaluateRelational(left, right) < 0;
         }
 
 		public virtual bool load_structures_3009(object a_model_root)
@@ -171,7 +169,7 @@ namespace OptfileConverter3018
 					command.adv_proc = advProc;
 					// User commands get bit 1 set in state on top of whatever the constructor put
 					// there, which marks them apart from standard commands sharing the same list.
-					command.state = new BitwiseBinary(JsTokenBitwiseOr).EvaluateBitwiseBinary(command.state, isUserCommand ? (object)1 : (object)0);
+					command.state = new BitwiseBinary((int)JSToken.BitwiseOr).EvaluateBitwiseBinary(command.state, isUserCommand ? CommandObject.CFLAG_USER : 0);
 					CallLateMember(this.block_list, "Add", id, command);
 				}
 				if (ok)

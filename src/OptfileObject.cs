@@ -276,28 +276,28 @@ namespace OptfileConverter3018
         /// </summary>
         public virtual bool load_config_kinematics(object a_model_root)
         {
-            bool temp1;
+            bool result;
             // The bounds are half-open so that each version falls in exactly one branch. When
             // adding a new format, split the open-ended last range rather than overlapping it.
-            if (new Microsoft.JScript.Relational(60).EvaluateRelational(this.file_version, (object) 1700) >= 0 && new Microsoft.JScript.Relational(58).EvaluateRelational(this.file_version, (object) 3000) < 0)
+            if (new Microsoft.JScript.Relational((int)JSToken.GreaterThanEqual).EvaluateRelational(this.file_version, 1700) >= 0 && new Microsoft.JScript.Relational((int)JSToken.LessThan).EvaluateRelational(this.file_version, 3000) < 0)
             {
-                temp1 = this.load_config_kinematics_1700(a_model_root);
+                result = this.load_config_kinematics_1700(a_model_root);
             }
-            else if (new Microsoft.JScript.Relational(60).EvaluateRelational(this.file_version, (object) 3000) >= 0 && new Microsoft.JScript.Relational(58).EvaluateRelational(this.file_version, (object) 3017) < 0)
+            else if (new Microsoft.JScript.Relational((int)JSToken.GreaterThanEqual).EvaluateRelational(this.file_version, 3000) >= 0 && new Microsoft.JScript.Relational((int)JSToken.LessThan).EvaluateRelational(this.file_version, 3017) < 0)
             {
-                temp1 = this.load_config_kinematics_3000(a_model_root);
+                result = this.load_config_kinematics_3000(a_model_root);
             }
-            else if (new Microsoft.JScript.Relational(60).EvaluateRelational(this.file_version, (object) 3017) >= 0)
+            else if (new Microsoft.JScript.Relational((int)JSToken.GreaterThanEqual).EvaluateRelational(this.file_version, 3017) >= 0)
             {
-                temp1 = this.load_config_kinematics_3017(a_model_root);
+                result = this.load_config_kinematics_3017(a_model_root);
             }
             else
             {
                 // Returns false when no branch matches, so callers must not assume a model was
                 // loaded.
-                temp1 = false;
+                result = false;
             }
-            return temp1;
+            return result;
         }
     }
 }

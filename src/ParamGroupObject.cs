@@ -43,8 +43,8 @@ namespace OptfileConverter3018
 			initFields();
 			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("toString");
 			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("toString");
-			Microsoft.JScript.Equality equality = new Microsoft.JScript.Equality(53);
-			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(50);
+			Microsoft.JScript.Equality equality = new Microsoft.JScript.Equality((int)JSToken.Equal);
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseOr);
 			Microsoft.JScript.LateBinding binding3 = new Microsoft.JScript.LateBinding("toString");
 			ParamGroupObject nameTarget = this;
 			binding.obj = Microsoft.JScript.Convert.ToObject(a_s_name, ((Microsoft.JScript.INeedEngine)this).GetEngine());
@@ -100,10 +100,10 @@ namespace OptfileConverter3018
 		public virtual void clear()
 		{
 			double num;
-			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(52);
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseAnd);
 			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("length");
 			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("length");
-			Microsoft.JScript.Relational relational = new Microsoft.JScript.Relational(58);
+			Microsoft.JScript.Relational relational = new Microsoft.JScript.Relational((int)JSToken.LessThan);
 			ParamGroupObject stateTarget = this;
 			object oldState = stateTarget.state;
 			// -2 has every bit set except bit 0, so only the lowest flag is dropped and read-only
@@ -132,7 +132,7 @@ namespace OptfileConverter3018
 		public virtual ParamGroupObject copy()
 		{
 			ParamGroupObject result;
-			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(52);
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseAnd);
 			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("toString");
 			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("toString");
 			Microsoft.JScript.LateBinding binding3 = new Microsoft.JScript.LateBinding("slice");

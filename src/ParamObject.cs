@@ -51,8 +51,8 @@ namespace OptfileConverter3018
 			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("toString");
 			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("toString");
 			Microsoft.JScript.LateBinding binding3 = new Microsoft.JScript.LateBinding("toString");
-			Microsoft.JScript.Equality equality = new Microsoft.JScript.Equality(53);
-			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(50);
+			Microsoft.JScript.Equality equality = new Microsoft.JScript.Equality((int)JSToken.Equal);
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseOr);
 			Microsoft.JScript.LateBinding binding4 = new Microsoft.JScript.LateBinding("toString");
 			state = 0;
 			ParamObject nameTarget = this;
@@ -112,7 +112,7 @@ namespace OptfileConverter3018
 		//instance methods
 		public virtual void clear()
 		{
-			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(52);
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseAnd);
 			ParamObject stateTarget = this;
 			object oldState = stateTarget.state;
 			// Clears only PFLAG_INIT: -2 has every other bit set, so 17 (INIT plus READONLY)
@@ -128,7 +128,7 @@ namespace OptfileConverter3018
 		public virtual ParamObject copy()
 		{
 			ParamObject result;
-			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary(52);
+			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseAnd);
 			// Read-only is taken from state only because the constructor needs it; the full state,
 			// with its other flags, is copied after.
 			ParamObject created = new ParamObject(name, type, value_type, !Microsoft.JScript.Convert.ToBoolean(binary.EvaluateBitwiseBinary(state, PFLAG_READONLY), true) ? ((object)false) : ((object)true), param_group, description);

@@ -14,10 +14,10 @@ namespace OptfileConverter3018
         {
             object axis, axis_name;
             double direction_sign;
-            Equality table_equality = new Equality(53);
+            Equality table_equality = new Equality((int)JSToken.Equal);
             LateBinding table_binding = new LateBinding("Table");
             LateBinding table_axes_binding = new LateBinding("Axes");
-            Equality spindle_equality = new Equality(53);
+            Equality spindle_equality = new Equality((int)JSToken.Equal);
             LateBinding head_binding = new LateBinding("Head");
             LateBinding head_axes_binding = new LateBinding("Axes");
             LateBinding name_binding = new LateBinding("Name");
@@ -38,23 +38,19 @@ namespace OptfileConverter3018
                 // Table axes get their direction vector negated while spindle axes keep it, so a
                 // table axis with vector (0, 0, 1) is stored as (0, 0, -1).
                 direction_sign = -1;
-                LateBinding table_axes_call = table_axes_binding;
-                LateBinding table_axes_target = table_axes_binding;
                 table_binding.obj = Convert.ToObject(a_kinematics, ((INeedEngine)this).GetEngine());
-                table_axes_target.obj = Convert.ToObject(table_binding.GetNonMissingValue(), ((INeedEngine)this).GetEngine());
+                table_axes_binding.obj = Convert.ToObject(table_binding.GetNonMissingValue(), ((INeedEngine)this).GetEngine());
                 // The axes collection is called with the axis name to fetch or create the entry;
                 // the result is what the properties below are written to.
-                axis = table_axes_call.Call(new object[] { axis_name }, false, true, ((INeedEngine)this).GetEngine());
+                axis = table_axes_binding.Call(new object[] { axis_name }, false, true, ((INeedEngine)this).GetEngine());
             }
             else
             {
                 if (spindle_equality.EvaluateEquality(a_place, "SPINDLE"))
                 {
-                    LateBinding head_axes_call = head_axes_binding;
-                    LateBinding head_axes_target = head_axes_binding;
                     head_binding.obj = Convert.ToObject(a_kinematics, ((INeedEngine)this).GetEngine());
-                    head_axes_target.obj = Convert.ToObject(head_binding.GetNonMissingValue(), ((INeedEngine)this).GetEngine());
-                    axis = head_axes_call.Call(new object[] { axis_name }, false, true, ((INeedEngine)this).GetEngine());
+                    head_axes_binding.obj = Convert.ToObject(head_binding.GetNonMissingValue(), ((INeedEngine)this).GetEngine());
+                    axis = head_axes_binding.Call(new object[] { axis_name }, false, true, ((INeedEngine)this).GetEngine());
                 }
             }
             // Axis is still DBNull only when the place matched neither TABLE nor SPINDLE, so
@@ -93,9 +89,9 @@ namespace OptfileConverter3018
             }
             return this.engine;
         }
-        void INeedEngine.SetEngine(VsaEngine A_1)
+        void INeedEngine.SetEngine(VsaEngine newEngine)
         {
-            this.engine = A_1;
+            this.engine = newEngine;
         }
         private VsaEngine GetEngine()
         {
@@ -123,9 +119,8 @@ namespace OptfileConverter3018
         /// </summary>
         public virtual System.Xml.XmlDocument Convert(System.Xml.XmlDocument a_source)
         {
-            OptfileObject new_optfile = new OptfileObject();
-            ((INeedEngine)new_optfile).SetEngine(((INeedEngine)this).GetEngine());
-            OptfileObject optfile = new_optfile;
+            OptfileObject optfile = new OptfileObject();
+            ((INeedEngine)optfile).SetEngine(((INeedEngine)this).GetEngine());
             System.Xml.XmlDocument result;
             if (!optfile.load(a_source))
             {
@@ -152,9 +147,9 @@ namespace OptfileConverter3018
             }
             return this.engine;
         }
-        void INeedEngine.SetEngine(VsaEngine A_1)
+        void INeedEngine.SetEngine(VsaEngine newEngine)
         {
-            this.engine = A_1;
+            this.engine = newEngine;
         }
     }
 }
