@@ -14,47 +14,44 @@ namespace OptfileConverter3018
         /// </summary>
         public virtual bool load_config_3011(object a_model_root)
         {
-            bool @bool;
-            object obj2;
-            bool flag;
+            bool result;
+            object node;
             LateBinding binding;
             LateBinding binding2;
             LateBinding binding3;
-            @bool = true;
+            result = true;
             binding = new LateBinding("SelectSingleNode");
             binding.obj = Microsoft.JScript.Convert.ToObject(a_model_root, ((INeedEngine) this).GetEngine());
             // This lookup's result is overwritten below before it is read, so a missing
             // configuration node does not by itself fail the load.
-            obj2 = binding.Call(new object[] { "/pmp:option-file/pmp:configuration", NamespaceManager }, false, false, ((INeedEngine) this).GetEngine());
-            if (@bool)
+            node = binding.Call(new object[] { "/pmp:option-file/pmp:configuration", NamespaceManager }, false, false, ((INeedEngine) this).GetEngine());
+            if (result)
             {
                 // The base configuration is loaded first; if it fails, the Euler convention is not
                 // read and the method returns false.
-                @bool = this.load_config_3010(a_model_root);
+                result = this.load_config_3010(a_model_root);
             }
-            if (@bool)
+            if (result)
             {
                 binding2 = new LateBinding("SelectSingleNode");
                 binding2.obj = Microsoft.JScript.Convert.ToObject(a_model_root, ((INeedEngine) this).GetEngine());
-                obj2 = binding2.Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-wp-definition", NamespaceManager }, false, false, ((INeedEngine) this).GetEngine());
+                node = binding2.Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-wp-definition", NamespaceManager }, false, false, ((INeedEngine) this).GetEngine());
                 // A missing node is detected by JScript equality with DBNull, so a node with no
                 // wp-definition element makes the whole load fail.
-                if (Microsoft.JScript.Equality.JScriptEquals(obj2, System.DBNull.Value))
+                if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value))
                 {
-                    @bool = false;
+                    result = false;
                 }
                 else
                 {
-                    OptfileObject obj3 = this;
                     binding3 = new LateBinding("GetAttribute");
-                    binding3.obj = Microsoft.JScript.Convert.ToObject(obj2, ((INeedEngine) this).GetEngine());
+                    binding3.obj = Microsoft.JScript.Convert.ToObject(node, ((INeedEngine) this).GetEngine());
                     // Stored as returned by GetAttribute, with no check that it is one of the
                     // expected convention names.
-                    obj3.multiaxis_euler_convention = binding3.Call(new object[] { "eulerConvention" }, false, false, ((INeedEngine) this).GetEngine());
+                    this.multiaxis_euler_convention = binding3.Call(new object[] { "eulerConvention" }, false, false, ((INeedEngine) this).GetEngine());
                 }
             }
-            flag = @bool;
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -65,7 +62,7 @@ namespace OptfileConverter3018
         /// </summary>
         public virtual bool load_commands_3012(object a_model_root)
         {
-            bool @bool;
+            bool result;
             double index;
             object commandsNode;
             object childNode;
@@ -93,17 +90,17 @@ namespace OptfileConverter3018
             Equality notEqual = new Equality((int)JSToken.NotEqual);
             BitwiseBinary userFlagOperator = new BitwiseBinary((int)JSToken.BitwiseOr);
             engine = ((INeedEngine) this).GetEngine();
-            @bool = true;
+            result = true;
             binding = new LateBinding("SelectSingleNode");
             binding.obj = Microsoft.JScript.Convert.ToObject(a_model_root, engine);
             commandsNode = binding.Call(new object[] { "/pmp:option-file/pmp:commands", NamespaceManager }, false, false, engine);
             if (Microsoft.JScript.Equality.JScriptEquals(commandsNode, System.DBNull.Value))
             {
-                @bool = false;
+                result = false;
             }
             // The loop counter is a double because the JScript relational and indexer helpers work
             // on JScript numbers.
-            for (index = 0; @bool; index++)
+            for (index = 0; result; index++)
             {
                 binding = new LateBinding("ChildNodes");
                 binding.obj = Microsoft.JScript.Convert.ToObject(commandsNode, engine);
@@ -215,7 +212,7 @@ namespace OptfileConverter3018
                 else
                 {
                     // Any other child, such as a comment node, stops the whole load.
-                    @bool = false;
+                    result = false;
                     break;
                 }
 
@@ -228,24 +225,24 @@ namespace OptfileConverter3018
                     binding.obj = Microsoft.JScript.Convert.ToObject(descriptionNode, engine);
                     description = binding.GetNonMissingValue();
                 }
-                if (@bool)
+                if (result)
                 {
                     // Only "active" and "disallowed" set a flag (2 and 4); "inactive" and any
                     // unrecognised text give 0.
                     stateFlags = 0;
                     if (equal.EvaluateEquality(stateText, "active"))
                     {
-                        stateFlags = 2;
+                        stateFlags = CommandObject.CFLAG_ACTIVE;
                     }
                     else if (equal.EvaluateEquality(stateText, "disallowed"))
                     {
-                        stateFlags = 4;
+                        stateFlags = CommandObject.CFLAG_DISALLOWED;
                     }
                     if (isUserCommand)
                     {
                         // User commands always use block group 7; standard ones take the group
                         // from the global standard block list by id.
-                        blockGroup = 7;
+                        blockGroup = UserCommandBlockGroup;
                     }
                     else
                     {
@@ -258,14 +255,14 @@ namespace OptfileConverter3018
                     command.adv_proc = advResponse;
                     // Bit 1 is ORed into the state to mark user commands, so an active user
                     // command ends with state 3.
-                    command.state = userFlagOperator.EvaluateBitwiseBinary(command.state, isUserCommand ? ((object) 1) : ((object) 0));
+                    command.state = userFlagOperator.EvaluateBitwiseBinary(command.state, isUserCommand ? CommandObject.CFLAG_USER : 0);
                     command.disallowed_msg = disallowedMessage;
                     binding = new LateBinding("Add");
                     binding.obj = Microsoft.JScript.Convert.ToObject(block_list, engine);
                     // The id is the block_list key and the definition lookup below relies on it.
                     binding.Call(new object[] { commandId, command }, false, false, engine);
                 }
-                if (@bool)
+                if (result)
                 {
                     binding = new LateBinding("frames_list");
                     // Fetches the command just added back out of block_list, so its frames list
@@ -278,7 +275,7 @@ namespace OptfileConverter3018
                     this.load_cmd_definition_3009(framesList, definitionNode);
                 }
             }
-            return @bool;
+            return result;
         }
     }
 }

@@ -14,20 +14,19 @@ namespace OptfileConverter3018
         {
             // The JScript engine is fetched once per call. Every late-bound member access in this
             // method uses it.
-            Microsoft.JScript.INeedEngine needEngine = this;
-            VsaEngine engine = needEngine.GetEngine();
-            bool flag;
+            VsaEngine engine = ((Microsoft.JScript.INeedEngine)this).GetEngine();
+            bool result;
 
             LateBinding match = new LateBinding("Match");
             match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.DefPlaneCodesPattern, engine);
-            object obj2 = match.Call(new object[] { a_text }, false, false, engine);
+            object text_match = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
-            success.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+            success.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
             // When the line does not match re39, the method returns false and leaves param_list
             // untouched. This lets the caller try another definition handler on the same line.
             if (!Microsoft.JScript.Convert.ToBoolean(success.GetNonMissingValue(), true))
             {
-                flag = false;
+                result = false;
             }
             else
             {
@@ -60,57 +59,56 @@ namespace OptfileConverter3018
 
                 LateBinding values0 = new LateBinding("state_values");
                 values0.obj = Microsoft.JScript.Convert.ToObject(plane, engine);
-                object obj4 = values0.GetNonMissingValue();
+                object state_values0 = values0.GetNonMissingValue();
                 LateBinding groups0 = new LateBinding("Groups");
-                groups0.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups0.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value0 = new LateBinding("Value");
                 // Capture group 1 becomes the value of state slot 0 (XY).
                 value0.obj = Microsoft.JScript.Convert.ToObject(groups0.Call(new object[] { 1 }, false, false, engine), engine);
-                LateBinding.SetIndexedPropertyValueStatic(obj4, new object[] { 0 }, value0.GetNonMissingValue());
+                LateBinding.SetIndexedPropertyValueStatic(state_values0, new object[] { 0 }, value0.GetNonMissingValue());
 
                 LateBinding values1 = new LateBinding("state_values");
                 values1.obj = Microsoft.JScript.Convert.ToObject(plane, engine);
-                object obj5 = values1.GetNonMissingValue();
+                object state_values1 = values1.GetNonMissingValue();
                 LateBinding groups1 = new LateBinding("Groups");
-                groups1.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups1.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value1 = new LateBinding("Value");
                 // Capture group 2 becomes the value of state slot 1 (XZ).
                 value1.obj = Microsoft.JScript.Convert.ToObject(groups1.Call(new object[] { 2 }, false, false, engine), engine);
-                LateBinding.SetIndexedPropertyValueStatic(obj5, new object[] { 1 }, value1.GetNonMissingValue());
+                LateBinding.SetIndexedPropertyValueStatic(state_values1, new object[] { 1 }, value1.GetNonMissingValue());
 
                 LateBinding values2 = new LateBinding("state_values");
                 values2.obj = Microsoft.JScript.Convert.ToObject(plane, engine);
-                object obj6 = values2.GetNonMissingValue();
+                object state_values2 = values2.GetNonMissingValue();
                 LateBinding groups2 = new LateBinding("Groups");
-                groups2.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups2.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value2 = new LateBinding("Value");
                 // Capture group 3 becomes the value of state slot 2 (YZ).
                 value2.obj = Microsoft.JScript.Convert.ToObject(groups2.Call(new object[] { 3 }, false, false, engine), engine);
-                LateBinding.SetIndexedPropertyValueStatic(obj6, new object[] { 2 }, value2.GetNonMissingValue());
+                LateBinding.SetIndexedPropertyValueStatic(state_values2, new object[] { 2 }, value2.GetNonMissingValue());
 
-                flag = true;
+                result = true;
             }
             // True means the line was recognised as a plane definition and the "PL" entry was
             // added and filled in.
-            return flag;
+            return result;
         }
 
         public virtual bool pmpCore_DefMotion_1_7_0(object a_text)
         {
-            Microsoft.JScript.INeedEngine needEngine = this;
-            VsaEngine engine = needEngine.GetEngine();
-            bool flag;
+            VsaEngine engine = ((Microsoft.JScript.INeedEngine)this).GetEngine();
+            bool result;
 
             LateBinding match = new LateBinding("Match");
             match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.DefMotionCodesPattern, engine);
-            object obj2 = match.Call(new object[] { a_text }, false, false, engine);
+            object text_match = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
-            success.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+            success.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
             // When the line does not match re34, the method returns false and makes no change, so
             // another handler can be tried.
             if (!Microsoft.JScript.Convert.ToBoolean(success.GetNonMissingValue(), true))
             {
-                flag = false;
+                result = false;
             }
             else
             {
@@ -149,126 +147,124 @@ namespace OptfileConverter3018
 
                 LateBinding values0 = new LateBinding("state_values");
                 values0.obj = Microsoft.JScript.Convert.ToObject(motion, engine);
-                object obj4 = values0.GetNonMissingValue();
+                object state_values0 = values0.GetNonMissingValue();
                 LateBinding groups0 = new LateBinding("Groups");
                 // Group 2 feeds slot 0 (LIN). This is the deliberate swap with the next block.
-                groups0.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups0.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value0 = new LateBinding("Value");
                 value0.obj = Microsoft.JScript.Convert.ToObject(groups0.Call(new object[] { 2 }, false, false, engine), engine);
-                LateBinding.SetIndexedPropertyValueStatic(obj4, new object[] { 0 }, value0.GetNonMissingValue());
+                LateBinding.SetIndexedPropertyValueStatic(state_values0, new object[] { 0 }, value0.GetNonMissingValue());
 
                 LateBinding values1 = new LateBinding("state_values");
                 values1.obj = Microsoft.JScript.Convert.ToObject(motion, engine);
-                object obj5 = values1.GetNonMissingValue();
+                object state_values1 = values1.GetNonMissingValue();
                 LateBinding groups1 = new LateBinding("Groups");
                 // Group 1 feeds slot 1 (RAP).
-                groups1.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups1.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value1 = new LateBinding("Value");
                 value1.obj = Microsoft.JScript.Convert.ToObject(groups1.Call(new object[] { 1 }, false, false, engine), engine);
-                LateBinding.SetIndexedPropertyValueStatic(obj5, new object[] { 1 }, value1.GetNonMissingValue());
+                LateBinding.SetIndexedPropertyValueStatic(state_values1, new object[] { 1 }, value1.GetNonMissingValue());
 
                 LateBinding values2 = new LateBinding("state_values");
                 values2.obj = Microsoft.JScript.Convert.ToObject(motion, engine);
-                object obj6 = values2.GetNonMissingValue();
+                object state_values2 = values2.GetNonMissingValue();
                 LateBinding groups2 = new LateBinding("Groups");
-                groups2.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups2.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value2 = new LateBinding("Value");
                 value2.obj = Microsoft.JScript.Convert.ToObject(groups2.Call(new object[] { 3 }, false, false, engine), engine);
-                LateBinding.SetIndexedPropertyValueStatic(obj6, new object[] { 2 }, value2.GetNonMissingValue());
+                LateBinding.SetIndexedPropertyValueStatic(state_values2, new object[] { 2 }, value2.GetNonMissingValue());
 
                 LateBinding values3 = new LateBinding("state_values");
                 values3.obj = Microsoft.JScript.Convert.ToObject(motion, engine);
-                object obj7 = values3.GetNonMissingValue();
+                object state_values3 = values3.GetNonMissingValue();
                 LateBinding groups3 = new LateBinding("Groups");
-                groups3.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups3.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value3 = new LateBinding("Value");
                 value3.obj = Microsoft.JScript.Convert.ToObject(groups3.Call(new object[] { 4 }, false, false, engine), engine);
-                LateBinding.SetIndexedPropertyValueStatic(obj7, new object[] { 3 }, value3.GetNonMissingValue());
+                LateBinding.SetIndexedPropertyValueStatic(state_values3, new object[] { 3 }, value3.GetNonMissingValue());
 
                 LateBinding values4 = new LateBinding("state_values");
                 values4.obj = Microsoft.JScript.Convert.ToObject(motion, engine);
-                object obj8 = values4.GetNonMissingValue();
+                object state_values4 = values4.GetNonMissingValue();
                 LateBinding groups4 = new LateBinding("Groups");
-                groups4.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups4.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value4 = new LateBinding("Value");
                 value4.obj = Microsoft.JScript.Convert.ToObject(groups4.Call(new object[] { 5 }, false, false, engine), engine);
-                LateBinding.SetIndexedPropertyValueStatic(obj8, new object[] { 4 }, value4.GetNonMissingValue());
+                LateBinding.SetIndexedPropertyValueStatic(state_values4, new object[] { 4 }, value4.GetNonMissingValue());
 
-                flag = true;
+                result = true;
             }
             // True means the line was recognised as a motion definition and the "MM" entry was
             // added and filled in.
-            return flag;
+            return result;
         }
 
         public virtual bool pmpCore_DefNewGroup_1_7_0(object a_text)
         {
-            Microsoft.JScript.INeedEngine needEngine = this;
-            VsaEngine engine = needEngine.GetEngine();
-            bool flag;
+            VsaEngine engine = ((Microsoft.JScript.INeedEngine)this).GetEngine();
+            bool result;
 
             LateBinding match = new LateBinding("Match");
             match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.DefNewGroupPattern, engine);
-            object obj2 = match.Call(new object[] { a_text }, false, false, engine);
+            object text_match = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
-            success.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+            success.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
             // When the line does not match re38, the method returns false and makes no change.
             if (!Microsoft.JScript.Convert.ToBoolean(success.GetNonMissingValue(), true))
             {
-                flag = false;
+                result = false;
             }
             else
             {
                 LateBinding groups = new LateBinding("Groups");
-                groups.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value = new LateBinding("Value");
                 value.obj = Microsoft.JScript.Convert.ToObject(groups.Call(new object[] { 1 }, false, false, engine), engine);
                 // Capture group 1 is the group name. It serves both as the key into param_list and
                 // as the key used to look up the standard template.
-                object obj3 = value.GetNonMissingValue();
+                object group_name = value.GetNonMissingValue();
 
                 LateBinding containsKey = new LateBinding("ContainsKey");
                 containsKey.obj = Microsoft.JScript.Convert.ToObject(this.param_list, engine);
                 // A group that is already defined is kept as it is. Repeating the definition line
                 // leaves the existing entry and its state values untouched and still returns true.
-                if (!Microsoft.JScript.Convert.ToBoolean(containsKey.Call(new object[] { obj3 }, false, false, engine), true))
+                if (!Microsoft.JScript.Convert.ToBoolean(containsKey.Call(new object[] { group_name }, false, false, engine), true))
                 {
                     LateBinding add = new LateBinding("Add");
                     add.obj = Microsoft.JScript.Convert.ToObject(this.param_list, engine);
                     // Unlike the fixed "PL" and "MM" lookups, the template key here comes from the
                     // input line. The lookup is made with the last flag set to true.
-                    object template = LateBinding.CallValue(s_global_data, s_global_data.param_list_std, new object[] { obj3 }, false, true, engine);
+                    object template = LateBinding.CallValue(s_global_data, s_global_data.param_list_std, new object[] { group_name }, false, true, engine);
                     LateBinding copy = new LateBinding("copy");
                     copy.obj = Microsoft.JScript.Convert.ToObject(template, engine);
-                    add.Call(new object[] { obj3, copy.Call(new object[0], false, false, engine) }, false, false, engine);
+                    add.Call(new object[] { group_name, copy.Call(new object[0], false, false, engine) }, false, false, engine);
                 }
                 // True is returned whether the group was newly added or already present.
-                flag = true;
+                result = true;
             }
-            return flag;
+            return result;
         }
 
         public virtual bool pmpCore_AddValueToGroup_1_7_0(object a_text)
         {
-            Microsoft.JScript.INeedEngine needEngine = this;
-            VsaEngine engine = needEngine.GetEngine();
-            bool flag;
+            VsaEngine engine = ((Microsoft.JScript.INeedEngine)this).GetEngine();
+            bool result;
 
             LateBinding match = new LateBinding("Match");
             match.obj = Microsoft.JScript.Convert.ToObject(StaticObject.AddValueToGroupPattern, engine);
-            object obj2 = match.Call(new object[] { a_text }, false, false, engine);
+            object text_match = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
-            success.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+            success.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
             // When the line does not match re28, the method returns false and no state value is
             // added.
             if (!Microsoft.JScript.Convert.ToBoolean(success.GetNonMissingValue(), true))
             {
-                flag = false;
+                result = false;
             }
             else
             {
                 LateBinding groups1 = new LateBinding("Groups");
-                groups1.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups1.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value1 = new LateBinding("Value");
                 value1.obj = Microsoft.JScript.Convert.ToObject(groups1.Call(new object[] { 1 }, false, false, engine), engine);
                 // Capture group 1 names the target group, which is looked up in param_list. The
@@ -277,7 +273,7 @@ namespace OptfileConverter3018
                 object group = LateBinding.CallValue(this, this.param_list, new object[] { value1.GetNonMissingValue() }, false, false, engine);
 
                 LateBinding groups2 = new LateBinding("Groups");
-                groups2.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups2.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value2 = new LateBinding("Value");
                 value2.obj = Microsoft.JScript.Convert.ToObject(groups2.Call(new object[] { 2 }, false, false, engine), engine);
                 // Capture group 2 is the state name and capture group 3 is its value. Both are
@@ -285,16 +281,16 @@ namespace OptfileConverter3018
                 object stateName = value2.GetNonMissingValue();
 
                 LateBinding groups3 = new LateBinding("Groups");
-                groups3.obj = Microsoft.JScript.Convert.ToObject(obj2, engine);
+                groups3.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
                 LateBinding value3 = new LateBinding("Value");
                 value3.obj = Microsoft.JScript.Convert.ToObject(groups3.Call(new object[] { 3 }, false, false, engine), engine);
 
                 // The method reports success once the call returns. Whatever add_group_state_value
                 // does with a repeated state name is left to that method.
                 this.add_group_state_value(group, stateName, value3.GetNonMissingValue());
-                flag = true;
+                result = true;
             }
-            return flag;
+            return result;
         }
 
         /// <summary>
