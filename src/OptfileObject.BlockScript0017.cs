@@ -100,7 +100,7 @@ namespace OptfileConverter3018
             {
                 if (main_node1.ChildNodes[i].Name == "xsl:if")
                 {
-                    // Groups[1] is the group name captured by re27. If there is no match it is
+                    // Groups[1] is the group name captured by PmpCoreCallPattern. If there is no match it is
                     // empty, which falls through to the default case.
                     dynamic group_match = ((dynamic)StaticObject.PmpCoreCallPattern).Match(main_node1.ChildNodes[i].Attributes[0].Value);
                     string group_name = group_match.Groups[1].Value;

@@ -33,13 +33,13 @@ public partial class OptfileObject {
         while (Result && i < lv_list_set.ChildNodes.Count){
             // Only xsl:if children carry settings; text, comments and other elements are skipped.
             if (StringComparer.Ordinal.Equals(lv_list_set.ChildNodes[i].Name, "xsl:if")){
-                // Group 1 of re01 selects the handler by function name; a test with no match gives
+                // Group 1 of FunctionNamePattern selects the handler by function name; a test with no match gives
                 // an empty group and falls through the switch unchanged.
                 lv_axial_coord_pair = StaticObject.FunctionNamePattern.Match(lv_list_set.ChildNodes[i].Attributes[0].Value);
                 lv_axial_type = lv_axial_coord_pair.Groups[1].Value;
                 switch ((string)lv_axial_type) {
                     case "pmpCore:PutBSTRTo":
-                        // String settings are matched a second time with re03 to split out the key
+                        // String settings are matched a second time with PutBstrToPattern to split out the key
                         // (group 1) and value (group 2); unknown keys are ignored.
                         lv_axial_coord_pair = StaticObject.PutBstrToPattern.Match(lv_list_set.ChildNodes[i].Attributes[0].Value);
                         lv_axial_value = lv_axial_coord_pair;
@@ -65,7 +65,7 @@ public partial class OptfileObject {
                         }
                         break;
                     case "pmpCore:PutValueTo":
-                        // Numeric settings use re04 in the same way; a failed match leaves
+                        // Numeric settings use PutValueToIntPattern in the same way; a failed match leaves
                         // everything unchanged.
                         lv_axial_coord_pair = StaticObject.PutValueToIntPattern.Match(lv_list_set.ChildNodes[i].Attributes[0].Value);
                         lv_axial_value = lv_axial_coord_pair;

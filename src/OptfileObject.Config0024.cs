@@ -65,7 +65,7 @@ namespace OptfileConverter3018
 					object test_value = this.late_get(this.late_call(child_node, "Attributes", true, 0), "Value");
 					// Select the calculation instruction within the if statement.
 					object instruction = this.late_get(this.late_call(this.late_call(StaticObject.FunctionNamePattern, "Match", false, test_value), "Groups", false, 1), "Value");
-					// The first capture group of re01 names the instruction. An instruction that
+					// The first capture group of FunctionNamePattern names the instruction. An instruction that
 					// matches no case below is ignored and does not fail the parse.
 					switch (instruction as string)
 					{
@@ -73,7 +73,7 @@ namespace OptfileConverter3018
 						{
 							// Locate the configuration parameter definition.
 							object bstr_match = this.late_call(StaticObject.PutBstrToPattern, "Match", false, test_value);
-							// A PutBSTRTo test that re03 does not match is skipped silently.
+							// A PutBSTRTo test that PutBstrToPattern does not match is skipped silently.
 							if (Microsoft.JScript.Convert.ToBoolean(this.late_get(bstr_match, "Success"), true))
 							{
 								object param_name = this.late_get(this.late_call(bstr_match, "Groups", false, 1), "Value");
@@ -120,7 +120,7 @@ namespace OptfileConverter3018
 						{
 							// Locate the configuration parameter definition.
 							object value_match = this.late_call(StaticObject.PutValueToBacktickPattern, "Match", false, test_value);
-							// A PutValueTo test that re05 does not match is skipped silently.
+							// A PutValueTo test that PutValueToBacktickPattern does not match is skipped silently.
 							if (Microsoft.JScript.Convert.ToBoolean(this.late_get(value_match, "Success"), true))
 							{
 								object param_name = this.late_get(this.late_call(value_match, "Groups", false, 1), "Value");

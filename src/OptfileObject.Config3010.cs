@@ -15,21 +15,18 @@ namespace OptfileConverter3018
 		{
 			bool has_configuration;
 			object node;
-			bool result;
 			has_configuration = true;
-			object[] arguments = new object[] { "/pmp:option-file/pmp:configuration", NamespaceManager };
 			// A node that is not found comes back through the JScript binding as
 			// System.DBNull.Value, not C# null, so every presence test compares against
 			// DBNull.Value. A missing section only clears the flag and does not stop the method.
 			// The element reads below still run.
-			if (Microsoft.JScript.Equality.JScriptEquals(new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()), System.DBNull.Value))
+			if (Microsoft.JScript.Equality.JScriptEquals(new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()), System.DBNull.Value))
 			{
 				has_configuration = false;
 			}
-			object[] arguments2 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-nc-file-extension", NamespaceManager };
 			// node is reused for every lookup, so each block must read its attributes before the
 			// next SelectSingleNode replaces it.
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments2, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-nc-file-extension", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				// The attribute value is stored as returned, with no conversion, so output_ext
@@ -43,8 +40,7 @@ namespace OptfileConverter3018
 				// call.
 				output_ext = "tap";
 			}
-			object[] arguments3 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-units", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments3, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-units", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				// Linear and angular output units both come from the one config-units element,
@@ -52,14 +48,12 @@ namespace OptfileConverter3018
 				this.output_units = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "linear" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 				this.output_angle = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "angular" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments4 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-spline", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments4, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-spline", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				this.spline_output = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments5 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-number-formatting", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments5, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-number-formatting", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// The decimal separator and exponent letter both come from config-number-formatting,
 			// read as attribute text.
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
@@ -67,27 +61,23 @@ namespace OptfileConverter3018
 				this.config_DS = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "decimalSeparator" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 				this.config_EX = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "exponentLetter" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments6 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-separator", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments6, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-separator", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				this.config_separator = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments7 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-trim-spaces", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments7, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-trim-spaces", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				this.config_trim_spaces = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments8 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-line-end", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments8, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-line-end", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// The line-end setting is taken from the value attribute of config-line-end.
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				this.config_ES = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments9 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-arc-tolerance", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments9, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-arc-tolerance", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// The arc tolerance element supplies two settings: mode goes to config_AL and value
 			// goes to config_AT.
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
@@ -101,16 +91,13 @@ namespace OptfileConverter3018
 			// config-use-zero-tool-length-in-kinematics. Both feed the same zero_tool_length
 			// field.
 			bool old_version = new Microsoft.JScript.Relational((int)JSToken.LessThan).EvaluateRelational(this.file_version, 3017) < 0;
-			object[] arguments10;
 			if (old_version)
 			{
-				arguments10 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-tool-length-comp", NamespaceManager };
-				node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments10, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-tool-length-comp", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
 			else
 			{
-				arguments10 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-use-zero-tool-length-in-kinematics", NamespaceManager };
-				node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments10, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-use-zero-tool-length-in-kinematics", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
 			// Both branches above assign node, so the value attribute is read from whichever
 			// element the version chose.
@@ -118,15 +105,13 @@ namespace OptfileConverter3018
 			{
 				this.zero_tool_length = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments11 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-wp-definition", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments11, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-wp-definition", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// The workplane definition is stored from the value attribute of config-wp-definition.
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				this.config_WM = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "value" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments12 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-frame-number", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments12, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-frame-number", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				// Output flag, start, end and step are kept as attribute text. Any numeric use of
@@ -136,8 +121,7 @@ namespace OptfileConverter3018
 				this.frame_number_max = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "end" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 				this.frame_number_inc = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "step" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments13 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-arcs", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments13, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-arcs", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				// Arc origin, min and max angles are stored as attribute text and are not parsed
@@ -146,8 +130,7 @@ namespace OptfileConverter3018
 				this.arc_angle_min = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "min" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 				this.arc_angle_max = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "max" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments14 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-circular", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments14, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-circular", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				// Each plane has its own attribute (interpolation_xy, interpolation_xz,
@@ -162,8 +145,7 @@ namespace OptfileConverter3018
 				this.circle_max_radius = StaticObject.string_to_double(new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "maxRadius" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()));
 				this.circle_min_radius = StaticObject.string_to_double(new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "minRadius" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()));
 			}
-			object[] arguments15 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-feedrates", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments15, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-feedrates", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				// All three feed-rate limits are parsed to numbers, unlike most settings in this
@@ -175,14 +157,12 @@ namespace OptfileConverter3018
 				// element is absent, its earlier value stays.
 				rate_external = "";
 			}
-			object[] arguments16 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-multiaxis", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments16, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-multiaxis", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				this.multiaxis_linearization = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "linearization" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments17 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-multiaxis-feedrate", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments17, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-multiaxis-feedrate", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				// Calculation mode and coefficient are stored as attribute text. The coefficient
@@ -190,8 +170,7 @@ namespace OptfileConverter3018
 				this.multiaxis_recalc_mode = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "calculation" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 				this.multiaxis_recalc_coef = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "coefficient" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
-			object[] arguments18 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-multiaxis-tolerance", NamespaceManager };
-			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments18, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-multiaxis-tolerance", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 			{
 				// source, linear and angular are stored as attribute text in the three tolerance
@@ -204,8 +183,7 @@ namespace OptfileConverter3018
 			// element itself was found. All the other settings are looked up either way.
 			if (has_configuration == true)
 			{
-				object[] arguments19 = new object[] { "/pmp:option-file/pmp:configuration/pmp:config-retract-reconfig", NamespaceManager };
-				node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(arguments19, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				node = new Microsoft.JScript.LateBinding("SelectSingleNode", Microsoft.JScript.Convert.ToObject(a_model_root, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-retract-reconfig", NamespaceManager }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 				if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value) == false)
 				{
 					this.multiaxis_angular_limits = new Microsoft.JScript.LateBinding("GetAttribute", Microsoft.JScript.Convert.ToObject(node, ((Microsoft.JScript.INeedEngine)this).GetEngine())).Call(new object[] { "limitMode" }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
@@ -229,8 +207,7 @@ namespace OptfileConverter3018
 			}
 			// The result reflects only whether the configuration element exists. It does not show
 			// which child elements were found.
-			result = has_configuration;
-			return result;
+			return has_configuration;
 		}
 	}
 }

@@ -110,7 +110,7 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 
 							if (((dynamic)param_list).Contains("AZ"))
 							{
-								// Spaces are stripped before re02 so the fixture name match is not
+								// Spaces are stripped before LetterAToWPattern so the fixture name match is not
 								// broken by padding; a failed match leaves the name empty.
 								B_table_fixture_name = ((dynamic)param_list)["AZ"].prefix.Replace(" ", "");
 

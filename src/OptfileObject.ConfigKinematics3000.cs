@@ -136,7 +136,7 @@ namespace OptfileConverter3018
 				{
 					// Files older than 3007 store no axis name attribute, so the name is taken
 					// from the AZ parameter prefix after removing its first space and keeping
-					// capture group 1 of re02; no match yields an empty name, which the naming
+					// capture group 1 of LetterAToWPattern; no match yields an empty name, which the naming
 					// step below replaces.
 					if (System.Convert.ToDouble(file_version) < 3007)
 					{

@@ -18,7 +18,6 @@ namespace OptfileConverter3018
             bool result;
             object configNode;
             object childNode;
-            bool success;
             Microsoft.JScript.LateBinding selectConfig;
             Microsoft.JScript.LateBinding selectMtdType;
             Microsoft.JScript.LateBinding getMtdType;
@@ -73,8 +72,7 @@ namespace OptfileConverter3018
                     this.mtd_data = this.load_mtd_xml(getMtdListing.Call(new System.Object[]{"value"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()));
                 }
             }
-            success = result;
-            return success;
+            return result;
         }
 
         /// <summary>
@@ -101,7 +99,6 @@ namespace OptfileConverter3018
             bool result;
             object configNode;
             object accNode;
-            bool success;
             Microsoft.JScript.LateBinding selectConfig;
             Microsoft.JScript.LateBinding selectAcc;
             Microsoft.JScript.LateBinding getAccEnable;
@@ -141,8 +138,7 @@ namespace OptfileConverter3018
                     this.acc_cfg_multiaxis = getCfgMultiaxis.Call(new System.Object[]{"cfgMultiaxis"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
                 }
             }
-            success = result;
-            return success;
+            return result;
         }
 
         /// <summary>
@@ -170,7 +166,6 @@ namespace OptfileConverter3018
             object configNode;
             bool found;
             object drillNode;
-            bool success;
             Microsoft.JScript.LateBinding selectConfig;
             Microsoft.JScript.LateBinding selectClearPlane;
             Microsoft.JScript.LateBinding getClearPlaneOrigin;
@@ -320,8 +315,7 @@ namespace OptfileConverter3018
                     }
                 }
             }
-            success = found;
-            return success;
+            return found;
         }
     }
 }

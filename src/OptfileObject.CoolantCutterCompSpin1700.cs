@@ -10,7 +10,7 @@ namespace OptfileConverter3018
         
         /// <summary>
         /// Reads one coolant definition line. It returns false and leaves param_list untouched when
-        /// the line does not match re31. On a match, it replaces the "CO" entry with a fresh copy
+        /// the line does not match DefCoolantCodesPattern. On a match, it replaces the "CO" entry with a fresh copy
         /// of the default and fills in six states from the match.
         /// </summary>
         public virtual bool pmpCore_DefCoolant_1_7_0(object a_text) {
@@ -46,7 +46,7 @@ namespace OptfileConverter3018
             Microsoft.JScript.LateBinding L_31_d = new Microsoft.JScript.LateBinding("Groups");
             Microsoft.JScript.LateBinding L_32_d = new Microsoft.JScript.LateBinding("Value");
             // The pattern is bound late, so Match resolves at run time against whatever object
-            // re31 holds. The same match result in text_match is read again below for every group
+            // DefCoolantCodesPattern holds. The same match result in text_match is read again below for every group
             // value.
             L_2_d.obj = Microsoft.JScript.Convert.ToObject(StaticObject.DefCoolantCodesPattern, ((Microsoft.JScript.INeedEngine)(this)).GetEngine());
             text_match = L_2_d.Call(new object[] {
@@ -183,7 +183,7 @@ namespace OptfileConverter3018
         }
         
         /// <summary>
-        /// Reads one cutter compensation definition line, matched against re32. The shape is the
+        /// Reads one cutter compensation definition line, matched against DefCutterCompCodesPattern. The shape is the
         /// coolant reader's, but with four states, ON, OFF, LEFT and RIGHT, filled from match
         /// groups 1 to 4 into the copied "CU" default.
         /// </summary>
@@ -314,7 +314,7 @@ namespace OptfileConverter3018
         }
         
         /// <summary>
-        /// Reads a spindle direction definition line matched against re41. Unlike the other two
+        /// Reads a spindle direction definition line matched against DefSpinDirectionCodesPattern. Unlike the other two
         /// readers, it keeps the state names already present in the copied "SE" default. It only
         /// sets the values of the slots named "CW" and "CCW".
         /// </summary>

@@ -39,7 +39,7 @@ namespace OptfileConverter3018
 				}
 				return __return;
 			}
-			// The re44 form has no third group, so an existing entry's adv_proc is left unchanged.
+			// The DefineBlockPattern form has no third group, so an existing entry's adv_proc is left unchanged.
 			match = ((dynamic)StaticObject.DefineBlockPattern).Match(a_text);
 			// Text matching neither pattern returns false.
 			if(match.Success)

@@ -10,7 +10,7 @@ namespace OptfileConverter3018
     public partial class OptfileObject : INeedEngine
     {
         /// <summary>
-        /// Returns false only when the definition text does not match re48; a matching definition
+        /// Returns false only when the definition text does not match DefineFormatPattern; a matching definition
         /// always registers a format and returns true, even if no listed parameter is known.
         /// </summary>
         public virtual bool pmpCore_DefineFormat_1_7_0(object a_name, object a_text)
@@ -42,7 +42,7 @@ namespace OptfileConverter3018
                 }
                 else
                 {
-                    // Each "|"-separated item must match re10; items that do not match are skipped
+                    // Each "|"-separated item must match BacktickTokenPattern; items that do not match are skipped
                     // without error.
                     items = LateCallMember(param_part, "split", "|");
                     i = 0.0;

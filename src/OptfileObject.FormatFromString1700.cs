@@ -65,7 +65,7 @@ namespace OptfileConverter3018
             // Position 0 must be a digit character, or Convert.ToInt32 throws.
             functionReturnValue.sign = System.Convert.ToInt32(call_member(a_definition, "charAt", 0));
             // The first four characters are flags. The rest holds a metric part and an imperial
-            // part, split by re22 into groups 1 and 2.
+            // part, split by MIInfixPattern into groups 1 and 2.
             definition_tail = call_member(a_definition, "substr", 4);
             spec_match_all = call_member(StaticObject.MIInfixPattern, "Match", definition_tail);
             metric_spec = group_value(spec_match_all, 1);

@@ -6,7 +6,7 @@ namespace OptfileConverter3018
 	{
 		/// <summary>
 		/// Registers each oe:format under the DefineFormats template. The first format must match
-		/// re47 and becomes the default; any second default, or an ordinary format before the
+		/// DefineDefaultFormatStartPattern and becomes the default; any second default, or an ordinary format before the
 		/// default, returns false.
 		/// </summary>
 		public virtual System.Boolean load_format_0018(System.Object a_model_root)
@@ -253,7 +253,7 @@ namespace OptfileConverter3018
 				{
 					l_child = l_nodeDefineGroups.ChildNodes[l_nodeIndex];
 					
-					// Group 1 of re27 selects the action. Any action not listed in the switch is
+					// Group 1 of PmpCoreCallPattern selects the action. Any action not listed in the switch is
 					// skipped.
 					l_match = StaticObject.PmpCoreCallPattern.Match(l_child.Attributes[0].Value);
 					

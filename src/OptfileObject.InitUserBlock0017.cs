@@ -83,7 +83,7 @@ namespace OptfileConverter3018
       for( int i = 0 ; status && i < block_nodes.Count ; i ++ ) {
 
         dynamic block_name = block_nodes[ i ].GetAttribute( "name" ) ;
-        // Only names matching re5 are rewritten, keeping group 1 and passing group 2 through
+        // Only names matching PutValueToBacktickPattern are rewritten, keeping group 1 and passing group 2 through
         // correct_seq_0017; other names are stored as read.
         if( StaticObject.PutValueToBacktickPattern.Match( block_name ).Success ) { block_name = StaticObject.PutValueToBacktickPattern.Match( block_name ).Groups[ 1 ].Value + correct_seq_0017( StaticObject.PutValueToBacktickPattern.Match( block_name ).Groups[ 2 ].Value ) ; }
 

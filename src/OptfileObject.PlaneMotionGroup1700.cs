@@ -22,7 +22,7 @@ namespace OptfileConverter3018
             object text_match = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
             success.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
-            // When the line does not match re39, the method returns false and leaves param_list
+            // When the line does not match DefPlaneCodesPattern, the method returns false and leaves param_list
             // untouched. This lets the caller try another definition handler on the same line.
             if (!Microsoft.JScript.Convert.ToBoolean(success.GetNonMissingValue(), true))
             {
@@ -104,7 +104,7 @@ namespace OptfileConverter3018
             object text_match = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
             success.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
-            // When the line does not match re34, the method returns false and makes no change, so
+            // When the line does not match DefMotionCodesPattern, the method returns false and makes no change, so
             // another handler can be tried.
             if (!Microsoft.JScript.Convert.ToBoolean(success.GetNonMissingValue(), true))
             {
@@ -124,7 +124,7 @@ namespace OptfileConverter3018
                 // State slots are paired with capture groups in a different order from the plane
                 // handler. Slot 0 (LIN) takes group 2 and slot 1 (RAP) takes group 1, so the first
                 // two captures of the motion line are swapped here. Slots 2 to 4 (CW, CCW, SPL)
-                // take groups 3 to 5 in order. Keep this pairing if the pattern re34 changes.
+                // take groups 3 to 5 in order. Keep this pairing if the pattern DefMotionCodesPattern changes.
                 object motion = LateBinding.CallValue(this, this.param_list, new object[] { "MM" }, false, false, engine);
 
                 // The five motion states are named in a fixed slot order: 0 LIN, 1 RAP, 2 CW, 3
@@ -209,7 +209,7 @@ namespace OptfileConverter3018
             object text_match = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
             success.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
-            // When the line does not match re38, the method returns false and makes no change.
+            // When the line does not match DefNewGroupPattern, the method returns false and makes no change.
             if (!Microsoft.JScript.Convert.ToBoolean(success.GetNonMissingValue(), true))
             {
                 result = false;
@@ -255,7 +255,7 @@ namespace OptfileConverter3018
             object text_match = match.Call(new object[] { a_text }, false, false, engine);
             LateBinding success = new LateBinding("Success");
             success.obj = Microsoft.JScript.Convert.ToObject(text_match, engine);
-            // When the line does not match re28, the method returns false and no state value is
+            // When the line does not match AddValueToGroupPattern, the method returns false and no state value is
             // added.
             if (!Microsoft.JScript.Convert.ToBoolean(success.GetNonMissingValue(), true))
             {
