@@ -279,7 +279,7 @@ namespace OptfileConverter3018
 		/// </summary>
 		private object GetScriptItem(object array, double index)
 		{
-			object default_this = ((IActivationObject)(object)this.GetScriptEngine().ScriptObjectStackTop()).GetDefaultThisObject();
+			object default_this = ((IActivationObject)this.GetScriptEngine().ScriptObjectStackTop()).GetDefaultThisObject();
 			return LateBinding.CallValue(default_this, array, new object[] { index }, false, true, this.GetScriptEngine());
 		}
 

@@ -8,7 +8,7 @@ namespace OptfileConverter3018
         public virtual bool load_command_3000(object a_model_root)
         {
             bool success;
-            double num;
+            double index;
             object commands;
             object child;
             object id;
@@ -32,7 +32,7 @@ namespace OptfileConverter3018
             }
             isUserCommand = false;
             // Count is re-read on every pass, and the loop stops as soon as success turns false.
-            for (num = 0.0; success && (lessThan.EvaluateRelational(num, this.get_late_property(this.get_late_property(commands, "ChildNodes", engine), "Count", engine)) < 0); num++)
+            for (index = 0.0; success && (lessThan.EvaluateRelational(index, this.get_late_property(this.get_late_property(commands, "ChildNodes", engine), "Count", engine)) < 0); index++)
             {
                 // Every field is reset on each pass so nothing carries over from the previous
                 // child. Built-in commands keep an empty name.
@@ -42,7 +42,7 @@ namespace OptfileConverter3018
                 description = "";
                 advResponse = "";
                 enabled = "";
-                child = this.get_late_item(commands, "ChildNodes", num, engine);
+                child = this.get_late_item(commands, "ChildNodes", index, engine);
                 if (equal.EvaluateEquality(this.get_late_property(child, "Name", engine), "pmp:command"))
                 {
                     isUserCommand = false;
@@ -89,12 +89,12 @@ namespace OptfileConverter3018
                 {
                     // An enabled attribute of exactly "false" gives state 0. An attribute that is
                     // missing or holds any other value gives 2 (active), as in the 3009 reader.
-                    command = this.create_command_from_string_1700(name, definition, advResponse, description, equal.EvaluateEquality(enabled, "false") ? (object)0 : (object)2);
+                    command = this.create_command_from_string_1700(name, definition, advResponse, description, equal.EvaluateEquality(enabled, "false") ? 0 : CommandObject.CFLAG_ACTIVE);
                     if (isUserCommand)
                     {
                         // Bit 1 marks user commands. For an enabled user command, 2 | 1 gives
                         // state 3.
-                        command.state = bitwiseOr.EvaluateBitwiseBinary(command.state, 1);
+                        command.state = bitwiseOr.EvaluateBitwiseBinary(command.state, CommandObject.CFLAG_USER);
                     }
                     // The id is the key, so the id attribute is also read for user commands.
                     this.call_late_method(this.block_list, "Add", engine, id, command);
@@ -110,7 +110,7 @@ namespace OptfileConverter3018
         public virtual bool load_script_3000(object a_model_root)
         {
             object scriptNode;
-            bool flag;
+            bool result;
             LateBinding binding = new LateBinding("SelectSingleNode");
             LateBinding binding2 = new LateBinding("GetAttribute");
             LateBinding binding3 = new LateBinding("InnerText");
@@ -121,7 +121,7 @@ namespace OptfileConverter3018
             scriptNode = binding.Call(new object[] { "/pmp:option-file/pmp:script[@language]", NamespaceManager }, false, false, engine);
             if (Equality.JScriptEquals(scriptNode, System.DBNull.Value))
             {
-                flag = false;
+                result = false;
             }
             else
             {
@@ -131,9 +131,9 @@ namespace OptfileConverter3018
                 // InnerText concatenates all descendant text, so CDATA and plain text both end up
                 // in script_text.
                 this.script_text = binding3.GetNonMissingValue();
-                flag = true;
+                result = true;
             }
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -147,9 +147,9 @@ namespace OptfileConverter3018
             {
                 Relational lessThan = new Relational((int)JSToken.LessThan);
                 Equality equal = new Equality((int)JSToken.Equal);
-                for (double num = 0.0; lessThan.EvaluateRelational(num, this.get_late_property(this.get_late_property(a_section, "ChildNodes", a_engine), "Count", a_engine)) < 0; num++)
+                for (double index = 0.0; lessThan.EvaluateRelational(index, this.get_late_property(this.get_late_property(a_section, "ChildNodes", a_engine), "Count", a_engine)) < 0; index++)
                 {
-                    object node = this.get_late_item(a_section, "ChildNodes", num, a_engine);
+                    object node = this.get_late_item(a_section, "ChildNodes", index, a_engine);
                     if (equal.EvaluateEquality(this.get_late_property(node, "Name", a_engine), "#cdata-section"))
                     {
                         // No break here, so a later CDATA section overwrites an earlier one.
@@ -168,7 +168,7 @@ namespace OptfileConverter3018
         }
 
         /// <summary>
-        /// Indexes the a_name member of a_target with a_index, as in ChildNodes[num].
+        /// Indexes the a_name member of a_target with a_index, as in ChildNodes[index].
         /// </summary>
         private object get_late_item(object a_target, string a_name, object a_index, VsaEngine a_engine)
         {

@@ -65,7 +65,7 @@ public virtual bool load_format_0017(object a_model_root)
      vFmtNameAttribute=Microsoft.JScript.Convert.ToString(vSubstr.Call(new object[] {0,Microsoft.JScript.Convert.ToNumber(vLength.GetNonMissingValue())-NumberPrototype.toString(vDfmtNumber,Missing.Value).Length},false,false,((INeedEngine)this).GetEngine()),true)+Microsoft.JScript.Convert.ToString(vDfmtNumber);
     }
     // Uses the value of the node's first attribute as the format definition.
-    vAttributes.obj=Microsoft.JScript.Convert.ToObject(LateBinding.CallValue(((IActivationObject)(object)((INeedEngine)this).GetEngine().ScriptObjectStackTop()).GetDefaultThisObject(),vXslNodesets,new object[] {vXslNodeNumber},false,true,((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
+    vAttributes.obj=Microsoft.JScript.Convert.ToObject(LateBinding.CallValue(((IActivationObject)((INeedEngine)this).GetEngine().ScriptObjectStackTop()).GetDefaultThisObject(),vXslNodesets,new object[] {vXslNodeNumber},false,true,((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
     vValue.obj=Microsoft.JScript.Convert.ToObject(vAttributes.Call(new object[] {0},false,true,((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
     __ReturnValue=this.pmpCore_DefineFormat_1_7_0(vFmtNameAttribute,vValue.GetNonMissingValue());
     vDfmtNumber=(((vDfmtNumber+1)));

@@ -6,16 +6,13 @@ namespace OptfileConverter3018 {
  public partial class OptfileObject {
 
    public virtual bool remove_DV() {
-     bool flag;    
-     flag = true;
-     dynamic frame_1, frame_2;
-     int item_index_1, item_index_2;
-     foreach (var entry in ((dynamic)this.block_list).Values) {
-       frame_1 = entry;
-       frame_2 = frame_1.frames_list;
-       for (item_index_1 = 0; item_index_1 < frame_2.length; item_index_1++) {
-         for (item_index_2 = 0; item_index_2 < frame_2[item_index_1].items_list.length; item_index_2++) {
-           dynamic item = frame_2[item_index_1].items_list[item_index_2];
+     dynamic frames;
+     int frame_index, item_index;
+     foreach (var command in ((dynamic)this.block_list).Values) {
+       frames = command.frames_list;
+       for (frame_index = 0; frame_index < frames.length; frame_index++) {
+         for (item_index = 0; item_index < frames[frame_index].items_list.length; item_index++) {
+           dynamic item = frames[frame_index].items_list[item_index];
            if (Equality.JScriptEquals(item.code, "DV")) {
              item.code = "PM";
            }
@@ -41,22 +38,22 @@ namespace OptfileConverter3018 {
      this.script_text = Microsoft.JScript.Convert.ToString(this.script_text, true).Replace("\"DV\"", "\"%pr(PM)%\"");
      this.script_text = Microsoft.JScript.Convert.ToString(this.script_text, true).Replace("\"%pr(DV)%\"", "\"%pr(PM)%\"");
      ((dynamic)this.param_list).Remove("DV");
-     return flag;
+     return true;
    }
 
    public virtual bool load_config_3005(Object a_model_root) {
-     bool flag;    
-     flag = true;
+     bool result;    
+     result = true;
      Object element;
 
      element = ((dynamic)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration", OptfileObject.NamespaceManager);
      // Without a configuration element the result is false and load_config_3003 is skipped. The
      // separator and trim settings below are still read.
      if (Equality.JScriptEquals(element, System.DBNull.Value)) {
-       flag = false;
+       result = false;
      }
-     if (flag == true) {
-       flag = this.load_config_3003(a_model_root);
+     if (result == true) {
+       result = this.load_config_3003(a_model_root);
      }
 
      element = ((dynamic)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration/pmp:config-separator", OptfileObject.NamespaceManager);
@@ -69,12 +66,10 @@ namespace OptfileConverter3018 {
          this.config_trim_spaces = ((dynamic)element).GetAttribute("value");
      }
 
-     return flag;
+     return result;
    }
 
    public virtual bool remove_param(Object a_reg) {
-     bool flag;    
-     flag = true;
     foreach (var item in ((dynamic)this.block_list).Values) {
        this.remove_param_in_frame_list(item.frames_list, a_reg);
     }
@@ -87,7 +82,7 @@ namespace OptfileConverter3018 {
     if (((dynamic)this.param_list).Contains(a_reg)) {
       ((dynamic)this.param_list).Remove(a_reg);
     }
-     return flag;
+     return true;
    }
  }
 }

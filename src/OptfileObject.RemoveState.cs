@@ -16,7 +16,7 @@ namespace OptfileConverter3018 {
 				for (double item_index=0; new Relational((int)JSToken.LessThan).EvaluateRelational(item_index, new LateBinding("length", Convert.ToObject(
 					new LateBinding("items_list", Convert.ToObject(
 					LateBinding.CallValue(
-					((IActivationObject)(object)engine.ScriptObjectStackTop()).GetDefaultThisObject(),
+					((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(),
 					a_frame_list,
 					new object[]{frame_index},
 					false,
@@ -26,7 +26,7 @@ namespace OptfileConverter3018 {
 				item_index++) {
 					item = new LateBinding("items_list", Convert.ToObject(
 						LateBinding.CallValue(
-						((IActivationObject)(object)engine.ScriptObjectStackTop()).GetDefaultThisObject(),
+						((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(),
 						a_frame_list,
 						new object[]{frame_index}
 						,false,
@@ -36,7 +36,7 @@ namespace OptfileConverter3018 {
 					if (new Equality((int)JSToken.Equal).EvaluateEquality(new LateBinding("code", Convert.ToObject(item,engine)).GetNonMissingValue(), a_old_reg)) {
 						new LateBinding("splice", Convert.ToObject(new LateBinding("items_list", Convert.ToObject(
 							LateBinding.CallValue(
-							((IActivationObject)(object)engine.ScriptObjectStackTop()).GetDefaultThisObject()
+							((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject()
 							,a_frame_list,
 							new object[]{frame_index},
 							false,
