@@ -17,11 +17,9 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 	/// </summary>
 	public virtual bool load_config_kinematics_1700(System.Object a_model_root)
 	{
-			object v_model_root = a_model_root;
-
 			bool result = true;
 
-			object mtd_line_name = "";
+			object mtd_document = "";
 
 			// Sentinels: max starts very low and min very high, but an early return happens if the
 			// limits match fails, so the sentinels never reach create_mtd_data.
@@ -52,13 +50,13 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 
 			int kin_type;
 
-			bool b_has_movable_fixture;
+			bool b_exchange;
 
-			System.Text.RegularExpressions.Regex result_node;
+			System.Text.RegularExpressions.Regex axis_pattern;
 
 
-			System.Xml.XmlNode config_node = (System.Xml.XmlNode)v_model_root;
-			config_node = (System.Xml.XmlNode)(config_node.SelectSingleNode("/xsl:stylesheet/xsl:template[@name = \"DefineConfiguration\"]", NamespaceManager));
+			System.Xml.XmlNode config_node = (System.Xml.XmlNode)a_model_root;
+			config_node = config_node.SelectSingleNode("/xsl:stylesheet/xsl:template[@name = \"DefineConfiguration\"]", NamespaceManager);
 
 
 			if (config_node != null)
@@ -129,14 +127,14 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 
 							if (System.Convert.ToDouble(file_version) < 1900)
 							{
-								result_node = StaticObject.SetAzimuthAxisPattern;
+								axis_pattern = StaticObject.SetAzimuthAxisPattern;
 							}
 							else
 							{
-								result_node = StaticObject.SetPrimaryTiltedAxisPattern;
+								axis_pattern = StaticObject.SetPrimaryTiltedAxisPattern;
 							}
 
-							m = result_node.Match(config_node.InnerXml);
+							m = axis_pattern.Match(config_node.InnerXml);
 							{
 								if (m.Success)
 								{
@@ -177,14 +175,14 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 
 							if (System.Convert.ToDouble(file_version) < 1900)
 							{
-								result_node = StaticObject.SetElevationAxisPattern;
+								axis_pattern = StaticObject.SetElevationAxisPattern;
 							}
 							else
 							{
-								result_node = StaticObject.SetSecondaryTiltedAxisColonPattern;
+								axis_pattern = StaticObject.SetSecondaryTiltedAxisColonPattern;
 							}
 
-							m = result_node.Match(config_node.InnerXml);
+							m = axis_pattern.Match(config_node.InnerXml);
 							if (m.Success)
 							{
 
@@ -256,14 +254,14 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 							A_table_fixture_name = "B";
 						}
 
-						// A movable fixture exists only on a 5-axis machine with at least one
-						// table; head-head machines move only the spindle.
-						b_has_movable_fixture = kin_type == 5 && !(B_type == "SPINDLE" && A_type == "SPINDLE");
+						// The two rotary axes are exchanged only on a 5-axis machine with at least
+						// one table; head-head machines keep their order.
+						b_exchange = kin_type == 5 && !(B_type == "SPINDLE" && A_type == "SPINDLE");
 
-						mtd_line_name = create_mtd_data(kin_type, AP_max_cart, AA_max_cart, AB_max_cart, AP_min_cart, AA_min_cart, AB_min_cart,
+						mtd_document = create_mtd_data(kin_type, AP_max_cart, AA_max_cart, AB_max_cart, AP_min_cart, AA_min_cart, AB_min_cart,
 							B_table_fixture_name, B_type, B_table_offset_x, B_table_offset_y, B_table_offset_z, B_axis, B_straight_axis_offset, B_rotary_table, B_table_min, B_table_max,
 							A_table_fixture_name, A_type, A_table_offset_x, A_table_offset_y, A_table_offset_z, A_axis, A_straight_axis_offset, A_rotary_table, A_table_min, A_table_max,
-							spindle_offset_x, spindle_offset_y, spindle_offset_z, spindle_axis_x, spindle_axis_y, spindle_axis_z, (object)b_has_movable_fixture);
+							spindle_offset_x, spindle_offset_y, spindle_offset_z, spindle_axis_x, spindle_axis_y, spindle_axis_z, b_exchange);
 
 
 						if (kin_type == 3)
@@ -296,7 +294,7 @@ public partial class OptfileObject : Microsoft.JScript.INeedEngine
 
 						mtd_path = "";
 
-						mtd_data = mtd_line_name;
+						mtd_data = mtd_document;
 
 						result = true;
 

@@ -145,10 +145,10 @@ namespace OptfileConverter3018
 						{
 							pADefaultName = new System.Text.RegularExpressions.Regex(" ").Replace(parameters["AZ"].prefix, "", 1);
 
-							dynamic ar01 = ((dynamic)StaticObject.LetterAToWPattern).Match((string)pADefaultName);
-							if (ar01.Success)
+							dynamic name_match = ((dynamic)StaticObject.LetterAToWPattern).Match((string)pADefaultName);
+							if (name_match.Success)
 							{
-								pADefaultName = ar01.Groups[1].Value;
+								pADefaultName = name_match.Groups[1].Value;
 							}
 							else
 							{
@@ -186,10 +186,10 @@ namespace OptfileConverter3018
 						{
 							sADefaultName = new System.Text.RegularExpressions.Regex(" ").Replace(parameters["EL"].prefix, "", 1);
 
-							dynamic ar02 = ((dynamic)StaticObject.LetterAToWPattern).Match((string)sADefaultName);
-							if (ar02.Success)
+							dynamic secondary_name_match = ((dynamic)StaticObject.LetterAToWPattern).Match((string)sADefaultName);
+							if (secondary_name_match.Success)
 							{
-								sADefaultName = ar02.Groups[1].Value;
+								sADefaultName = secondary_name_match.Groups[1].Value;
 							}
 							else
 							{
@@ -267,7 +267,7 @@ namespace OptfileConverter3018
 				{
 					// Computed before the A/B swap below, so it tests the rotary placements as
 					// read from the file; both axes on the spindle leaves it false.
-					bool b_hack = ( axn == 5 && System.Convert.ToDouble(file_version) < 3007 && !(String.Equals(pAType as string, "SPINDLE") && String.Equals(sAType as string, "SPINDLE")) );
+					bool b_exchange = ( axn == 5 && System.Convert.ToDouble(file_version) < 3007 && !(String.Equals(pAType as string, "SPINDLE") && String.Equals(sAType as string, "SPINDLE")) );
 
 					// convert mtd data to an opfile version 3007 format from an older file format
 					mtdData = create_mtd_data(axn,
@@ -303,7 +303,7 @@ namespace OptfileConverter3018
 									  itvPosX,
 									  itvPosY,
 									  itvPosZ,
-									  b_hack);
+									  b_exchange);
 
 					if (axn == 3)
 					{
@@ -327,9 +327,9 @@ namespace OptfileConverter3018
 							//       swap them now so that its written out correctly
 							if (!String.Equals(pAType as string, "SPINDLE") || !String.Equals(sAType as string, "SPINDLE"))
 							{
-								object hack = pAType;
+								object swapped_place = pAType;
 								pAType = sAType;
-								sAType = hack;
+								sAType = swapped_place;
 							}
 						}
 						// Example: primary placed TABLE and secondary SPINDLE gives

@@ -168,24 +168,24 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 				{
 					case 1700:
 					{
-						loaded= LoadDocumentV1700(root);
+						loaded= load_1700(root);
 					}
 					break;
 					case 1710:
 					{
-						loaded= LoadDocumentV1710(root);
+						loaded= load_1710(root);
 					}
 					break;
 					case 1720:
 					case 1730:
 					{
-						loaded= LoadDocumentV1720(root);
+						loaded= load_1720(root);
 					}
 					break;
 					case 1800:
 					case 1810:
 					{
-						loaded= LoadDocumentV1800(root);
+						loaded= load_1800(root);
 					}
 					break;
 					case 1900:
@@ -197,25 +197,25 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 					case 2310:
 					case 2400:
 					{
-						loaded= LoadDocumentV1900(root);
+						loaded= load_1900(root);
 					}
 					break;
 					case 2500:
 					case 2510:
 					case 2511:
 					{
-						loaded= ValidateDocumentV2500(root);
+						loaded= load_2500(root);
 					}
 					break;
 					case 2512:
 					{
-						loaded= LoadOutputExtension(root);
+						loaded= load_2512(root);
 					}
 					break;
 					case 3000:
 					case 3001:
 					{
-						loaded= LoadDocumentV3000(root);
+						loaded= load_3000(root);
 					}
 					break;
 					case 3002:

@@ -16,10 +16,10 @@ namespace OptfileConverter3018
             int j;
             object history_node;
             object notes_node;
-            object revision_node;
+            object revision_nodes;
             history_node = null;
             notes_node = null;
-            revision_node = null;
+            revision_nodes = null;
             history_author = "";
             history_customer = "";
             history_machine_tool = "";
@@ -39,7 +39,7 @@ namespace OptfileConverter3018
                     return false;
                 }
                 notes_node = ((XmlNode)history_node).SelectSingleNode("./oe:notes", OptfileObject.NamespaceManager);
-                revision_node = ((XmlNode)history_node).SelectNodes("./oe:revision", OptfileObject.NamespaceManager);
+                revision_nodes = ((XmlNode)history_node).SelectNodes("./oe:revision", OptfileObject.NamespaceManager);
             }
             if (Convert.ToDouble(file_version) >= 3000)
             {
@@ -49,7 +49,7 @@ namespace OptfileConverter3018
                     return false;
                 }
                 notes_node = ((XmlNode)history_node).SelectSingleNode("./pmp:notes", OptfileObject.NamespaceManager);
-                revision_node = ((XmlNode)history_node).SelectNodes("./pmp:revision", OptfileObject.NamespaceManager);
+                revision_nodes = ((XmlNode)history_node).SelectNodes("./pmp:revision", OptfileObject.NamespaceManager);
             }
             // history_node is non-null here, because both version branches above return early when
             // it is missing.
@@ -75,18 +75,18 @@ namespace OptfileConverter3018
                 }
                 // Revisions are appended to history_revision, so entries already in the list are
                 // kept.
-                if (revision_node != null)
+                if (revision_nodes != null)
                 {
-                    for (i = 0; i < ((XmlNodeList)revision_node).Count; i += 1)
+                    for (i = 0; i < ((XmlNodeList)revision_nodes).Count; i += 1)
                     {
                         // Only CDATA children count. A revision element holding plain text adds
                         // nothing, and one holding two CDATA sections adds two entries with the
                         // same date and author.
-                        for (j = 0; j < ((XmlNodeList)revision_node)[i].ChildNodes.Count; j += 1)
+                        for (j = 0; j < ((XmlNodeList)revision_nodes)[i].ChildNodes.Count; j += 1)
                         {
-                            if (((XmlNodeList)revision_node)[i].ChildNodes[j].Name == ("#cdata-section"))
+                            if (((XmlNodeList)revision_nodes)[i].ChildNodes[j].Name == ("#cdata-section"))
                             {
-                                ((IList)history_revision).Add(new RevisionObject(((XmlElement)((XmlNodeList)revision_node)[i]).GetAttribute("date"), ((XmlElement)((XmlNodeList)revision_node)[i]).GetAttribute("author"), ((XmlNodeList)revision_node)[i].ChildNodes[j].Value));
+                                ((IList)history_revision).Add(new RevisionObject(((XmlElement)((XmlNodeList)revision_nodes)[i]).GetAttribute("date"), ((XmlElement)((XmlNodeList)revision_nodes)[i]).GetAttribute("author"), ((XmlNodeList)revision_nodes)[i].ChildNodes[j].Value));
                             }
                         }
                     }
@@ -105,7 +105,7 @@ namespace OptfileConverter3018
         /// Each step runs only if every earlier step succeeded. The first failure stops the chain
         /// and is returned.
         /// </summary>
-        public virtual bool LoadDocumentV1700(object a_root)
+        public virtual bool load_1700(object a_root)
         {
             bool return_value;
             return_value = load_program_0017(a_root);
@@ -158,7 +158,7 @@ namespace OptfileConverter3018
         /// <summary>
         /// Same as 1700, except that groups and formats use the 0018 readers.
         /// </summary>
-        public virtual bool LoadDocumentV1710(object a_root)
+        public virtual bool load_1710(object a_root)
         {
             bool return_value;
             return_value = load_program_0017(a_root);
@@ -210,7 +210,7 @@ namespace OptfileConverter3018
         /// Adds user groups, read before the 0024 group reader, and drops the forced defaults used
         /// by 1700 and 1710.
         /// </summary>
-        public virtual bool LoadDocumentV1720(object a_root)
+        public virtual bool load_1720(object a_root)
         {
             bool return_value;
             return_value = load_program_0017(a_root);
@@ -260,7 +260,7 @@ namespace OptfileConverter3018
         /// Adds load_structure_0018 after init and switches scripts to load_script_0018. The
         /// structure step sits before the block steps.
         /// </summary>
-        public virtual bool LoadDocumentV1800(object a_root)
+        public virtual bool load_1800(object a_root)
         {
             bool return_value;
             return_value = load_program_0017(a_root);
@@ -313,7 +313,7 @@ namespace OptfileConverter3018
         /// <summary>
         /// Same as 1800, except that configuration uses load_config_0024.
         /// </summary>
-        public virtual bool LoadDocumentV1900(object a_root)
+        public virtual bool load_1900(object a_root)
         {
             bool return_value;
             return_value = load_program_0017(a_root);
@@ -368,59 +368,59 @@ namespace OptfileConverter3018
         /// xmlns:pmpMultiaxis and xmlns:oe, each with the exact value tested. Any other attribute,
         /// or any wrong value, rejects the file at once.
         /// </summary>
-        public virtual bool ValidateDocumentV2500(object a_root)
+        public virtual bool load_2500(object a_root)
         {
-            bool root_namespace;
-            bool point_namespace;
-            bool control_namespace;
-            bool multiaxis_namespace;
-            bool local_namespace;
-            bool oe_namespace;
+            bool result;
+            bool has_version;
+            bool has_xsl_namespace;
+            bool has_core_namespace;
+            bool has_multiaxis_namespace;
+            bool has_oe_namespace;
             int i;
-            // root_namespace starts true and the attribute loop never clears it. It only becomes
-            // false later, when a load step fails.
-            root_namespace = true;
-            point_namespace = false;
-            control_namespace = false;
-            multiaxis_namespace = false;
-            local_namespace = false;
-            oe_namespace = false;
-            for (i = 0; i < ((XmlNode)a_root).Attributes.Count && root_namespace; i += 1)
+            // result starts true and the attribute loop never clears it. It only becomes false
+            // later, when a load step fails.
+            result = true;
+            has_version = false;
+            has_xsl_namespace = false;
+            has_core_namespace = false;
+            has_multiaxis_namespace = false;
+            has_oe_namespace = false;
+            for (i = 0; i < ((XmlNode)a_root).Attributes.Count && result; i += 1)
             {
                 switch ((string)((XmlNode)((XmlElement)a_root).Attributes[i]).Name)
                 {
                     case ("version"):
-                        // point_namespace records that the version attribute was seen. The other
+                        // has_version records that the version attribute was seen. The other
                         // flags each record one of the namespace declarations.
-                        point_namespace = true;
+                        has_version = true;
                         if (!(((XmlNode)((XmlElement)a_root).Attributes[i]).Value == ("1.0")))
                         {
                             return false;
                         }
                         break;
                     case ("xmlns:xsl"):
-                        control_namespace = true;
+                        has_xsl_namespace = true;
                         if (!(((XmlNode)((XmlElement)a_root).Attributes[i]).Value == ("http://www.w3.org/1999/XSL/Transform")))
                         {
                             return false;
                         }
                         break;
                     case ("xmlns:pmpCore"):
-                        multiaxis_namespace = true;
+                        has_core_namespace = true;
                         if (!(((XmlNode)((XmlElement)a_root).Attributes[i]).Value == ("urn:pmpost-service-object")))
                         {
                             return false;
                         }
                         break;
                     case ("xmlns:pmpMultiaxis"):
-                        local_namespace = true;
+                        has_multiaxis_namespace = true;
                         if (!(((XmlNode)((XmlElement)a_root).Attributes[i]).Value == ("urn:pmpost-multiaxis-object")))
                         {
                             return false;
                         }
                         break;
                     case ("xmlns:oe"):
-                        oe_namespace = true;
+                        has_oe_namespace = true;
                         if (!(((XmlNode)((XmlElement)a_root).Attributes[i]).Value == ("http://www.dorvitro.ru")))
                         {
                             return false;
@@ -432,88 +432,87 @@ namespace OptfileConverter3018
             }
             // A file can pass the loop while leaving one of the five attributes out, so each one
             // is checked for presence here.
-            if (root_namespace)
+            if (result)
             {
-                if (root_namespace & !point_namespace)
+                if (result & !has_version)
                 {
                     return false;
                 }
-                if (root_namespace & !control_namespace)
+                if (result & !has_xsl_namespace)
                 {
                     return false;
                 }
-                if (root_namespace & !multiaxis_namespace)
+                if (result & !has_core_namespace)
                 {
                     return false;
                 }
-                if (root_namespace & !local_namespace)
+                if (result & !has_multiaxis_namespace)
                 {
                     return false;
                 }
-                if (root_namespace & !oe_namespace)
+                if (result & !has_oe_namespace)
                 {
                     return false;
                 }
             }
-            // After the root checks, the same load chain as LoadDocumentV1900 runs. Validating a
-            // document therefore also loads it into this object.
-            if (root_namespace)
+            // After the root checks, the same load chain as load_1900 runs.
+            if (result)
             {
-                root_namespace = load_program_0017(a_root);
+                result = load_program_0017(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_user_param_0017(a_root);
+                result = load_user_param_0017(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_user_group_0017(a_root);
+                result = load_user_group_0017(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_group_0024(a_root);
+                result = load_group_0024(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_format_0018(a_root);
+                result = load_format_0018(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_config_0024(a_root);
+                result = load_config_0024(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_init_0017(a_root);
+                result = load_init_0017(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_structure_0018(a_root);
+                result = load_structure_0018(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_user_block_0017(a_root);
+                result = load_user_block_0017(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_block_0017(a_root);
+                result = load_block_0017(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_script_0018(a_root);
+                result = load_script_0018(a_root);
             }
-            if (root_namespace)
+            if (result)
             {
-                root_namespace = load_script_parse_0017();
+                result = load_script_parse_0017();
             }
-            return root_namespace;
+            return result;
         }
-        public virtual bool LoadOutputExtension(object a_root)
+        public virtual bool load_2512(object a_root)
         {
             bool return_value;
             object extension_node;
             // Runs the full validation and load before reading the extension. Calling this after a
             // separate load reads everything a second time.
-            return_value = ValidateDocumentV2500(a_root);
+            return_value = load_2500(a_root);
             if (!return_value)
             {
                 return_value = false;
@@ -541,7 +540,7 @@ namespace OptfileConverter3018
         /// Version 3000 files use their own readers in the order config, parameters, structure,
         /// command, script.
         /// </summary>
-        public virtual bool LoadDocumentV3000(object a_root)
+        public virtual bool load_3000(object a_root)
         {
             bool return_value;
             // Any exception from these readers becomes a false return. The older loaders above
