@@ -13,144 +13,142 @@ namespace OptfileConverter3018
 	{
 		public virtual void load_cmd_definition_3014(object a_frame_list, object a_definition_root)
 		{
-			XmlNodeList nodeslist = ((XmlNode)(a_definition_root)).SelectNodes("pmp:block", NamespaceManager);
+			XmlNodeList block_nodes = ((XmlNode)(a_definition_root)).SelectNodes("pmp:block", NamespaceManager);
 			// The target list is emptied before filling, so frames from an earlier load are
 			// dropped rather than appended to.
 			set_late_member(a_frame_list, "length", 0);
 
-			for (var frame_index = 0; frame_index < nodeslist.Count; frame_index++)
+			for (var frame_index = 0; frame_index < block_nodes.Count; frame_index++)
 			{
 				var frame = new CommandFrameObject();
 				((INeedEngine)frame).SetEngine(((INeedEngine)this).GetEngine());
-				var chldrnnlst = nodeslist[frame_index].ChildNodes;
-				CommandFrameObject c_frame = frame;
-				for (var child_index = 0; child_index < chldrnnlst.Count; child_index++)
+				var child_nodes = block_nodes[frame_index].ChildNodes;
+				for (var child_index = 0; child_index < child_nodes.Count; child_index++)
 				{
-					var currentNode = chldrnnlst[child_index];
-					XmlElement nodeValue = currentNode as XmlElement;
+					var currentNode = child_nodes[child_index];
+					XmlElement element = currentNode as XmlElement;
 					// A new item is made for every child node, including description and unknown
 					// nodes. It is pushed only in the four cmd-item branches, so links read for
 					// other nodes are attached to an item that is thrown away.
-					CommandItemObject new_item = new CommandItemObject();
-					((INeedEngine)new_item).SetEngine(((INeedEngine)this).GetEngine());
-					CommandItemObject c_item = new_item;
+					CommandItemObject item = new CommandItemObject();
+					((INeedEngine)item).SetEngine(((INeedEngine)this).GetEngine());
 					if (currentNode.Name == "pmp:description")
 					{
-						c_frame.description = currentNode.InnerText;
+						frame.description = currentNode.InnerText;
 					}
 					else if (currentNode.Name == "pmp:cmd-item-param")
 					{
-						new_item.type = (object)1;
-						new_item.code = nodeValue.GetAttribute("id").ToString();
-						var currnodeval_global_atr = nodeValue.GetAttribute("outputToTape");
+						item.type = CommandItemObject.CIT_PARAM;
+						item.code = element.GetAttribute("id").ToString();
+						var attribute = element.GetAttribute("outputToTape");
 						// A missing or empty outputToTape or dependency attribute is stored as -1.
 						// A missing outputNext, global or longBlock leaves the item's default
 						// unchanged. A value that is present but not an integer makes
 						// Convert.ToInt32 throw and stops the whole load.
-						if (currnodeval_global_atr == "")
+						if (attribute == "")
 						{
-							c_item.output_to_tape = (object)-1;
+							item.output_to_tape = -1;
 						}
 						else
 						{
-							c_item.output_to_tape = (object)System.Convert.ToInt32(currnodeval_global_atr);
+							item.output_to_tape = System.Convert.ToInt32(attribute);
 						}
-						currnodeval_global_atr = nodeValue.GetAttribute("dependency");
-						if (currnodeval_global_atr == "")
+						attribute = element.GetAttribute("dependency");
+						if (attribute == "")
 						{
-							c_item.dependency = (object)-1;
+							item.dependency = -1;
 						}
 						else
 						{
-							c_item.dependency = (object)System.Convert.ToInt32(currnodeval_global_atr);
+							item.dependency = System.Convert.ToInt32(attribute);
 						}
-						currnodeval_global_atr = nodeValue.GetAttribute("outputNext");
-						if (currnodeval_global_atr != "")
+						attribute = element.GetAttribute("outputNext");
+						if (attribute != "")
 						{
-							c_item.output_next = (object)System.Convert.ToInt32(currnodeval_global_atr);
+							item.output_next = System.Convert.ToInt32(attribute);
 						}
-						currnodeval_global_atr = nodeValue.GetAttribute("global");
-						if (currnodeval_global_atr != "")
+						attribute = element.GetAttribute("global");
+						if (attribute != "")
 						{
-							c_item.global = (object)System.Convert.ToInt32(currnodeval_global_atr);
+							item.global = System.Convert.ToInt32(attribute);
 						}
-						currnodeval_global_atr = nodeValue.GetAttribute("longBlock");
-						if (currnodeval_global_atr != "")
+						attribute = element.GetAttribute("longBlock");
+						if (attribute != "")
 						{
-							c_item.long_block = (object)System.Convert.ToInt32(currnodeval_global_atr);
+							item.long_block = System.Convert.ToInt32(attribute);
 						}
-						XmlElement objectResult = nodeValue.SelectSingleNode("./pmp:item-value", NamespaceManager) as XmlElement;
-						if (objectResult != null)
+						XmlElement value_node = element.SelectSingleNode("./pmp:item-value", NamespaceManager) as XmlElement;
+						if (value_node != null)
 						{
 							// If item-value has no type attribute, GetAttribute returns "", and
 							// Convert.ToInt32 throws on it.
-							c_item.value_type = (object)System.Convert.ToInt32(objectResult.GetAttribute("type"));
-							c_item.value = StaticObject.subst2symbols(objectResult.InnerText);
+							item.value_type = System.Convert.ToInt32(value_node.GetAttribute("type"));
+							item.value = StaticObject.subst2symbols(value_node.InnerText);
 							// Only values of type 2 or 4 are looked up in param_replacements, and
 							// only an exact match is replaced.
-							if (System.Convert.ToInt32(c_item.value_type) == 2 || System.Convert.ToInt32(c_item.value_type) == 4)
+							if (System.Convert.ToInt32(item.value_type) == 2 || System.Convert.ToInt32(item.value_type) == 4)
 							{
-								if (Microsoft.JScript.Convert.ToBoolean(call_late_member(param_replacements, "Contains", c_item.value), true))
+								if (Microsoft.JScript.Convert.ToBoolean(call_late_member(param_replacements, "Contains", item.value), true))
 								{
-									c_item.value = call_late_value(param_replacements, c_item.value);
+									item.value = call_late_value(param_replacements, item.value);
 								}
 							}
 						}
-						call_late_member(c_frame.items_list, "push", c_item);
+						call_late_member(frame.items_list, "push", item);
 					}
 					else if (currentNode.Name == "pmp:cmd-item-struct")
 					{
-						new_item.type = (object)3;
-						new_item.code = nodeValue.GetAttribute("id");
-						call_late_member(c_frame.items_list, "push", c_item);
+						item.type = CommandItemObject.CIT_STRUCT;
+						item.code = element.GetAttribute("id");
+						call_late_member(frame.items_list, "push", item);
 					}
 					else if (currentNode.Name == "pmp:cmd-item-text")
 					{
-						new_item.type = (object)0;
-						var dependency = nodeValue.GetAttribute("dependency");
+						item.type = CommandItemObject.CIT_TEXT;
+						var dependency = element.GetAttribute("dependency");
 						if (dependency != "")
 						{
-							c_item.dependency = (object)System.Convert.ToInt32(dependency);
+							item.dependency = System.Convert.ToInt32(dependency);
 						}
 						// A cmd-item-text element must contain a pmp:text child, or this line
 						// throws a NullReferenceException.
-						new_item.value = StaticObject.subst2symbols(nodeValue.SelectSingleNode("./pmp:text", NamespaceManager).InnerText);
-						call_late_member(c_frame.items_list, "push", c_item);
+						item.value = StaticObject.subst2symbols(element.SelectSingleNode("./pmp:text", NamespaceManager).InnerText);
+						call_late_member(frame.items_list, "push", item);
 					}
 					else if (currentNode.Name == "pmp:cmd-item-cmd")
 					{
-						new_item.type = (object)2;
-						new_item.code = nodeValue.GetAttribute("id").ToString();
-						var advanced_val = nodeValue.GetAttribute("advanced");
-						if (advanced_val != "")
+						item.type = CommandItemObject.CIT_CMD;
+						item.code = element.GetAttribute("id").ToString();
+						var advanced = element.GetAttribute("advanced");
+						if (advanced != "")
 						{
 							// Only the exact lowercase string "true" marks a command as advanced.
 							// Anything else, or a missing attribute, gives value_type 0.
-							if (advanced_val.ToString() == "true")
+							if (advanced.ToString() == "true")
 							{
-								c_item.value_type = (object)1;
+								item.value_type = 1;
 							}
 							else
 							{
-								c_item.value_type = (object)0;
+								item.value_type = 0;
 							}
 						}
 						else
 						{
-							c_item.value_type = (object)0;
+							item.value_type = 0;
 						}
-						call_late_member(c_frame.items_list, "push", c_item);
+						call_late_member(frame.items_list, "push", item);
 					}
 					// Each link's sign attribute must parse as an integer, or the load stops with
 					// an exception.
-					var objresXpns = currentNode.SelectNodes("pmp:item-links/pmp:item-link", NamespaceManager);
-					for (var link_index = 0; link_index < objresXpns.Count; link_index++)
+					var link_nodes = currentNode.SelectNodes("pmp:item-links/pmp:item-link", NamespaceManager);
+					for (var link_index = 0; link_index < link_nodes.Count; link_index++)
 					{
-						var linkNode = (XmlElement)objresXpns[link_index];
-						call_late_member(c_item.links, "Add", linkNode.GetAttribute("id"), System.Convert.ToInt32(linkNode.GetAttribute("sign")));
+						var linkNode = (XmlElement)link_nodes[link_index];
+						call_late_member(item.links, "Add", linkNode.GetAttribute("id"), System.Convert.ToInt32(linkNode.GetAttribute("sign")));
 					}
 				}
-				call_late_member(a_frame_list, "push", c_frame);
+				call_late_member(a_frame_list, "push", frame);
 			}
 		}
 		public virtual XmlDocument create_mtd_data(object n_axis, object x_min, object y_min, object z_min, object x_max, object y_max, object z_max, object primary_name, object primary_place, object primary_origin_x, object primary_origin_y, object primary_origin_z, object primary_vector_x, object primary_vector_y, object primary_vector_z, object primary_min_angle, object primary_max_angle, object secondary_name, object secondary_place, object secondary_origin_x, object secondary_origin_y, object secondary_origin_z, object secondary_vector_x, object secondary_vector_y, object secondary_vector_z, object secondary_min_angle, object secondary_max_angle, object model_origin_x, object model_origin_y, object model_origin_z, object tool_vector_x, object tool_vector_y, object tool_vector_z, object b_exchange)

@@ -119,8 +119,7 @@ namespace OptfileConverter3018
 
 		private object GetStdParam(object name)
 		{
-			StaticObject global_data = s_global_data;
-			return Microsoft.JScript.LateBinding.CallValue(global_data, global_data.param_list_std, new object[] { name }, false, false, GetScriptEngine());
+			return Microsoft.JScript.LateBinding.CallValue(s_global_data, s_global_data.param_list_std, new object[] { name }, false, false, GetScriptEngine());
 		}
 
 		private bool StdParamContains(object name)

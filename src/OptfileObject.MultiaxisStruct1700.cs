@@ -165,9 +165,7 @@ namespace OptfileConverter3018
 
             // The name is returned unchanged when it is not taken already; otherwise it gets one
             // '*' per clash, so "Cmd" becomes "Cmd*" or "Cmd**".
-            dynamic return_val = a_name;
-
-            return return_val;
+            return a_name;
         }
 
         /// <summary>

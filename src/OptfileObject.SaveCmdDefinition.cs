@@ -75,8 +75,7 @@ namespace OptfileConverter3018
                         }
                         else
                         {
-                            StaticObject globalData = s_global_data;
-                            paramDefinition = LateBinding.CallValue(globalData, globalData.param_list_std, new object[] { getMember(item, "code") }, false, false, engine);
+                            paramDefinition = LateBinding.CallValue(s_global_data, s_global_data.param_list_std, new object[] { getMember(item, "code") }, false, false, engine);
                         }
 
                         // A STRUCT definition gets only an id; none of the parameter attributes or

@@ -46,21 +46,16 @@ namespace OptfileConverter3018
 			Microsoft.JScript.Equality equality = new Microsoft.JScript.Equality((int)JSToken.Equal);
 			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseOr);
 			Microsoft.JScript.LateBinding binding3 = new Microsoft.JScript.LateBinding("toString");
-			ParamGroupObject nameTarget = this;
 			binding.obj = Microsoft.JScript.Convert.ToObject(a_s_name, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			nameTarget.name = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			ParamGroupObject typeTarget = this;
+			name = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			binding2.obj = Microsoft.JScript.Convert.ToObject(a_s_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			typeTarget.type = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			type = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// A true status adds the read-only bit. State is still 0 at this point, so it becomes
 			// 16.
 			if (equality.EvaluateEquality(a_status, true))
 			{
-				ParamGroupObject stateTarget = this;
-				object oldState = stateTarget.state;
-				stateTarget.state = binary.EvaluateBitwiseBinary(oldState, 16);
+				state = binary.EvaluateBitwiseBinary(state, ParamObject.PFLAG_READONLY);
 			}
-			ParamGroupObject descTarget = this;
 			object descValue;
 			// Only a missing (undefined) description becomes an empty string; any other value is
 			// turned into a string through toString.
@@ -73,7 +68,7 @@ namespace OptfileConverter3018
 			{
 				descValue = "";
 			}
-			descTarget.description = descValue;
+			description = descValue;
 			param_group = a_i_param_group;
 		}
 
@@ -99,16 +94,14 @@ namespace OptfileConverter3018
 		//instance methods
 		public virtual void clear()
 		{
-			double num;
+			double index;
 			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseAnd);
 			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("length");
 			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("length");
 			Microsoft.JScript.Relational relational = new Microsoft.JScript.Relational((int)JSToken.LessThan);
-			ParamGroupObject stateTarget = this;
-			object oldState = stateTarget.state;
 			// -2 has every bit set except bit 0, so only the lowest flag is dropped and read-only
 			// and the others survive. Example: 17 becomes 16.
-			stateTarget.state = binary.EvaluateBitwiseBinary(oldState, -2);
+			state = binary.EvaluateBitwiseBinary(state, -2);
 			prefix = "";
 			postfix = "";
 			format = 0;
@@ -121,17 +114,16 @@ namespace OptfileConverter3018
 			binding.SetValue(states_std_number);
 			binding2.obj = Microsoft.JScript.Convert.ToObject(state_values, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			binding2.SetValue(states_std_number);
-			num = 0;
-			while (relational.EvaluateRelational(num, states_std_number) < 0)
+			index = 0;
+			while (relational.EvaluateRelational(index, states_std_number) < 0)
 			{
-				Microsoft.JScript.LateBinding.SetIndexedPropertyValueStatic(state_values, new object[] { num }, "");
-				num += 1;
+				Microsoft.JScript.LateBinding.SetIndexedPropertyValueStatic(state_values, new object[] { index }, "");
+				index += 1;
 			}
 		}
 
 		public virtual ParamGroupObject copy()
 		{
-			ParamGroupObject result;
 			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseAnd);
 			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("toString");
 			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("toString");
@@ -139,33 +131,27 @@ namespace OptfileConverter3018
 			Microsoft.JScript.LateBinding binding4 = new Microsoft.JScript.LateBinding("slice");
 			// The constructor only takes the read-only bit from state; the full state is copied
 			// right after.
-			ParamGroupObject created = new ParamGroupObject(name, type, !Microsoft.JScript.Convert.ToBoolean(binary.EvaluateBitwiseBinary(state, 16), true) ? ((object)false) : ((object)true), param_group, description);
-			((Microsoft.JScript.INeedEngine)created).SetEngine(((Microsoft.JScript.INeedEngine)this).GetEngine());
-			ParamGroupObject clone = created;
+			ParamGroupObject clone = new ParamGroupObject(name, type, !Microsoft.JScript.Convert.ToBoolean(binary.EvaluateBitwiseBinary(state, ParamObject.PFLAG_READONLY), true) ? false : true, param_group, description);
+			((Microsoft.JScript.INeedEngine)clone).SetEngine(((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// Numeric fields are converted to Int32, so the clone holds integers even if this
 			// object holds another numeric type.
 			clone.state = System.Convert.ToInt32(state);
 			clone.value_type = value_type;
-			ParamGroupObject prefixTarget = clone;
 			binding.obj = Microsoft.JScript.Convert.ToObject(prefix, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			prefixTarget.prefix = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			ParamGroupObject postfixTarget = clone;
+			clone.prefix = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			binding2.obj = Microsoft.JScript.Convert.ToObject(postfix, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			postfixTarget.postfix = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			clone.postfix = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			clone.format = System.Convert.ToInt32(format);
 			clone.init_data = init_data;
 			clone.init_mode = System.Convert.ToInt32(init_mode);
 			clone.states_std_number = System.Convert.ToInt32(states_std_number);
-			ParamGroupObject namesTarget = clone;
 			// slice(0) gives the clone its own arrays, so resizing or clearing one object's lists
 			// leaves the other alone. init_data is shared, not copied.
 			binding3.obj = Microsoft.JScript.Convert.ToObject(state_names, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			namesTarget.state_names = binding3.Call(new object[] { 0 }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			ParamGroupObject valuesTarget = clone;
+			clone.state_names = binding3.Call(new object[] { 0 }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			binding4.obj = Microsoft.JScript.Convert.ToObject(state_values, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			valuesTarget.state_values = binding4.Call(new object[] { 0 }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			result = clone;
-			return result;
+			clone.state_values = binding4.Call(new object[] { 0 }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			return clone;
 		}
 		Microsoft.JScript.Vsa.VsaEngine Microsoft.JScript.INeedEngine.GetEngine()
 		{

@@ -55,23 +55,17 @@ namespace OptfileConverter3018
 			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseOr);
 			Microsoft.JScript.LateBinding binding4 = new Microsoft.JScript.LateBinding("toString");
 			state = 0;
-			ParamObject nameTarget = this;
 			binding.obj = Microsoft.JScript.Convert.ToObject(a_name, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			nameTarget.name = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			ParamObject typeTarget = this;
+			name = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			binding2.obj = Microsoft.JScript.Convert.ToObject(a_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			typeTarget.type = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			ParamObject valueTypeTarget = this;
+			type = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			binding3.obj = Microsoft.JScript.Convert.ToObject(a_value_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			valueTypeTarget.value_type = binding3.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			value_type = binding3.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// A true status sets PFLAG_READONLY; state was just set to 0, so it becomes 16.
 			if (equality.EvaluateEquality(a_status, true))
 			{
-				ParamObject stateTarget = this;
-				object oldState = stateTarget.state;
-				stateTarget.state = binary.EvaluateBitwiseBinary(oldState, PFLAG_READONLY);
+				state = binary.EvaluateBitwiseBinary(state, PFLAG_READONLY);
 			}
-			ParamObject descTarget = this;
 			object descValue;
 			// Only an undefined description becomes an empty string; any other value goes through
 			// toString.
@@ -84,7 +78,7 @@ namespace OptfileConverter3018
 			{
 				descValue = "";
 			}
-			descTarget.description = descValue;
+			description = descValue;
 			prefix = "";
 			postfix = "";
 			format = 0;
@@ -113,11 +107,9 @@ namespace OptfileConverter3018
 		public virtual void clear()
 		{
 			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseAnd);
-			ParamObject stateTarget = this;
-			object oldState = stateTarget.state;
 			// Clears only PFLAG_INIT: -2 has every other bit set, so 17 (INIT plus READONLY)
 			// becomes 16.
-			stateTarget.state = binary.EvaluateBitwiseBinary(oldState, -2);
+			state = binary.EvaluateBitwiseBinary(state, -2);
 			prefix = "";
 			postfix = "";
 			format = 0;
@@ -127,13 +119,11 @@ namespace OptfileConverter3018
 
 		public virtual ParamObject copy()
 		{
-			ParamObject result;
 			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseAnd);
 			// Read-only is taken from state only because the constructor needs it; the full state,
 			// with its other flags, is copied after.
-			ParamObject created = new ParamObject(name, type, value_type, !Microsoft.JScript.Convert.ToBoolean(binary.EvaluateBitwiseBinary(state, PFLAG_READONLY), true) ? ((object)false) : ((object)true), param_group, description);
-			((Microsoft.JScript.INeedEngine)created).SetEngine(((Microsoft.JScript.INeedEngine)this).GetEngine());
-			ParamObject clone = created;
+			ParamObject clone = new ParamObject(name, type, value_type, !Microsoft.JScript.Convert.ToBoolean(binary.EvaluateBitwiseBinary(state, PFLAG_READONLY), true) ? false : true, param_group, description);
+			((Microsoft.JScript.INeedEngine)clone).SetEngine(((Microsoft.JScript.INeedEngine)this).GetEngine());
 			clone.state = state;
 			// Values are assigned as they are, with none of the string or Int32 conversion done in
 			// ParamGroupObject.copy.
@@ -142,8 +132,7 @@ namespace OptfileConverter3018
 			clone.format = format;
 			clone.init_data = init_data;
 			clone.init_mode = init_mode;
-			result = clone;
-			return result;
+			return clone;
 		}
 		Microsoft.JScript.Vsa.VsaEngine Microsoft.JScript.INeedEngine.GetEngine()
 		{
