@@ -89,7 +89,7 @@ namespace OptfileConverter3018
                 {
                     // Bit 1 of state flags that an initial value was given; other bits are
                     // preserved.
-                    parameters[id].state = parameters[id].state | 1;
+                    parameters[id].state = parameters[id].state | ParamObject.PFLAG_INIT;
                     parameters[id].init_data = init_value;
                     parameters[id].init_mode = outputted;
                 }

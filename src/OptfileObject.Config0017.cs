@@ -84,7 +84,7 @@ public partial class OptfileObject {
                                 if (!Microsoft.JScript.Convert.ToBoolean(((dynamic)this.param_list).Contains("OT"), true)){
                                     ((dynamic)this.param_list).Add("OT", new ParamObject("", "TLPARAM", "r", true, 111, ""));
                                 }
-                                ((dynamic)this.param_list)["OT"].state = (Microsoft.JScript.Convert.ToInt32(((dynamic)this.param_list)["OT"].state) | 1);
+                                ((dynamic)this.param_list)["OT"].state = (Microsoft.JScript.Convert.ToInt32(((dynamic)this.param_list)["OT"].state) | ParamObject.PFLAG_INIT);
                                 ((dynamic)this.param_list)["OT"].init_data = lv_axial_value;
                                 ((dynamic)this.param_list)["OT"].init_mode = 0;
                             }

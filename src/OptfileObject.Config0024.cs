@@ -152,7 +152,7 @@ namespace OptfileConverter3018
 											// OR-ing in 1 sets the lowest state bit and keeps any
 											// bits already set. For example, a state of 4 becomes
 											// 5, and a state of 5 stays 5.
-											this.late_set(tool_length_entry, "state", new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseOr).EvaluateBitwiseBinary(this.late_get(tool_length_entry, "state"), 1));
+											this.late_set(tool_length_entry, "state", new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseOr).EvaluateBitwiseBinary(this.late_get(tool_length_entry, "state"), ParamObject.PFLAG_INIT));
 											// Initialize the initialization values.
 											this.late_set(Microsoft.JScript.LateBinding.CallValue(this, param_list, new object[] {"OT"}, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine()), "init_data", param_value);
 											// Reset the initialization mode.

@@ -11,7 +11,7 @@ namespace OptfileConverter3018
 		/// </summary>
 		public virtual bool pmpCore_DefineBlock_1_7_0(dynamic a_text)
 		{
-			bool __return = true;
+			bool result = true;
 			System.Object command=null,command_params=null,command_adv;
 			dynamic match = ((dynamic)StaticObject.DefineBlockWithCallPattern).Match(a_text);
 			if(match.Success)
@@ -22,7 +22,7 @@ namespace OptfileConverter3018
 				// Skipped commands still count as read and return true.
 				if(skip_command(command))
 				{
-					return __return;
+					return result;
 				}
 				// An existing entry keeps its other fields; OR-ing 2 into state sets that bit and
 				// keeps the bits already set.
@@ -31,13 +31,13 @@ namespace OptfileConverter3018
 					((dynamic)block_list)[command].frames_list = create_frame_list_from_string_1700(command_params);
 					((dynamic)block_list)[command].rebuild();
 					((dynamic)block_list)[command].adv_proc = command_adv;
-					((dynamic)block_list)[command].state = Microsoft.JScript.Convert.ToInt32(((dynamic)block_list)[command].state) | 2;
+					((dynamic)block_list)[command].state = Microsoft.JScript.Convert.ToInt32(((dynamic)block_list)[command].state) | CommandObject.CFLAG_ACTIVE;
 				}
 				else
 				{
-					((dynamic)block_list).Add(command,create_command_from_string_1700("",command_params,command_adv,"",2));
+					((dynamic)block_list).Add(command,create_command_from_string_1700("",command_params,command_adv,"",CommandObject.CFLAG_ACTIVE));
 				}
-				return __return;
+				return result;
 			}
 			// The DefineBlockPattern form has no third group, so an existing entry's adv_proc is left unchanged.
 			match = ((dynamic)StaticObject.DefineBlockPattern).Match(a_text);
@@ -48,28 +48,27 @@ namespace OptfileConverter3018
 				command_params=match.Groups[2].Value;
 				if(skip_command(command))
 				{
-					return __return;
+					return result;
 				}
 				if(((dynamic)block_list).Contains(command))
 				{
 					((dynamic)block_list)[command].frames_list = create_frame_list_from_string_1700(command_params);
 					((dynamic)block_list)[command].rebuild();
-					((dynamic)block_list)[command].state = Microsoft.JScript.Convert.ToInt32(((dynamic)block_list)[command].state) | 2;
+					((dynamic)block_list)[command].state = Microsoft.JScript.Convert.ToInt32(((dynamic)block_list)[command].state) | CommandObject.CFLAG_ACTIVE;
 				}
 				else
 				{
-					((dynamic)block_list).Add(command,create_command_from_string_1700("",command_params,"","",2));
+					((dynamic)block_list).Add(command,create_command_from_string_1700("",command_params,"","",CommandObject.CFLAG_ACTIVE));
 				}
 			}
 			else return false;
-			return __return;
+			return result;
 		}
 		/// <summary>
 		/// Remove some unusable languages against 3.0.1.8 advance script.
 		/// </summary>
 		public virtual System.Object convert_script_to_1800(System.Object a_s_script)
 		{
-			System.Object __return = null;
 			string script = System.Convert.ToString(a_s_script);
 			// The count of 1 removes only the first "var core;" declaration.
 			script = new Regex("var\\s+core\\;").Replace(script,"",1);
@@ -82,8 +81,7 @@ namespace OptfileConverter3018
 			// Only the first FinishProgram call is removed, but every "(node)" in the whole script
 			// becomes "()", not just the one after ParseBlock.
 			script = new Regex("ParseBlock",RegexOptions.Multiline).Replace(new Regex("\\(node\\)",RegexOptions.Multiline).Replace(new Regex(Regex.Escape("core.FinishProgram();")).Replace(script,"",1),"()"),"ParseBlockRaw");
-			__return = script;
-			return __return;
+			return script;
 		}
 	}
 }

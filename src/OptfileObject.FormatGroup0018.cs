@@ -13,69 +13,69 @@ namespace OptfileConverter3018
 		{
 			bool			l_retValue;
 			int				l_default_format_count;
-			dynamic			l_drop_down_data;
-			dynamic			l_formats;
+			dynamic			l_format_nodes;
+			dynamic			l_template;
 			int				l_nodeIndex;
-			dynamic			l1;
-			dynamic			l2;
-			object			l3;
-			dynamic			l4;
-			dynamic			l5;
-			dynamic			l6;
+			dynamic			l_format_node;
+			dynamic			l_name_attribute;
+			object			l_format_name;
+			dynamic			l_condition;
+			dynamic			l_condition_attribute;
+			dynamic			l_if_node;
 			
 			l_retValue = true;
 			l_default_format_count = 0;
-			l_drop_down_data = null;
+			l_format_nodes = null;
 			
-			l_formats = ((dynamic) a_model_root).SelectSingleNode(
+			l_template = ((dynamic) a_model_root).SelectSingleNode(
 							"/xsl:stylesheet/xsl:template[@name = \"DefineFormats\"]",
 							NamespaceManager);
-			if (l_formats == null || l_formats is System.DBNull)
+			if (l_template == null || l_template is System.DBNull)
 			{
 				l_retValue = false;
 			}
 			
 			if (l_retValue)
 			{
-				l_drop_down_data = l_formats.SelectNodes(
+				l_format_nodes = l_template.SelectNodes(
 								"./oe:format",
 								NamespaceManager);
 			}
 			l_nodeIndex = 0;
 			// When the template is missing, l_retValue is false and the loop never evaluates
-			// l_drop_down_data.Count, so the null list is never touched.
-			while (l_retValue && l_nodeIndex < l_drop_down_data.Count)
+			// l_format_nodes.Count, so the null list is never touched.
+			while (l_retValue && l_nodeIndex < l_format_nodes.Count)
 			{
-				l1 = l_drop_down_data[l_nodeIndex];
+				l_format_node = l_format_nodes[l_nodeIndex];
 				// Reads the format name from the first attribute, so attribute order in the XML
 				// matters.
-				l2 = l1.Attributes[0];
-				l3 = l2.Value;
-				l3 = correct_user_format_name(l3);
+				l_name_attribute = l_format_node.Attributes[0];
+				l_format_name = l_name_attribute.Value;
+				l_format_name = correct_user_format_name(l_format_name);
 				
-				l6 = l_drop_down_data[l_nodeIndex];
-				l6 = l6.SelectSingleNode(
+				l_if_node = l_format_nodes[l_nodeIndex];
+				l_if_node = l_if_node.SelectSingleNode(
 											"./xsl:if",
 											NamespaceManager);
 				// The condition text comes from the first attribute of the format's xsl:if child.
 				// A format without that child fails here at run time.
-				l5 = l6.Attributes[0];
-				l4 = l5.Value;
+				l_condition_attribute = l_if_node.Attributes[0];
+				l_condition = l_condition_attribute.Value;
 				
-				if (StaticObject.DefineDefaultFormatStartPattern.IsMatch(l4))
+				if (StaticObject.DefineDefaultFormatStartPattern.IsMatch(l_condition))
 				{
 					// A second default format stops loading at once.
 					if (l_default_format_count != 0)
 						return false;
 					
 					l_default_format_count = 1;
-					l_retValue = pmpCore_DefineDefaultFormat_1_7_1(l4);
+					l_retValue = pmpCore_DefineDefaultFormat_1_7_1(l_condition);
 				}
 				else
 				{
 					if (l_default_format_count != 0)
 					{
-						l_retValue = pmpCore_DefineFormat_1_7_0(l3, l4);
+						l_retValue = pmpCore_DefineFormat_1_7_0(l_format_name, l_condition);
 					}
 					else
 					{
@@ -104,12 +104,7 @@ namespace OptfileConverter3018
 			System.String	l_descr;
 			object			l_target;
 			bool			l_retValue;
-			dynamic			l1;
-			dynamic			l2;
-			dynamic			l3;
-			object			l4;
-			dynamic			l5;
-			object			l6;
+			dynamic			l_entry;
 			
 			l_nodeGroups = ((dynamic) a_model_root).SelectNodes(
 							"/xsl:stylesheet/oe:config/oe:groups/oe:group",
@@ -124,87 +119,82 @@ namespace OptfileConverter3018
 				
 				while (l_groupsIndex < l_nodeGroups.Count)
 				{
-					l1 = l_nodeGroups[l_groupsIndex];
 					l_target = correct_user_param_name(
-							l1.GetAttribute("name"));
+							l_nodeGroups[l_groupsIndex].GetAttribute("name"));
 					
-					l2 = l_nodeGroups[l_groupsIndex];
-					l_ref = l2.GetAttribute("reg");
+					l_ref = l_nodeGroups[l_groupsIndex].GetAttribute("reg");
 					
 					l_descr = "";
 					
-					l3 = l_nodeGroups[l_groupsIndex];
-					l_descr = l3.InnerText;
+					l_descr = l_nodeGroups[l_groupsIndex].InnerText;
 					
 					if (((dynamic) param_list).ContainsKey(l_ref))
 					{
-						l4 = l_target;
-						l5 = ((dynamic) param_list)[l_ref];
+						l_entry = ((dynamic) param_list)[l_ref];
 						// Known types are cast so the fields are set directly. Any other type
 						// falls back to dynamic member assignment.
-						if (l5 is CommandObject)
+						if (l_entry is CommandObject)
 						{
-							CommandObject co = (CommandObject)l5;
-							co.name = l4.ToString();
+							CommandObject typed_entry = (CommandObject)l_entry;
+							typed_entry.name = l_target.ToString();
 						}
-						else if (l5 is FormatObject)
+						else if (l_entry is FormatObject)
 						{
-							FormatObject co = (FormatObject)l5;
-							co.name = l4.ToString();
+							FormatObject typed_entry = (FormatObject)l_entry;
+							typed_entry.name = l_target.ToString();
 						}
-						else if (l5 is ParamAxisObject)
+						else if (l_entry is ParamAxisObject)
 						{
-							ParamAxisObject co = (ParamAxisObject)l5;
-							co.name = l4.ToString();
+							ParamAxisObject typed_entry = (ParamAxisObject)l_entry;
+							typed_entry.name = l_target.ToString();
 						}
-						else if (l5 is ParamGroupObject)
+						else if (l_entry is ParamGroupObject)
 						{
-							ParamGroupObject co = (ParamGroupObject)l5;
-							co.name = l4.ToString();
+							ParamGroupObject typed_entry = (ParamGroupObject)l_entry;
+							typed_entry.name = l_target.ToString();
 						}
-						else if (l5 is ParamObject)
+						else if (l_entry is ParamObject)
 						{
-							ParamObject co = (ParamObject)l5;
-							co.name = l4.ToString();
+							ParamObject typed_entry = (ParamObject)l_entry;
+							typed_entry.name = l_target.ToString();
 						}
 						else
-							l5.name = l4.ToString();
-						l6 = l_descr;
-						l5 = ((dynamic) param_list)[l_ref];
+							l_entry.name = l_target.ToString();
+						l_entry = ((dynamic) param_list)[l_ref];
 						// CommandFrameObject is checked before CommandObject so that it takes its
 						// own branch here.
-						if (l5 is CommandFrameObject)
+						if (l_entry is CommandFrameObject)
 						{
-							CommandFrameObject co = (CommandFrameObject)l5;
-							co.description = l6.ToString();
+							CommandFrameObject typed_entry = (CommandFrameObject)l_entry;
+							typed_entry.description = l_descr.ToString();
 						}
-						else if (l5 is CommandObject)
+						else if (l_entry is CommandObject)
 						{
-							CommandObject co = (CommandObject)l5;
-							co.description = l6.ToString();
+							CommandObject typed_entry = (CommandObject)l_entry;
+							typed_entry.description = l_descr.ToString();
 						}
-						else if (l5 is FormatObject)
+						else if (l_entry is FormatObject)
 						{
-							FormatObject co = (FormatObject)l5;
-							co.description = l6.ToString();
+							FormatObject typed_entry = (FormatObject)l_entry;
+							typed_entry.description = l_descr.ToString();
 						}
-						else if (l5 is ParamAxisObject)
+						else if (l_entry is ParamAxisObject)
 						{
-							ParamAxisObject co = (ParamAxisObject)l5;
-							co.description = l6.ToString();
+							ParamAxisObject typed_entry = (ParamAxisObject)l_entry;
+							typed_entry.description = l_descr.ToString();
 						}
-						else if (l5 is ParamGroupObject)
+						else if (l_entry is ParamGroupObject)
 						{
-							ParamGroupObject co = (ParamGroupObject)l5;
-							co.description = l6.ToString();
+							ParamGroupObject typed_entry = (ParamGroupObject)l_entry;
+							typed_entry.description = l_descr.ToString();
 						}
-						else if (l5 is ParamObject)
+						else if (l_entry is ParamObject)
 						{
-							ParamObject co = (ParamObject)l5;
-							co.description = l6.ToString();
+							ParamObject typed_entry = (ParamObject)l_entry;
+							typed_entry.description = l_descr.ToString();
 						}
 						else
-							l5.description = l6.ToString();
+							l_entry.description = l_descr.ToString();
 					}
 					else
 					{
@@ -233,8 +223,8 @@ namespace OptfileConverter3018
 			dynamic				l_child;
 			dynamic				l_match;
 			string				l_action;
-			dynamic				l1;
-			dynamic				l2;
+			dynamic				l_group_attribute;
+			dynamic				l_value_attribute;
 			
 			l_retValue = true;
 			l_nodeDefineGroups = ((dynamic) a_model_root).SelectSingleNode(
@@ -262,15 +252,15 @@ namespace OptfileConverter3018
 					switch (l_action)
 					{
 						case "DefNewGroup":
-							l1 = l_nodeDefineGroups.ChildNodes[l_nodeIndex];
-							l1 = l1.Attributes[0];
-							l_retValue = pmpCore_DefNewGroup_1_7_0(l1.Value);
+							l_group_attribute = l_nodeDefineGroups.ChildNodes[l_nodeIndex];
+							l_group_attribute = l_group_attribute.Attributes[0];
+							l_retValue = pmpCore_DefNewGroup_1_7_0(l_group_attribute.Value);
 							break;
 							
 						case "AddValueToGroup":
-							l2 = l_nodeDefineGroups.ChildNodes[l_nodeIndex];
-							l2 = l2.Attributes[0];
-							l_retValue = pmpCore_AddValueToGroup_1_7_0(l2.Value);
+							l_value_attribute = l_nodeDefineGroups.ChildNodes[l_nodeIndex];
+							l_value_attribute = l_value_attribute.Attributes[0];
+							l_retValue = pmpCore_AddValueToGroup_1_7_0(l_value_attribute.Value);
 							break;
 							
 						case "#text":

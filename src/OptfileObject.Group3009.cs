@@ -94,7 +94,7 @@ namespace OptfileConverter3018
 						{
 							// OR-ing 1 marks the initial state while keeping any other bits
 							// already set in state.
-							SetMember(engine, entry, "state", bitwiseOr.EvaluateBitwiseBinary(GetMember(engine, entry, "state"), 1));
+							SetMember(engine, entry, "state", bitwiseOr.EvaluateBitwiseBinary(GetMember(engine, entry, "state"), ParamObject.PFLAG_INIT));
 							SetMember(engine, entry, "init_data", CallMember(engine, GetItem(engine, valueNodes, i), "GetAttribute", "state"));
 							SetMember(engine, entry, "init_mode", outputted);
 						}

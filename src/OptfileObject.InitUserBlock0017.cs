@@ -52,7 +52,7 @@ namespace OptfileConverter3018
             } else { continue ; }
           }
 
-          ((dynamic) param_list)[ test_key ].state = System.Convert.ToInt32( ((dynamic) param_list)[ test_key ].state ) | 1 ;
+          ((dynamic) param_list)[ test_key ].state = System.Convert.ToInt32( ((dynamic) param_list)[ test_key ].state ) | ParamObject.PFLAG_INIT ;
 
           // store the initial data values to the variables
 
@@ -115,7 +115,7 @@ namespace OptfileConverter3018
 
         // Flag 4 is added only when the standard block exists and its own state lacks bit 1;
         // blocks absent from the standard list keep their state unchanged here.
-        if( ((dynamic) s_global_data.block_list_std).Contains( block_key ) && ( ( System.Convert.ToInt32( ((dynamic) s_global_data.block_list_std)[ block_key ].state ) & 1 ) != 1 ) ) { ((dynamic) block_list)[ block_key ].state = System.Convert.ToInt32( ((dynamic) block_list)[ block_key ].state ) | 4 ; }
+        if( ((dynamic) s_global_data.block_list_std).Contains( block_key ) && ( ( System.Convert.ToInt32( ((dynamic) s_global_data.block_list_std)[ block_key ].state ) & CommandObject.CFLAG_USER ) != CommandObject.CFLAG_USER ) ) { ((dynamic) block_list)[ block_key ].state = System.Convert.ToInt32( ((dynamic) block_list)[ block_key ].state ) | CommandObject.CFLAG_DISALLOWED ; }
 
       } // load block list
 

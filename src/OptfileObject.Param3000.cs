@@ -80,7 +80,7 @@ namespace OptfileConverter3018
                             {
                                 // Bit 1 of state records that an initial value is present; other
                                 // bits are kept.
-                                param.state = Microsoft.JScript.Convert.ToInt32(param.state) | 1;
+                                param.state = Microsoft.JScript.Convert.ToInt32(param.state) | ParamObject.PFLAG_INIT;
                                 param.init_data = group_nodes[n].GetAttribute("state");
                                 param.init_mode = param_outputted;
                             }
@@ -136,7 +136,7 @@ namespace OptfileConverter3018
                     if (init_value_node != null)
                     {
                         param = list[param_id];
-                        param.state = Microsoft.JScript.Convert.ToInt32(param.state) | 1;
+                        param.state = Microsoft.JScript.Convert.ToInt32(param.state) | ParamObject.PFLAG_INIT;
                         param.init_data = init_value_node.InnerText;
                         param.init_mode = param_outputted;
                     }

@@ -9,32 +9,32 @@ public partial class OptfileObject {
 	/// file version requires. Only the first attribute of each child is examined.
 	/// </summary>
 	public virtual bool load_program_0017(object a_model_root) {
-		bool @as = true;
+		bool result = true;
 		var program_tag = ((XmlNode)a_model_root).SelectSingleNode("/xsl:stylesheet/xsl:template[@match = \"/PROGRAM\"]", NamespaceManager);
 		// With no template, the loop never runs and the final branch returns false.
 		if (program_tag == null) {
-			@as = false;
+			result = false;
 		}
-		bool be = false;
-		bool bf = false;
-		bool bg = false;
-		bool bh = false;
-		bool bi = false;
-		bool bj = false;
-		bool bk = false;
-		bool bl = false;
-		bool bm = false;
-		bool bn = false;
-		for(decimal bc = 0; @as && bc<(decimal)program_tag.ChildNodes.Count; bc = bc+1) {
-			var bd = program_tag.ChildNodes[System.Convert.ToInt32(bc)];
-			switch(bd.Name) {
+		bool has_init_core = false;
+		bool has_init_program = false;
+		bool has_define_formats = false;
+		bool has_define_groups = false;
+		bool has_define_configuration = false;
+		bool has_define_structures = false;
+		bool has_define_blocks = false;
+		bool has_init_variables = false;
+		bool has_lock_core = false;
+		bool has_apply_templates = false;
+		for(decimal index = 0; result && index<(decimal)program_tag.ChildNodes.Count; index = index+1) {
+			var child = program_tag.ChildNodes[System.Convert.ToInt32(index)];
+			switch(child.Name) {
 				case "xsl:value-of":
-				if (bd.Attributes[0].Name == "select") {
-					if (bd.Attributes[0].Value.IndexOf("pmpCore:InitProgram", StringComparison.Ordinal) == 0) {
-						bf = true;
+				if (child.Attributes[0].Name == "select") {
+					if (child.Attributes[0].Value.IndexOf("pmpCore:InitProgram", StringComparison.Ordinal) == 0) {
+						has_init_program = true;
 						// A false result here also ends the loop, so later children are not
 						// checked.
-						@as = pmpCore_InitProgram_1_7_0(bd.Attributes[0].Value);
+						result = pmpCore_InitProgram_1_7_0(child.Attributes[0].Value);
 						break;
 					}
 				}
@@ -42,61 +42,61 @@ public partial class OptfileObject {
 				// once.
 				return false;
 				case "xsl:call-template":
-				if (bd.Attributes[0].Name == "name") {
-					if (bd.Attributes[0].Value == "DefineFormats") {
-						bg = true;
+				if (child.Attributes[0].Name == "name") {
+					if (child.Attributes[0].Value == "DefineFormats") {
+						has_define_formats = true;
 						break;
 					}
 				}
-				if (bd.Attributes[0].Name == "name") {
-					if (bd.Attributes[0].Value == "DefineGroups") {
-						bh = true;
+				if (child.Attributes[0].Name == "name") {
+					if (child.Attributes[0].Value == "DefineGroups") {
+						has_define_groups = true;
 						break;
 					}
 				}
-				if (bd.Attributes[0].Name == "name") {
-					if (bd.Attributes[0].Value == "DefineConfiguration") {
-						bi = true;
+				if (child.Attributes[0].Name == "name") {
+					if (child.Attributes[0].Value == "DefineConfiguration") {
+						has_define_configuration = true;
 						break;
 					}
 				}
-				if (bd.Attributes[0].Name == "name") {
-					if (bd.Attributes[0].Value == "DefineStructures") {
-						bj = true;
+				if (child.Attributes[0].Name == "name") {
+					if (child.Attributes[0].Value == "DefineStructures") {
+						has_define_structures = true;
 						break;
 					}
 				}
-				if (bd.Attributes[0].Name == "name") {
-					if (bd.Attributes[0].Value == "DefineBlocks") {
-						bk = true;
+				if (child.Attributes[0].Name == "name") {
+					if (child.Attributes[0].Value == "DefineBlocks") {
+						has_define_blocks = true;
 						break;
 					}
 				}
-				if (bd.Attributes[0].Name == "name") {
-					if (bd.Attributes[0].Value == "InitVariables") {
-						bl = true;
+				if (child.Attributes[0].Name == "name") {
+					if (child.Attributes[0].Value == "InitVariables") {
+						has_init_variables = true;
 						break;
 					}
 				}
 				return false;
 				case "xsl:if":
-				if (bd.Attributes[0].Name == "test") {
-					if (bd.Attributes[0].Value == "aux:init(pmpCore:GetCoreProgID())") {
-						be = true;
+				if (child.Attributes[0].Name == "test") {
+					if (child.Attributes[0].Value == "aux:init(pmpCore:GetCoreProgID())") {
+						has_init_core = true;
 						break;
 					}
 				}
-				if (bd.Attributes[0].Name == "test") {
-					if (bd.Attributes[0].Value == "pmpCore:LockCoreForModify()") {
-						bm = true;
+				if (child.Attributes[0].Name == "test") {
+					if (child.Attributes[0].Value == "pmpCore:LockCoreForModify()") {
+						has_lock_core = true;
 						break;
 					}
 				}
 				return false;
 				case "xsl:apply-templates":
-				if (bd.Attributes[0].Name == "select") {
-					if (bd.Attributes[0].Value == "/PROGRAM/*") {
-						bn = true;
+				if (child.Attributes[0].Name == "select") {
+					if (child.Attributes[0].Value == "/PROGRAM/*") {
+						has_apply_templates = true;
 						break;
 					}
 				}
@@ -109,26 +109,26 @@ public partial class OptfileObject {
 		}
 		// The core initialisation is required only below version 1800, and the block definitions
 		// only from 1800 upward.
-		if(@as && (Convert.ToDouble(file_version)<1800) && !be) {
+		if(result && (Convert.ToDouble(file_version)<1800) && !has_init_core) {
 			return false;
-		} else if(@as && !bf) {
+		} else if(result && !has_init_program) {
 			return false;
-		} else if(@as && !bg) {
+		} else if(result && !has_define_formats) {
 			return false;
-		} else if(@as && !bh) {
+		} else if(result && !has_define_groups) {
 			return false;
-		} else if(@as && !bi) {
+		} else if(result && !has_define_configuration) {
 			return false;
-		} else if(@as && (Convert.ToDouble(file_version)>=1800) && !bk) {
+		} else if(result && (Convert.ToDouble(file_version)>=1800) && !has_define_blocks) {
 			return false;
-		} else if(@as && !bl) {
+		} else if(result && !has_init_variables) {
 			return false;
-		} else if(@as && !bm) {
+		} else if(result && !has_lock_core) {
 			return false;
-		} else if(@as && !bn) {
+		} else if(result && !has_apply_templates) {
 			return false;
 		} else {
-			return @as;
+			return result;
 		}
 	}
 }

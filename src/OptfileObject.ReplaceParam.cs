@@ -23,9 +23,9 @@ public virtual      bool replace_param(object a_reg, object a_replacement)
     {
         bool retval;
         double ii, jj;
-        object insert_frame;
+        object block;
         object param_obj;
-        System.Text.RegularExpressions.Regex r;
+        System.Text.RegularExpressions.Regex pattern;
         object reg_obj;
         object index;
         Microsoft.JScript.Equality equality = new Microsoft.JScript.Equality((int)Microsoft.JScript.JSToken.Equal);
@@ -33,13 +33,13 @@ public virtual      bool replace_param(object a_reg, object a_replacement)
         Microsoft.JScript.BitwiseBinary bit_or = new Microsoft.JScript.BitwiseBinary((int)Microsoft.JScript.JSToken.BitwiseOr);
         Microsoft.JScript.Relational less = new Microsoft.JScript.Relational((int)Microsoft.JScript.JSToken.LessThan);
         retval = true;
-        insert_frame = null;
+        block = null;
 
         // Every frame of every block is searched, so references in all blocks follow the rename.
         for (IEnumerator block_list_enum = Microsoft.JScript.ForIn.JScriptGetEnumerator(Microsoft.JScript.Convert.ToForInObject(late_get(block_list, "Values"), late_engine()));block_list_enum.MoveNext();)
         {
-            insert_frame = block_list_enum.Current;
-            replace_param_in_frame_list(late_get(insert_frame, "frames_list"), a_reg, a_replacement);
+            block = block_list_enum.Current;
+            replace_param_in_frame_list(late_get(block, "frames_list"), a_reg, a_replacement);
 
         }
         param_obj = null;
@@ -56,8 +56,8 @@ public virtual      bool replace_param(object a_reg, object a_replacement)
         }
         // a_reg goes into the pattern as it stands, so only "%pr(" + a_reg + ")%" references are
         // rewritten to the new name; the percent signs and brackets around it are kept.
-        r = new System.Text.RegularExpressions.Regex(("[%]pr\\(" + Microsoft.JScript.Convert.ToString(a_reg, true)) + "\\)[%]", System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.CultureInvariant);
-        script_text = r.Replace(Microsoft.JScript.Convert.ToString(script_text, true), ("%pr(" + Microsoft.JScript.Convert.ToString(a_replacement, true)) + ")%");
+        pattern = new System.Text.RegularExpressions.Regex(("[%]pr\\(" + Microsoft.JScript.Convert.ToString(a_reg, true)) + "\\)[%]", System.Text.RegularExpressions.RegexOptions.Compiled | System.Text.RegularExpressions.RegexOptions.CultureInvariant);
+        script_text = pattern.Replace(Microsoft.JScript.Convert.ToString(script_text, true), ("%pr(" + Microsoft.JScript.Convert.ToString(a_replacement, true)) + ")%");
         // References are rewritten before the entries are touched. When a_reg is not in
         // param_list, only the references change.
         if (Microsoft.JScript.Convert.ToBoolean(late_call(param_list, "Contains", a_reg), true))
@@ -76,14 +76,14 @@ public virtual      bool replace_param(object a_reg, object a_replacement)
                 // Bit 1 of state marks a parameter that carries init data. Init data moves over
                 // only when the old one has it and the target does not, so the target's own init
                 // data is never overwritten.
-                if (Microsoft.JScript.Convert.ToBoolean(bit_and.EvaluateBitwiseBinary(late_get(late_call_value(this, param_list, a_reg), "state"), 1), true))
+                if (Microsoft.JScript.Convert.ToBoolean(bit_and.EvaluateBitwiseBinary(late_get(late_call_value(this, param_list, a_reg), "state"), ParamObject.PFLAG_INIT), true))
                 {
-                    if (!Microsoft.JScript.Convert.ToBoolean(bit_and.EvaluateBitwiseBinary(late_get(late_call_value(this, param_list, a_replacement), "state"), 1), true))
+                    if (!Microsoft.JScript.Convert.ToBoolean(bit_and.EvaluateBitwiseBinary(late_get(late_call_value(this, param_list, a_replacement), "state"), ParamObject.PFLAG_INIT), true))
                     {
                         late_set(late_call_value(this, param_list, a_replacement), "init_data", late_get(late_call_value(this, param_list, a_reg), "init_data"));
                         late_set(late_call_value(this, param_list, a_replacement), "init_mode", late_get(late_call_value(this, param_list, a_reg), "init_mode"));
                         param_obj = late_call_value(this, param_list, a_replacement);
-                        late_set(param_obj, "state", bit_or.EvaluateBitwiseBinary(late_get(param_obj, "state"), 1));
+                        late_set(param_obj, "state", bit_or.EvaluateBitwiseBinary(late_get(param_obj, "state"), ParamObject.PFLAG_INIT));
                     }
                 }
                 // The old entry is dropped only after its settings have been read in the steps
@@ -112,9 +112,9 @@ public virtual      bool replace_param(object a_reg, object a_replacement)
                     late_set(param_obj, "postfix", late_get(reg_obj, "postfix"));
                     late_set(param_obj, "init_data", late_get(reg_obj, "init_data"));
                     late_set(param_obj, "init_mode", late_get(reg_obj, "init_mode"));
-                    if (Microsoft.JScript.Convert.ToBoolean(bit_and.EvaluateBitwiseBinary(late_get(reg_obj, "state"), 1), true))
+                    if (Microsoft.JScript.Convert.ToBoolean(bit_and.EvaluateBitwiseBinary(late_get(reg_obj, "state"), ParamObject.PFLAG_INIT), true))
                     {
-                        late_set(param_obj, "state", bit_or.EvaluateBitwiseBinary(late_get(param_obj, "state"), 1));
+                        late_set(param_obj, "state", bit_or.EvaluateBitwiseBinary(late_get(param_obj, "state"), ParamObject.PFLAG_INIT));
                     }
                     if (equality.EvaluateEquality(late_get(reg_obj, "type"), "GROUP"))
                     {
