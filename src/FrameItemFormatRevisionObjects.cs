@@ -23,37 +23,37 @@ namespace OptfileConverter3018
         {
             // Used as a set of codes still present; the DBNull values carry no meaning, only the
             // keys are tested.
-            SortedList links_to_remove = new SortedList();
+            SortedList present_codes = new SortedList();
             IList items = (IList)items_list;
-            CommandItemObject line2;
-            int iter_1;
-            for (iter_1 = 0; iter_1 < items.Count; ++iter_1)
+            CommandItemObject item;
+            int i;
+            for (i = 0; i < items.Count; ++i)
             {
-                line2 = (CommandItemObject)items[iter_1];
+                item = (CommandItemObject)items[i];
                 // Text items are plain lines, not commands, so "text" never counts as a valid link
                 // target.
-                if (Equals(line2.code, "text"))
+                if (Equals(item.code, "text"))
                     continue;
                 // Several items can share a code, and SortedList.Add throws on a duplicate key, so
                 // the check must come first.
-                if (!links_to_remove.Contains(line2.code))
-                    links_to_remove.Add(line2.code, DBNull.Value);
+                if (!present_codes.Contains(item.code))
+                    present_codes.Add(item.code, DBNull.Value);
             }
 
-            int iter_2;
+            int j;
             // Runs after the first loop so every code in the frame is known before any link is
             // dropped.
-            for (iter_2 = 0; iter_2 < items.Count; ++iter_2)
+            for (j = 0; j < items.Count; ++j)
             {
-                line2 = (CommandItemObject)items[iter_2];
-                IDictionary links = (IDictionary)line2.links;
+                item = (CommandItemObject)items[j];
+                IDictionary links = (IDictionary)item.links;
                 // Iterates over a snapshot of the keys, because removing from the dictionary while
                 // enumerating its own Keys would throw.
-                foreach (object key_1 in new ArrayList(links.Keys))
+                foreach (object key in new ArrayList(links.Keys))
                 {
-                    if (links_to_remove.Contains(key_1))
+                    if (present_codes.Contains(key))
                         continue;
-                    links.Remove(key_1);
+                    links.Remove(key);
                 }
             }
         }
@@ -120,8 +120,8 @@ namespace OptfileConverter3018
             result.@global = Convert.ToInt32(@global);
             result.long_block = Convert.ToInt32(long_block);
             IDictionary source_links = (IDictionary)links;
-            foreach (object key_2 in source_links.Keys)
-                ((IDictionary)result.links).Add(key_2, Convert.ToInt32(source_links[key_2]));
+            foreach (object key in source_links.Keys)
+                ((IDictionary)result.links).Add(key, Convert.ToInt32(source_links[key]));
             return result;
         }
         [NonSerialized()]

@@ -19,24 +19,24 @@ namespace OptfileConverter3018
             {
                 for (var j = 0; j < frames[i].items_list.length; j++) 
                 {
-                    var cmd = frames[i].items_list[j];
-                    if (Microsoft.JScript.Equality.JScriptEquals(cmd.code, a_old_reg)) 
+                    var item = frames[i].items_list[j];
+                    if (Microsoft.JScript.Equality.JScriptEquals(item.code, a_old_reg)) 
                     {
-                        cmd.code = a_new_reg;
+                        item.code = a_new_reg;
                     }
-                    if (cmd.value_type == 2 || cmd.value_type == 4) 
+                    if (item.value_type == 2 || item.value_type == 4) 
                     {
-                        if (Microsoft.JScript.Equality.JScriptEquals(cmd.value, a_old_reg)) 
+                        if (Microsoft.JScript.Equality.JScriptEquals(item.value, a_old_reg)) 
                         {
-                            cmd.value = a_new_reg;
+                            item.value = a_new_reg;
                         }
                     }
-                    if (cmd.links.Contains(a_old_reg)) 
+                    if (item.links.Contains(a_old_reg)) 
                     {
                         // The entry is added under the new key before the old key is removed,
                         // because the value is read through the old key.
-                        cmd.links.Add(a_new_reg, cmd.links[a_old_reg]);
-                        cmd.links.Remove(a_old_reg);
+                        item.links.Add(a_new_reg, item.links[a_old_reg]);
+                        item.links.Remove(a_old_reg);
                     }
                 }
             }
@@ -49,107 +49,107 @@ namespace OptfileConverter3018
         /// </summary>
         public virtual bool add_axes() 
         {
-            var res = true;
+            var result = true;
             var rot_axes = new List<object>();
-            object a_b_wp_axis = "";
+            object prefix = "";
             dynamic parameters = param_list;
-            object axz_name = null;
-            object axx_name = null;
-            object axa_name = null;
-            object ayz_name = null;
-            object ayx_name = null;
+            object az_prefix = null;
+            object el_prefix = null;
+            object sa_prefix = null;
+            object wa_prefix = null;
+            object we_prefix = null;
             // Prefixes are read here, before the old parameters are replaced or removed below.
             if (parameters.Contains("AZ")) 
             {
-                axz_name = parameters["AZ"].prefix;
+                az_prefix = parameters["AZ"].prefix;
             }
             if (parameters.Contains("EL")) 
             {
-                axx_name = parameters["EL"].prefix;
+                el_prefix = parameters["EL"].prefix;
             }
             if (parameters.Contains("SA")) 
             {
-                axa_name = parameters["SA"].prefix;
+                sa_prefix = parameters["SA"].prefix;
             }
             if (parameters.Contains("WA")) 
             {
-                ayz_name = parameters["WA"].prefix;
+                wa_prefix = parameters["WA"].prefix;
             }
             if (parameters.Contains("WE")) 
             {
-                ayx_name = parameters["WE"].prefix;
+                we_prefix = parameters["WE"].prefix;
             }
             try 
             {
                 var reader = new domKinematicsReader((INotifier)null);
-                var doc = (XmlDocument)this.mtd_data;
-                var doc_m = reader.Read(doc, true);
-                var cou_l = 0;
-                var cou_r = 0;
+                var mtd_document = (XmlDocument)this.mtd_data;
+                var machine = reader.Read(mtd_document, true);
+                var linear_count = 0;
+                var rotary_count = 0;
                 rot_axes = new List<object>();
                 // Axes are numbered from 1 separately per type. Each rotary axis adds two keys to
                 // rot_axes, its plain entry at index 2k and its WP entry at 2k+1.
-                foreach (IAxis axis in doc_m.AxisChain) 
+                foreach (IAxis axis in machine.AxisChain) 
                 {
                     switch(axis.Type)
                     {
                         case Delcam.Postprocessor.Dom.Kinematics.eAxisType.atlinear: 
-                            cou_l += 1;
-                            add_single_axis(axis.Name, "linear", cou_l, false, "");
-                            add_single_axis(axis.Name, "linear", cou_l, true, "");
+                            linear_count += 1;
+                            add_single_axis(axis.Name, "linear", linear_count, false, "");
+                            add_single_axis(axis.Name, "linear", linear_count, true, "");
                             break;
                         case Delcam.Postprocessor.Dom.Kinematics.eAxisType.atrotary: 
-                            cou_r += 1;
+                            rotary_count += 1;
                             // DBNull means no prefix is set, so the entry keeps the empty prefix
                             // it was created with.
-                            a_b_wp_axis = DBNull.Value;
-                            if (cou_r == 1) 
+                            prefix = DBNull.Value;
+                            if (rotary_count == 1) 
                             {
-                                a_b_wp_axis = axz_name;
+                                prefix = az_prefix;
                             }
-                            if (cou_r == 2) 
+                            if (rotary_count == 2) 
                             {
-                                a_b_wp_axis = axx_name;
+                                prefix = el_prefix;
                             }
-                            if (cou_r == 3) 
+                            if (rotary_count == 3) 
                             {
-                                a_b_wp_axis = axa_name;
+                                prefix = sa_prefix;
                             }
                             // On these layouts the first and second rotary swap roles, so each
                             // keeps the prefix of the parameter it will replace.
                             if (Equals(mtd_type, "5axis_table_head") || Equals(mtd_type, "5axis_table_table")) 
                             {
-                                if (cou_r == 1) 
+                                if (rotary_count == 1) 
                                 {
-                                    a_b_wp_axis = axx_name;
+                                    prefix = el_prefix;
                                 }
-                                if (cou_r == 2) 
+                                if (rotary_count == 2) 
                                 {
-                                    a_b_wp_axis = axz_name;
+                                    prefix = az_prefix;
                                 }
                             }
-                            rot_axes.Add(add_single_axis(axis.Name, "rotary", cou_r, false, a_b_wp_axis));
-                            a_b_wp_axis = DBNull.Value;
-                            if (cou_r == 1) 
+                            rot_axes.Add(add_single_axis(axis.Name, "rotary", rotary_count, false, prefix));
+                            prefix = DBNull.Value;
+                            if (rotary_count == 1) 
                             {
-                                a_b_wp_axis = ayz_name;
+                                prefix = wa_prefix;
                             }
-                            if (cou_r == 2) 
+                            if (rotary_count == 2) 
                             {
-                                a_b_wp_axis = ayx_name;
+                                prefix = we_prefix;
                             }
                             if (Equals(mtd_type, "5axis_table_head") || Equals(mtd_type, "5axis_table_table")) 
                             {
-                                if (cou_r == 1) 
+                                if (rotary_count == 1) 
                                 {
-                                    a_b_wp_axis = ayx_name;
+                                    prefix = we_prefix;
                                 }
-                                if (cou_r == 2) 
+                                if (rotary_count == 2) 
                                 {
-                                    a_b_wp_axis = ayz_name;
+                                    prefix = wa_prefix;
                                 }
                             }
-                            rot_axes.Add(add_single_axis(axis.Name, "rotary", cou_r, true, a_b_wp_axis));
+                            rot_axes.Add(add_single_axis(axis.Name, "rotary", rotary_count, true, prefix));
                             break;
                     }
                 }
@@ -193,9 +193,9 @@ namespace OptfileConverter3018
             }
             catch (Exception)
             {
-                res = false;
+                result = false;
             }
-            return res;
+            return result;
         }
 
         /// <summary>
@@ -203,7 +203,6 @@ namespace OptfileConverter3018
         /// </summary>
         public virtual object add_single_axis(object a_axis_name, object a_axis_type, object a_axis_number, object a_b_wp_axis, object a_prefix) 
         {
-            object res;
             dynamic parameters = param_list;
             object key = get_free_param_id("PARAM_AXIS");
             parameters.Add(key, new ParamAxisObject(a_axis_name, a_axis_type, a_axis_number, a_b_wp_axis, ""));
@@ -212,8 +211,7 @@ namespace OptfileConverter3018
             {
                 parameters[key].prefix = a_prefix;
             }
-            res = key;
-            return res;
+            return key;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace OptfileConverter3018
 
 		public virtual bool load_axis_param_3007(object a_format, object a_node)
 		{
-			bool flag = true;
+			bool result = true;
 			dynamic node = a_node;
 			dynamic list = param_list;
 
@@ -35,21 +35,21 @@ namespace OptfileConverter3018
 				// non-integer or empty attribute throws and the method returns false.
 				double span_value = Convert.ToInt32((object)((node.GetAttribute("linear")!="")?node.GetAttribute("linear"):node.GetAttribute("rotary")));
 
-				var n = node.SelectSingleNode("./pmp:init-value", NamespaceManager);
-				if( n != null && !(n is DBNull) ){
+				var init_node = node.SelectSingleNode("./pmp:init-value", NamespaceManager);
+				if( init_node != null && !(init_node is DBNull) ){
 					// Only a CDATA first child counts as a value; an element with no children
 					// gives none.
-					if( n.ChildNodes.Item(0) != null && n.ChildNodes.Item(0).Name == "#cdata-section"){
-						init_data= n.ChildNodes.Item(0).Value;
+					if( init_node.ChildNodes.Item(0) != null && init_node.ChildNodes.Item(0).Name == "#cdata-section"){
+						init_data= init_node.ChildNodes.Item(0).Value;
 					}
 				}
 
 				//Description属性のノードを取得し、中身のnode_dataを取り出す。
-				n = node.SelectSingleNode("./pmp:description", NamespaceManager);
+				init_node = node.SelectSingleNode("./pmp:description", NamespaceManager);
 				object description = ""; //description用変数
-				if( n != null && !(n is DBNull) ){
-					if( n.ChildNodes.Item(0) != null && n.ChildNodes.Item(0).Name == "#cdata-section"){
-						description = n.ChildNodes.Item(0).Value;
+				if( init_node != null && !(init_node is DBNull) ){
+					if( init_node.ChildNodes.Item(0) != null && init_node.ChildNodes.Item(0).Name == "#cdata-section"){
+						description = init_node.ChildNodes.Item(0).Value;
 					}
 				}
 
@@ -74,7 +74,7 @@ namespace OptfileConverter3018
 			}catch(Exception){
 				return false;
 			}
-			return flag;
+			return result;
 		}
 	}
 }

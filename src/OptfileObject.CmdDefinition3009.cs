@@ -11,25 +11,25 @@ namespace OptfileConverter3018
             {
                 
                 dynamic dfn_blocks;
-                int i2;
+                int block_index;
                 CommandFrameObject frame;
                 dynamic dfn_items;
-                int i3;
+                int item_index;
                 dynamic dfn_item;
                 CommandItemObject cmd_item;
                 dynamic links;
-                int i4;
+                int link_index;
                 dfn_blocks = ((dynamic)a_definition_root).SelectNodes("pmp:block", NamespaceManager);
                 ((dynamic)a_frame_list).length = 0;
-                i2 = 0;
-                while ( i2 < dfn_blocks.Count )
+                block_index = 0;
+                while ( block_index < dfn_blocks.Count )
                 {
                     frame = new CommandFrameObject();
-                    dfn_items = dfn_blocks[i2].ChildNodes;
-                    i3 = 0;
-                    while ( i3 < dfn_items.Count )
+                    dfn_items = dfn_blocks[block_index].ChildNodes;
+                    item_index = 0;
+                    while ( item_index < dfn_items.Count )
                     {
-                        dfn_item = dfn_items[i3];
+                        dfn_item = dfn_items[item_index];
                         // A new item is made for every child node, but only param, struct and text
                         // items are pushed. Links read below for any other node are dropped with
                         // its unused item.
@@ -40,7 +40,7 @@ namespace OptfileConverter3018
                         }
                         else if ( dfn_item.Name == "pmp:cmd-item-param" )
                         {
-                            cmd_item.type = 1;
+                            cmd_item.type = CommandItemObject.CIT_PARAM;
                             var id = dfn_item.GetAttribute("id");
                             cmd_item.code = id.ToString();
                             // The id is looked up once, so a replacement code is not itself
@@ -102,13 +102,13 @@ namespace OptfileConverter3018
                         }
                         else if ( dfn_item.Name == "pmp:cmd-item-struct" )
                         {
-                            cmd_item.type = 3;
+                            cmd_item.type = CommandItemObject.CIT_STRUCT;
                             cmd_item.code = dfn_item.GetAttribute("id");
                             ArrayPrototype.push(frame.items_list, cmd_item);
                         }
                         else if ( dfn_item.Name == "pmp:cmd-item-text" )
                         {
-                            cmd_item.type = 0;
+                            cmd_item.type = CommandItemObject.CIT_TEXT;
                             var dependency = dfn_item.GetAttribute("dependency");
                             if ( dependency != "" ) {
                                     cmd_item.dependency = System.Convert.ToInt32(dependency);
@@ -119,18 +119,18 @@ namespace OptfileConverter3018
                             ArrayPrototype.push(frame.items_list, cmd_item);
                         }
                         links = dfn_item.SelectNodes("pmp:item-links/pmp:item-link", NamespaceManager);
-                        i4 = 0;
-                        while ( i4 < links.Count )
+                        link_index = 0;
+                        while ( link_index < links.Count )
                         {
-                            ((dynamic)cmd_item.links).Add(links[i4].GetAttribute("id"), System.Convert.ToInt32(links[i4].GetAttribute("sign")));
-                            i4++;
+                            ((dynamic)cmd_item.links).Add(links[link_index].GetAttribute("id"), System.Convert.ToInt32(links[link_index].GetAttribute("sign")));
+                            link_index++;
                         }
-                        i3++;
+                        item_index++;
                     }
                     // Blocks with no recognised children still add a frame, with no description
                     // and no items.
                     ArrayPrototype.push(a_frame_list, frame);
-                    i2++;
+                    block_index++;
                 }
                 return ;
             }

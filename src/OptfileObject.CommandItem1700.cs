@@ -34,12 +34,12 @@ namespace OptfileConverter3018
 			// whole, so the flag loop below starts on the full line, marker included.
 			if (Equality.JScriptEquals(this.CallScriptMember(a_text, "charAt", 0), "s"))
 			{
-				command_item.type = 3;
+				command_item.type = CommandItemObject.CIT_STRUCT;
 				command_item.code = this.CallScriptMember(a_text, "substr", 1, 2);
 			}
 			else if (Equality.JScriptEquals(this.CallScriptMember(a_text, "charAt", 0), "`"))
 			{
-				command_item.type = 0;
+				command_item.type = CommandItemObject.CIT_TEXT;
 				// lastIndexOf makes the closing backquote the last one on the line, so backquotes
 				// inside the text stay in the value. For "`ab`;F", item is 3 and the value is
 				// "ab".
@@ -52,7 +52,7 @@ namespace OptfileConverter3018
 			}
 			else
 			{
-				command_item.type = 1;
+				command_item.type = CommandItemObject.CIT_PARAM;
 				parameters = this.CallScriptMember(StaticObject.WordPrefixPattern, "Match", a_text);
 				a_text = this.GetGroupValue(parameters, 2);
 				command_item.code = this.GetGroupValue(parameters, 1);

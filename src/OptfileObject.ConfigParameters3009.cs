@@ -12,7 +12,7 @@ namespace OptfileConverter3018
 			bool return_value = true;
 			object n_configuration;
 			//Get <configuration>
-			n_configuration = (((XmlNode)((XmlNode)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration", NamespaceManager)));
+			n_configuration = ((XmlNode)a_model_root).SelectSingleNode("/pmp:option-file/pmp:configuration", NamespaceManager);
 			if (n_configuration == null) {
 				return_value = false;
 			}

@@ -15,18 +15,18 @@ namespace OptfileConverter3018
             // entries keep their mode, and an empty list changes nothing.
             VsaEngine engine = ((Microsoft.JScript.INeedEngine)this).GetEngine();
             Microsoft.JScript.Equality equal = new Microsoft.JScript.Equality((int)JSToken.Equal);
-            object x = null;
+            object param = null;
             Microsoft.JScript.LateBinding values = new Microsoft.JScript.LateBinding("Values", Microsoft.JScript.Convert.ToObject(this.param_list, engine));
             IEnumerator enumerator = Microsoft.JScript.ForIn.JScriptGetEnumerator(Microsoft.JScript.Convert.ToForInObject(values.GetNonMissingValue(), engine));
             while (enumerator.MoveNext())
             {
-                x = enumerator.Current;
-                Microsoft.JScript.LateBinding init_mode = new Microsoft.JScript.LateBinding("init_mode", Microsoft.JScript.Convert.ToObject(x, engine));
+                param = enumerator.Current;
+                Microsoft.JScript.LateBinding init_mode = new Microsoft.JScript.LateBinding("init_mode", Microsoft.JScript.Convert.ToObject(param, engine));
                 // JScript equality is loose, so an init_mode held as the string "2" also matches.
                 // The value written back is always the int 0.
                 if (equal.EvaluateEquality(init_mode.GetNonMissingValue(), 2))
                 {
-                    init_mode.SetValue((int)(0));
+                    init_mode.SetValue(0);
                 }
             }
         }
@@ -37,17 +37,17 @@ namespace OptfileConverter3018
             // Matches a_text against InitProgramCallPattern. On success it keeps capture groups 2
             // and 3 as output_units and output_angle; group 1 is not read.
             VsaEngine engine = ((Microsoft.JScript.INeedEngine)this).GetEngine();
-            object a = new Microsoft.JScript.LateBinding("Match", Microsoft.JScript.Convert.ToObject(StaticObject.InitProgramCallPattern, engine)).Call(new object[]{a_text}, false, false, engine);
+            object match = new Microsoft.JScript.LateBinding("Match", Microsoft.JScript.Convert.ToObject(StaticObject.InitProgramCallPattern, engine)).Call(new object[]{a_text}, false, false, engine);
             // On a failed match this returns false before output_units or output_angle are
             // touched, so both keep their earlier values.
-            if (!Microsoft.JScript.Convert.ToBoolean(new Microsoft.JScript.LateBinding("Success", Microsoft.JScript.Convert.ToObject(a, engine)).GetNonMissingValue(), true))
+            if (!Microsoft.JScript.Convert.ToBoolean(new Microsoft.JScript.LateBinding("Success", Microsoft.JScript.Convert.ToObject(match, engine)).GetNonMissingValue(), true))
             {
                 return false;
             }
             // Group values are strings, so output_units and output_angle hold text rather than
             // numbers.
-            output_units = new Microsoft.JScript.LateBinding("Value", Microsoft.JScript.Convert.ToObject(new Microsoft.JScript.LateBinding("Groups", Microsoft.JScript.Convert.ToObject(a, engine)).Call(new object[]{2}, false, false, engine), engine)).GetNonMissingValue();
-            output_angle = new Microsoft.JScript.LateBinding("Value", Microsoft.JScript.Convert.ToObject(new Microsoft.JScript.LateBinding("Groups", Microsoft.JScript.Convert.ToObject(a, engine)).Call(new object[]{3}, false, false, engine), engine)).GetNonMissingValue();
+            output_units = new Microsoft.JScript.LateBinding("Value", Microsoft.JScript.Convert.ToObject(new Microsoft.JScript.LateBinding("Groups", Microsoft.JScript.Convert.ToObject(match, engine)).Call(new object[]{2}, false, false, engine), engine)).GetNonMissingValue();
+            output_angle = new Microsoft.JScript.LateBinding("Value", Microsoft.JScript.Convert.ToObject(new Microsoft.JScript.LateBinding("Groups", Microsoft.JScript.Convert.ToObject(match, engine)).Call(new object[]{3}, false, false, engine), engine)).GetNonMissingValue();
 
             return true;
         }
@@ -58,7 +58,7 @@ namespace OptfileConverter3018
             // For each key of param_replacements, rewrites every %pr(key)% reference in
             // script_text to use that key's mapped value as the name. Always returns true.
             VsaEngine engine = ((Microsoft.JScript.INeedEngine)this).GetEngine();
-            System.Text.RegularExpressions.Regex regex_0 = null;
+            System.Text.RegularExpressions.Regex pattern = null;
 
             object param = null;
             Microsoft.JScript.LateBinding keys = new Microsoft.JScript.LateBinding("Keys", Microsoft.JScript.Convert.ToObject(param_replacements, engine));
@@ -68,11 +68,11 @@ namespace OptfileConverter3018
                 param = enumerator.Current;
                 // Escaping the key makes names such as "S+" or "S/" match literally instead of
                 // acting as regex operators. Matching is case-sensitive.
-                regex_0 = new System.Text.RegularExpressions.Regex(@"%pr\(" + System.Text.RegularExpressions.Regex.Escape(Microsoft.JScript.Convert.ToString(param, true)) + @"\)%", System.Text.RegularExpressions.RegexOptions.CultureInvariant);
+                pattern = new System.Text.RegularExpressions.Regex(@"%pr\(" + System.Text.RegularExpressions.Regex.Escape(Microsoft.JScript.Convert.ToString(param, true)) + @"\)%", System.Text.RegularExpressions.RegexOptions.CultureInvariant);
                 // Each key is applied to the already rewritten script. If a replacement value
                 // equals a later key, references are rewritten twice: mapping A to B and then B to
                 // C leaves %pr(C)%. The order of Keys decides this.
-                this.script_text = regex_0.Replace(Microsoft.JScript.Convert.ToString(this.script_text, true), @"%pr(" + Microsoft.JScript.Convert.ToString(Microsoft.JScript.LateBinding.CallValue(this, param_replacements, new object[]{param}, false, false, engine), true) + ")%");
+                this.script_text = pattern.Replace(Microsoft.JScript.Convert.ToString(this.script_text, true), @"%pr(" + Microsoft.JScript.Convert.ToString(Microsoft.JScript.LateBinding.CallValue(this, param_replacements, new object[]{param}, false, false, engine), true) + ")%");
             }
             return true;
         }

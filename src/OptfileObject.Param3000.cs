@@ -15,8 +15,8 @@ namespace OptfileConverter3018
         /// </summary>
         public virtual bool load_param_3000(object a_format, object a_node)
         {
-            bool recursive_retu;
-            int n;
+            bool result;
+            int index;
             dynamic node = a_node;
             dynamic list = param_list;
             dynamic replacements = param_replacements;
@@ -34,7 +34,7 @@ namespace OptfileConverter3018
             Object param_outputted;
             try
             {
-                recursive_retu = true;
+                result = true;
                 std_list = s_global_data.param_list_std;
                 // Only a pmp:user-param node counts as a user parameter; such a node never takes
                 // the standard definition even when its id matches one.
@@ -70,21 +70,21 @@ namespace OptfileConverter3018
                     group_nodes = node.SelectNodes("./pmp:group-value", NamespaceManager);
                     if (group_nodes != null)
                     {
-                        n = 0;
-                        while (n < group_nodes.Count)
+                        index = 0;
+                        while (index < group_nodes.Count)
                         {
-                            add_group_state_value(param, group_nodes[n].GetAttribute("state"), group_nodes[n].InnerText);
+                            add_group_state_value(param, group_nodes[index].GetAttribute("state"), group_nodes[index].InnerText);
                             // Any non-empty init attribute marks that state as the initial one; if
                             // several are marked, the last one wins.
-                            if (group_nodes[n].GetAttribute("init") != "")
+                            if (group_nodes[index].GetAttribute("init") != "")
                             {
                                 // Bit 1 of state records that an initial value is present; other
                                 // bits are kept.
                                 param.state = Microsoft.JScript.Convert.ToInt32(param.state) | ParamObject.PFLAG_INIT;
-                                param.init_data = group_nodes[n].GetAttribute("state");
+                                param.init_data = group_nodes[index].GetAttribute("state");
                                 param.init_mode = param_outputted;
                             }
-                            n++;
+                            index++;
                         }
                     }
                     description_node = node.SelectSingleNode("./pmp:description", NamespaceManager);
@@ -121,7 +121,7 @@ namespace OptfileConverter3018
                                 {
                                     // The clash was already renamed, so nothing is added and
                                     // format and prefix are not set.
-                                    return recursive_retu;
+                                    return result;
                                 }
                                 else
                                 {
@@ -148,9 +148,9 @@ namespace OptfileConverter3018
             }
             catch (System.Exception)
             {
-                recursive_retu = false;
+                result = false;
             }
-            return recursive_retu;
+            return result;
         }
     }
 }

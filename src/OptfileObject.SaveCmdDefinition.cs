@@ -57,14 +57,14 @@ namespace OptfileConverter3018
 
                     // Type 0 is plain text, 1 and 3 are parameters or structures, and 2 is a
                     // subcommand.
-                    if (equal.EvaluateEquality(getMember(item, "type"), 0))
+                    if (equal.EvaluateEquality(getMember(item, "type"), CommandItemObject.CIT_TEXT))
                     {
                         itemNode = appendElement(blockNode, "pmp:cmd-item-text");
                         object textNode = appendElement(itemNode, "pmp:text");
                         callMember(textNode, "AppendChild", new object[] { callMember(model, "CreateCDataSection", new object[] { getMember(item, "value") }) });
                         callMember(itemNode, "SetAttribute", new object[] { "dependency", getMember(item, "dependency") });
                     }
-                    else if (equal.EvaluateEquality(getMember(item, "type"), 1) || equal.EvaluateEquality(getMember(item, "type"), 3))
+                    else if (equal.EvaluateEquality(getMember(item, "type"), CommandItemObject.CIT_PARAM) || equal.EvaluateEquality(getMember(item, "type"), CommandItemObject.CIT_STRUCT))
                     {
                         object paramDefinition;
                         // A parameter code defined in this object's own param_list takes
@@ -128,7 +128,7 @@ namespace OptfileConverter3018
                             }
                         }
                     }
-                    else if (equal.EvaluateEquality(getMember(item, "type"), 2))
+                    else if (equal.EvaluateEquality(getMember(item, "type"), CommandItemObject.CIT_CMD))
                     {
                         itemNode = appendElement(blockNode, "pmp:cmd-item-cmd");
                         callMember(itemNode, "SetAttribute", new object[] { "id", getMember(item, "code") });
