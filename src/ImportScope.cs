@@ -15,24 +15,24 @@ public class ImportScope : GlobalScope {
     /// Slots for precompiled patterns; nothing in this class assigns them, so each stays null until
     /// set elsewhere.
     /// </summary>
-    internal static RegExpObject Pattern01;
-    internal static RegExpObject Pattern02;
-    internal static RegExpObject Pattern03;
-    internal static RegExpObject Pattern04;
-    internal static RegExpObject Pattern05;
-    internal static RegExpObject Pattern06;
-    internal static RegExpObject Pattern07;
-    internal static RegExpObject Pattern08;
-    internal static RegExpObject Pattern09;
-    internal static RegExpObject Pattern10;
-    internal static RegExpObject Pattern11;
-    internal static RegExpObject Pattern12;
-    internal static RegExpObject Pattern13;
-    internal static RegExpObject Pattern14;
-    internal static RegExpObject Pattern15;
-    internal static RegExpObject Pattern16;
-    internal static RegExpObject Pattern17;
-    internal static RegExpObject Pattern18;
+    internal static RegExpObject LoneSemicolonPattern;
+    internal static RegExpObject AmpersandPattern;
+    internal static RegExpObject ApostrophePattern;
+    internal static RegExpObject QuotePattern;
+    internal static RegExpObject LessThanPattern;
+    internal static RegExpObject GreaterThanPattern;
+    internal static RegExpObject BacktickPattern;
+    internal static RegExpObject BarPattern;
+    internal static RegExpObject CrCodePattern;
+    internal static RegExpObject AmpCodePattern;
+    internal static RegExpObject AposCodePattern;
+    internal static RegExpObject QuotCodePattern;
+    internal static RegExpObject LtCodePattern;
+    internal static RegExpObject GtCodePattern;
+    internal static RegExpObject BacktickCodePattern;
+    internal static RegExpObject BarCodePattern;
+    internal static RegExpObject DoubleSemicolonPattern;
+    internal static RegExpObject VersionSeparatorPattern;
     internal static RegExpObject Pattern19;
     internal static RegExpObject Pattern20;
     internal static RegExpObject Pattern21;
@@ -40,7 +40,7 @@ public class ImportScope : GlobalScope {
     internal static RegExpObject Pattern23;
     internal static RegExpObject Pattern24;
     internal static RegExpObject Pattern25;
-    internal static RegExpObject Pattern26;
+    internal static RegExpObject UserTypePattern;
     internal static RegExpObject Pattern27;
 
     /// <summary>

@@ -27,9 +27,9 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 	this.GetEngine();
 	// The separator pattern is built once and cached in ImportScope. It matches every "." and ","
 	// in the version text, not just the first.
-	if (ImportScope.Pattern18== null)
+	if (ImportScope.VersionSeparatorPattern== null)
 	{
-		ImportScope.Pattern18 = ((RegExpObject)this.GetEngine().GetOriginalRegExpConstructor().
+		ImportScope.VersionSeparatorPattern = ((RegExpObject)this.GetEngine().GetOriginalRegExpConstructor().
 			Construct("[\\.\\,]", false, true, false));
 	}
 	// Every setting goes back to its default before the new document is stored, so a failed or
@@ -86,7 +86,7 @@ public virtual bool load( System.Xml.XmlDocument a_model ){
 		binding = new LateBinding("replace");
 		binding.obj = Convert.ToObject(versionText, this.GetEngine());
 		versionText= binding.Call(new object[] {
-			ImportScope.Pattern18
+			ImportScope.VersionSeparatorPattern
 			, ""
 		}, false, false, this.GetEngine());
 		substr = new LateBinding("substr");

@@ -132,7 +132,7 @@ namespace OptfileConverter3018
         {
             dynamic match;
             dynamic name;
-            StructObject str;
+            StructObject structure;
 
             match = StaticObject.DefineStructPattern.Match(a_text);
             
@@ -141,11 +141,11 @@ namespace OptfileConverter3018
             name = match.Groups[1].Value;
             // The structure is created with empty constructor values; only its frame list is
             // filled from the command text.
-            str = new StructObject("", "");
-            str.frames_list = create_frame_list_from_string_1700(match.Groups[2].Value);
+            structure = new StructObject("", "");
+            structure.frames_list = create_frame_list_from_string_1700(match.Groups[2].Value);
             // Adding to param_list under a name it already holds fails rather than replacing the
             // earlier structure, so each structure name can be defined only once.
-            ((dynamic)param_list).Add(name, str);
+            ((dynamic)param_list).Add(name, structure);
 
             return true;
         }
@@ -178,13 +178,13 @@ namespace OptfileConverter3018
             Microsoft.JScript.ArrayObject list = Microsoft.JScript.Globals.ConstructArrayLiteral(new object[0]);
             // Empty segments are skipped, so "a||b" or a trailing '|' adds no empty item; an empty
             // definition still yields one frame with no items.
-            dynamic arr = Convert.ToString(a_definition).Split('|');
+            dynamic items = Convert.ToString(a_definition).Split('|');
             // Every item goes into this single frame, so the returned list always holds exactly
             // one frame, even when the definition has no items.
             ((System.Collections.IList)list).Add(new CommandFrameObject());
-            for (int i = 0; i<arr.Length; i++)
-                if(Convert.ToString(arr[i])!="")
-                    ((System.Collections.IList)((CommandFrameObject)list[0]).items_list).Add(create_command_item_from_string_1700(arr[i]));
+            for (int i = 0; i<items.Length; i++)
+                if(Convert.ToString(items[i])!="")
+                    ((System.Collections.IList)((CommandFrameObject)list[0]).items_list).Add(create_command_item_from_string_1700(items[i]));
 
             return list;
         }
@@ -196,14 +196,14 @@ namespace OptfileConverter3018
         /// <returns>CommandObject object.</returns>
         public virtual CommandObject create_command_from_string_1700(dynamic a_name, dynamic a_definition, dynamic a_advanced, dynamic a_description, dynamic a_state)
         {
-            CommandObject cmd = new CommandObject(a_name, a_state, 0, a_description);
-            cmd.adv_proc = a_advanced;
-            cmd.frames_list = create_frame_list_from_string_1700(a_definition);
+            CommandObject command = new CommandObject(a_name, a_state, 0, a_description);
+            command.adv_proc = a_advanced;
+            command.frames_list = create_frame_list_from_string_1700(a_definition);
             // Rebuild runs only after the frame list is assigned, so it sees the items parsed from
             // the definition.
-            cmd.rebuild();
+            command.rebuild();
 
-            return cmd;
+            return command;
         }
 
         #endregion

@@ -24,7 +24,7 @@ namespace OptfileConverter3018
 			else
 			{
 				object block = OptfileLateBinding.Invoke( s_global_data, s_global_data.block_list_std, engine, a_cmd_id );
-				if ( JSConvert.ToBoolean( OptfileLateBinding.BitwiseAnd( OptfileLateBinding.Get( block, "state", engine ), 1 ), true ) )
+				if ( JSConvert.ToBoolean( OptfileLateBinding.BitwiseAnd( OptfileLateBinding.Get( block, "state", engine ), CommandObject.CFLAG_USER ), true ) )
 				{
 					user_command = true;
 				}
@@ -39,8 +39,8 @@ namespace OptfileConverter3018
 			}
 			else if ( !( OptfileLateBinding.Equal( OptfileLateBinding.Get( a_command, "adv_proc", engine ), "" ) &&
 				OptfileLateBinding.Equal( OptfileLateBinding.Get( a_command, "description", engine ), "" ) &&
-				!OptfileLateBinding.Equal( OptfileLateBinding.BitwiseAnd( OptfileLateBinding.Get( a_command, "state", engine ), 2 ), 2 ) &&
-				!OptfileLateBinding.Equal( OptfileLateBinding.BitwiseAnd( OptfileLateBinding.Get( a_command, "state", engine ), 4 ), 4 ) &&
+				!OptfileLateBinding.Equal( OptfileLateBinding.BitwiseAnd( OptfileLateBinding.Get( a_command, "state", engine ), CommandObject.CFLAG_ACTIVE ), CommandObject.CFLAG_ACTIVE ) &&
+				!OptfileLateBinding.Equal( OptfileLateBinding.BitwiseAnd( OptfileLateBinding.Get( a_command, "state", engine ), CommandObject.CFLAG_DISALLOWED ), CommandObject.CFLAG_DISALLOWED ) &&
 				!OptfileLateBinding.GreaterThan( OptfileLateBinding.Get( OptfileLateBinding.Get( a_command, "frames_list", engine ), "length", engine ), 1 ) &&
 				!OptfileLateBinding.GreaterThan( OptfileLateBinding.Get( OptfileLateBinding.Get( OptfileLateBinding.Item( a_command, "frames_list", 0, engine ), "items_list", engine ), "length", engine ), 0 ) ) )
 			{
@@ -92,11 +92,10 @@ namespace OptfileConverter3018
 			VsaEngine engine = ((INeedEngine) this).GetEngine();
 			// The regex is built once and cached in a static field, so every instance sharing
 			// ImportScope reuses it.
-			if ( ImportScope.Pattern26 == null )
+			if ( ImportScope.UserTypePattern == null )
 			{
-				ImportScope.Pattern26 = (RegExpObject) engine.GetOriginalRegExpConstructor().Construct( "USER|UGROUP", false, false, false );
+				ImportScope.UserTypePattern = (RegExpObject) engine.GetOriginalRegExpConstructor().Construct( "USER|UGROUP", false, false, false );
 			}
-			bool bolRetVal; 
 			bool retval = false;
 
 			// A local parameter always wins, and its type is not checked.
@@ -111,7 +110,7 @@ namespace OptfileConverter3018
 		        	// A failed match returns null, which JScript equality treats as equal to
 		        	// DBNull. This is a substring match, so a type such as "XUSER" is also
 		        	// excluded.
-		        	if (Equality.JScriptEquals( OptfileLateBinding.Call( OptfileLateBinding.Get( param, "type", engine ), "match", engine, ImportScope.Pattern26 ), System.DBNull.Value ))
+		        	if (Equality.JScriptEquals( OptfileLateBinding.Call( OptfileLateBinding.Get( param, "type", engine ), "match", engine, ImportScope.UserTypePattern ), System.DBNull.Value ))
 					{
 						retval = true;
 					}
@@ -121,8 +120,7 @@ namespace OptfileConverter3018
 			{
 				retval = true;
 			}
-			bolRetVal = retval;
-			return bolRetVal;
+			return retval;
 		}
 
 
@@ -132,7 +130,6 @@ namespace OptfileConverter3018
 		public virtual object reg_type( object a_reg ) 
 		{
 			VsaEngine engine = ((INeedEngine) this).GetEngine();
-			object strRetVal;
 			// This stays "unknown" when the name is in neither list, or when the global type is
 			// USER or UGROUP.
 			object retval = "unknown";
@@ -156,8 +153,7 @@ namespace OptfileConverter3018
 					}
 				}
 			}
-			strRetVal = retval;
-			return strRetVal;
+			return retval;
 		}
 
 

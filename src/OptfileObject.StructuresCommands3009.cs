@@ -150,7 +150,7 @@ namespace OptfileConverter3018
 					// Only the exact text "false" disables an entry; a missing attribute or any
 					// other value leaves it enabled, giving flags 2, and "false" gives flags 0.
 					bool enabled = !Microsoft.JScript.Equality.JScriptEquals(enabledText, "false");
-					object flags = enabled ? (object)2 : (object)0;
+					object flags = enabled ? CommandObject.CFLAG_ACTIVE : 0;
 					object blockGroup;
 					if (isUserCommand)
 					{

@@ -22,30 +22,30 @@ namespace OptfileConverter3018
             // Doubling lone semicolons has to be the first pass. Otherwise the semicolons that
             // later passes insert (";amp" and so on) would be doubled too. An existing ";cr" is
             // left alone.
-            if ((object)ImportScope.Pattern01 == null) ImportScope.Pattern01 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;(?!cr)", false, true, false);
-            if ((object)ImportScope.Pattern02 == null) ImportScope.Pattern02 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\&", false, true, false);
-            if ((object)ImportScope.Pattern03 == null) ImportScope.Pattern03 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\'", false, true, false);
-            if ((object)ImportScope.Pattern04 == null) ImportScope.Pattern04 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\\"", false, true, false);
-            if ((object)ImportScope.Pattern05 == null) ImportScope.Pattern05 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\<", false, true, false);
-            if ((object)ImportScope.Pattern06 == null) ImportScope.Pattern06 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\>", false, true, false);
-            if ((object)ImportScope.Pattern07 == null) ImportScope.Pattern07 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\`", false, true, false);
-            if ((object)ImportScope.Pattern08 == null) ImportScope.Pattern08 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\|", false, true, false);
+            if (ImportScope.LoneSemicolonPattern == null) ImportScope.LoneSemicolonPattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;(?!cr)", false, true, false);
+            if (ImportScope.AmpersandPattern == null) ImportScope.AmpersandPattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\&", false, true, false);
+            if (ImportScope.ApostrophePattern == null) ImportScope.ApostrophePattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\'", false, true, false);
+            if (ImportScope.QuotePattern == null) ImportScope.QuotePattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\\"", false, true, false);
+            if (ImportScope.LessThanPattern == null) ImportScope.LessThanPattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\<", false, true, false);
+            if (ImportScope.GreaterThanPattern == null) ImportScope.GreaterThanPattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\>", false, true, false);
+            if (ImportScope.BacktickPattern == null) ImportScope.BacktickPattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\`", false, true, false);
+            if (ImportScope.BarPattern == null) ImportScope.BarPattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\|", false, true, false);
             // The regexes are built once and kept on ImportScope; later calls reuse them. The
             // global flag makes each pass replace every match, not just the first.
-            object[] patterns = new object[] { ImportScope.Pattern01, ImportScope.Pattern02, ImportScope.Pattern03, ImportScope.Pattern04, ImportScope.Pattern05, ImportScope.Pattern06, ImportScope.Pattern07, ImportScope.Pattern08 };
+            object[] patterns = new object[] { ImportScope.LoneSemicolonPattern, ImportScope.AmpersandPattern, ImportScope.ApostrophePattern, ImportScope.QuotePattern, ImportScope.LessThanPattern, ImportScope.GreaterThanPattern, ImportScope.BacktickPattern, ImportScope.BarPattern };
             // Each entry pairs with the pattern at the same index, so the two arrays must keep the
             // same length and order.
             string[] substs = new string[] { ";;", ";amp", ";apos", ";quot", ";lt", ";gt", ";bcktick", ";bar" };
-            object s = a_s_symbolic;
+            object text = a_s_symbolic;
             for (int i = 0; i < patterns.Length; i++)
             {
                 // This calls the script String.replace, and each pass works on the output of the
                 // pass before it.
                 Microsoft.JScript.LateBinding replace = new Microsoft.JScript.LateBinding("replace");
-                replace.obj = Microsoft.JScript.Convert.ToObject(s, engine);
-                s = replace.Call(new object[] { patterns[i], substs[i] }, false, false, engine);
+                replace.obj = Microsoft.JScript.Convert.ToObject(text, engine);
+                text = replace.Call(new object[] { patterns[i], substs[i] }, false, false, engine);
             }
-            return s;
+            return text;
         }//StaticObject.symbols2subst
        /// <summary>
        /// Turns semicolon codes back into characters, e.g. a;ltb becomes a&lt;b. Unlike
@@ -54,29 +54,29 @@ namespace OptfileConverter3018
        public static object subst2symbols(object a_s_subst)
         {
             Microsoft.JScript.Vsa.VsaEngine engine = Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(OptfileConverter3018.StaticObject).TypeHandle);
-            if ((object)ImportScope.Pattern09 == null) ImportScope.Pattern09 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;cr", false, true, false);
-            if ((object)ImportScope.Pattern10 == null) ImportScope.Pattern10 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;amp", false, true, false);
-            if ((object)ImportScope.Pattern11 == null) ImportScope.Pattern11 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;apos", false, true, false);
-            if ((object)ImportScope.Pattern12 == null) ImportScope.Pattern12 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;quot", false, true, false);
-            if ((object)ImportScope.Pattern13 == null) ImportScope.Pattern13 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;lt", false, true, false);
-            if ((object)ImportScope.Pattern14 == null) ImportScope.Pattern14 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;gt", false, true, false);
-            if ((object)ImportScope.Pattern15 == null) ImportScope.Pattern15 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;bcktick", false, true, false);
-            if ((object)ImportScope.Pattern16 == null) ImportScope.Pattern16 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;bar", false, true, false);
+            if (ImportScope.CrCodePattern == null) ImportScope.CrCodePattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;cr", false, true, false);
+            if (ImportScope.AmpCodePattern == null) ImportScope.AmpCodePattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;amp", false, true, false);
+            if (ImportScope.AposCodePattern == null) ImportScope.AposCodePattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;apos", false, true, false);
+            if (ImportScope.QuotCodePattern == null) ImportScope.QuotCodePattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;quot", false, true, false);
+            if (ImportScope.LtCodePattern == null) ImportScope.LtCodePattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;lt", false, true, false);
+            if (ImportScope.GtCodePattern == null) ImportScope.GtCodePattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;gt", false, true, false);
+            if (ImportScope.BacktickCodePattern == null) ImportScope.BacktickCodePattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;bcktick", false, true, false);
+            if (ImportScope.BarCodePattern == null) ImportScope.BarCodePattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;bar", false, true, false);
             // Collapsing ";;" must be the last pass. Each code above still needs its own leading
             // semicolon when it is matched.
-            if ((object)ImportScope.Pattern17 == null) ImportScope.Pattern17 = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;\\;", false, true, false);
-            object[] patterns = new object[] { ImportScope.Pattern09, ImportScope.Pattern10, ImportScope.Pattern11, ImportScope.Pattern12, ImportScope.Pattern13, ImportScope.Pattern14, ImportScope.Pattern15, ImportScope.Pattern16, ImportScope.Pattern17 };
+            if (ImportScope.DoubleSemicolonPattern == null) ImportScope.DoubleSemicolonPattern = (Microsoft.JScript.RegExpObject)engine.GetOriginalRegExpConstructor().Construct("\\;\\;", false, true, false);
+            object[] patterns = new object[] { ImportScope.CrCodePattern, ImportScope.AmpCodePattern, ImportScope.AposCodePattern, ImportScope.QuotCodePattern, ImportScope.LtCodePattern, ImportScope.GtCodePattern, ImportScope.BacktickCodePattern, ImportScope.BarCodePattern, ImportScope.DoubleSemicolonPattern };
             // Each entry pairs with the pattern at the same index. The ";cr" replacement is the
             // four characters backslash, r, backslash, n, not a real line break.
             string[] symbols = new string[] { "\\r\\n", "&", "'", "\"", "<", ">", "`", "|", ";" };
-            object s = a_s_subst;
+            object text = a_s_subst;
             for (int i = 0; i < patterns.Length; i++)
             {
                 Microsoft.JScript.LateBinding replace = new Microsoft.JScript.LateBinding("replace");
-                replace.obj = Microsoft.JScript.Convert.ToObject(s, engine);
-                s = replace.Call(new object[] { patterns[i], symbols[i] }, false, false, engine);
+                replace.obj = Microsoft.JScript.Convert.ToObject(text, engine);
+                text = replace.Call(new object[] { patterns[i], symbols[i] }, false, false, engine);
             }
-            return s;
+            return text;
         }//StaticObject.subst2symbols
        /// <summary>
        /// The result is in UTC and counts milliseconds from 1970-01-01, e.g. 86400000 gives
@@ -84,19 +84,17 @@ namespace OptfileConverter3018
        /// </summary>
        public static System.DateTime timestamp2datetime(long a_timestamp)
         {
-            System.DateTime t = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddMilliseconds(string_to_double(a_timestamp));
-            return t;
+            return new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddMilliseconds(string_to_double(a_timestamp));
         }//StaticObject.timestamp2datetime
        public static long datetime2timestamp(System.DateTime a_datetime)
         {
             // Subtract ignores Kind, so the date is taken to UTC first, as timestamp2datetime
             // gives it back.
             System.DateTime epoch = new System.DateTime(1970, 1, 1);
-            System.TimeSpan s = a_datetime.ToUniversalTime().Subtract(epoch);
+            System.TimeSpan span = a_datetime.ToUniversalTime().Subtract(epoch);
             // Fractional milliseconds are rounded to the nearest whole number, e.g. 1970-01-02
             // 00:00 gives 86400000. Dates before 1970 come out negative.
-            long t = System.Convert.ToInt64(s.TotalMilliseconds);
-            return t;
+            return System.Convert.ToInt64(span.TotalMilliseconds);
         }//StaticObject.datetime2timestamp
     }//class StaticObject
 }//namespace OptfileConverter3018

@@ -251,12 +251,12 @@ namespace OptfileConverter3018 {
             // Text that converts to an empty string gives 0 instead of a parse error.
             if (string.IsNullOrEmpty(Microsoft.JScript.Convert.ToString(a_value, true)))
             {
-                result = System.Convert.ToDouble(0);
+                result = 0;
             }
             else
             {
                 // Non-numeric text throws FormatException here.
-                result = System.Convert.ToDouble(a_value, CultureInfo.InvariantCulture);;
+                result = System.Convert.ToDouble(a_value, CultureInfo.InvariantCulture);
             }
             return result;
         }
@@ -310,14 +310,13 @@ namespace OptfileConverter3018 {
                 object entryObject;
                 string format;
                 // Every non-null entry takes this branch.
-                if ((entryObject = entry as object) != null)
+                if ((entryObject = entry) != null)
                 {
                     format = entryObject.ToString();
                 }
                 else
                 {
-                    object boundEntry = entry;
-                    formatToStringCall.obj = Microsoft.JScript.Convert.ToObject(boundEntry, Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(StaticObject).TypeHandle));
+                    formatToStringCall.obj = Microsoft.JScript.Convert.ToObject(entry, Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(StaticObject).TypeHandle));
                     format = Microsoft.JScript.Convert.ToString(formatToStringCall.Call(new Object[] {}, false, false, Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(StaticObject).TypeHandle)), true);
                 }
                 // Throws FormatException if the entry uses an index above {0} or has unbalanced
@@ -341,14 +340,13 @@ namespace OptfileConverter3018 {
                 object entry = s_strings[a_i_id];
                 object entryObject;
                 string format;
-                if ((entryObject = entry as object) != null)
+                if ((entryObject = entry) != null)
                 {
                     format = entryObject.ToString();
                 }
                 else
                 {
-                    object boundEntry = entry;
-                    formatToStringCall.obj = Microsoft.JScript.Convert.ToObject(boundEntry, Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(StaticObject).TypeHandle));
+                    formatToStringCall.obj = Microsoft.JScript.Convert.ToObject(entry, Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(StaticObject).TypeHandle));
                     format = Microsoft.JScript.Convert.ToString(formatToStringCall.Call(new Object[] {}, false, false, Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(StaticObject).TypeHandle)), true);
                 }
                 // Throws FormatException if the entry uses an index above {1} or has unbalanced
@@ -372,14 +370,13 @@ namespace OptfileConverter3018 {
                 object entry = s_strings[a_i_id];
                 object entryObject;
                 string format;
-                if ((entryObject = entry as object) != null)
+                if ((entryObject = entry) != null)
                 {
                     format = entryObject.ToString();
                 }
                 else
                 {
-                    object boundEntry = entry;
-                    formatToStringCall.obj = Microsoft.JScript.Convert.ToObject(boundEntry, Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(StaticObject).TypeHandle));
+                    formatToStringCall.obj = Microsoft.JScript.Convert.ToObject(entry, Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(StaticObject).TypeHandle));
                     format = Microsoft.JScript.Convert.ToString(formatToStringCall.Call(new Object[] {}, false, false, Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(StaticObject).TypeHandle)), true);
                 }
                 // Throws FormatException if the entry uses an index above {2} or has unbalanced
