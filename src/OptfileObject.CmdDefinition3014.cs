@@ -163,12 +163,12 @@ namespace OptfileConverter3018
 					c_kinematics = domKinematics.Create4AxisTable();
 					// The 4-axis table A axis direction is flipped to negative Y. The 4-axis head
 					// instead sets origin z of its second head axis to 0.
-					c_kinematics.Table.Axes["A"].Direction.Y = (double)-1;
+					c_kinematics.Table.Axes["A"].Direction.Y = -1;
 				}
 				else
 				{
 					c_kinematics = domKinematics.Create4AxisHead();
-					((domAxisRotary)c_kinematics.Head.Axes[1]).Origin.Z = (double)0;
+					((domAxisRotary)c_kinematics.Head.Axes[1]).Origin.Z = 0;
 				}
 			}
 			else if (StrictEquality.JScriptStrictEquals(n_axis, 5))
@@ -179,34 +179,34 @@ namespace OptfileConverter3018
 				if (Equality.JScriptEquals(primary_place, secondary_place) && Equality.JScriptEquals(primary_place, "TABLE"))
 				{
 					c_kinematics = domKinematics.Create5AxisTableTable();
-					c_kinematics.Table.Axes["B"].Direction.X = (double)-1;
-					c_kinematics.Table.Axes["A"].Direction.Z = (double)-1;
+					c_kinematics.Table.Axes["B"].Direction.X = -1;
+					c_kinematics.Table.Axes["A"].Direction.Z = -1;
 				}
 				else if (Equality.JScriptEquals(primary_place, secondary_place) && Equality.JScriptEquals(primary_place, "SPINDLE"))
 				{
 					c_kinematics = domKinematics.Create5AxisHeadHead();
-					((domAxisRotary)c_kinematics.Head.Axes[1]).Origin.Z = (double)0;
-					((domAxisRotary)c_kinematics.Head.Axes[2]).Origin.Z = (double)0;
+					((domAxisRotary)c_kinematics.Head.Axes[1]).Origin.Z = 0;
+					((domAxisRotary)c_kinematics.Head.Axes[2]).Origin.Z = 0;
 				}
 				else
 				{
 					c_kinematics = domKinematics.Create5AxisTableHead();
-					((domAxisRotary)c_kinematics.Head.Axes[1]).Origin.Z = (double)0;
-					c_kinematics.Table.Axes["A"].Direction.Y = (double)-1;
+					((domAxisRotary)c_kinematics.Head.Axes[1]).Origin.Z = 0;
+					c_kinematics.Table.Axes["A"].Direction.Y = -1;
 				}
 			}
 			else
 			{
 				c_kinematics = domKinematics.Create3Axis();
-				c_kinematics.Head.AttachPoint.Origin.Z = (double)0;
+				c_kinematics.Head.AttachPoint.Origin.Z = 0;
 			}
 			// This runs for every axis count, so the head attach point always ends with origin z
 			// of 0, whatever the create call set.
-			c_kinematics.Head.AttachPoint.Origin.Z = (double)0;
+			c_kinematics.Head.AttachPoint.Origin.Z = 0;
 			// The table X and Y axes get negative directions for every machine type, after the
 			// per-type setup above.
-			c_kinematics.Table.Axes["X"].Direction.X = (double)-1;
-			c_kinematics.Table.Axes["Y"].Direction.Y = (double)-1;
+			c_kinematics.Table.Axes["X"].Direction.X = -1;
+			c_kinematics.Table.Axes["Y"].Direction.Y = -1;
 			// When the axes are not swapped and the option file version is below 3007, the
 			// secondary origin is added into the primary origin before either axis is added. For
 			// example, a primary origin z of 100 and a secondary origin z of 50 give a primary
@@ -214,9 +214,9 @@ namespace OptfileConverter3018
 			// unchanged.
 			if (Microsoft.JScript.Convert.ToBoolean(b_exchange, true) == false && Microsoft.JScript.Convert.ToNumber(file_version) < 3007)
 			{
-				primary_origin_x = (double)(StaticObject.string_to_double(primary_origin_x) + StaticObject.string_to_double(secondary_origin_x));
-				primary_origin_y = (double)(StaticObject.string_to_double(primary_origin_y) + StaticObject.string_to_double(secondary_origin_y));
-				primary_origin_z = (double)(StaticObject.string_to_double(primary_origin_z) + StaticObject.string_to_double(secondary_origin_z));
+				primary_origin_x = StaticObject.string_to_double(primary_origin_x) + StaticObject.string_to_double(secondary_origin_x);
+				primary_origin_y = StaticObject.string_to_double(primary_origin_y) + StaticObject.string_to_double(secondary_origin_y);
+				primary_origin_z = StaticObject.string_to_double(primary_origin_z) + StaticObject.string_to_double(secondary_origin_z);
 			}
 
 			// The first axis added is marked by the final true argument. It is the secondary axis
@@ -230,8 +230,7 @@ namespace OptfileConverter3018
 			c_kinematics.Table.AttachPoint.Origin = new Point3D(StaticObject.string_to_double(model_origin_x), StaticObject.string_to_double(model_origin_y), StaticObject.string_to_double(model_origin_z));
 			c_kinematics.Head.AttachPoint.Direction = new Point3D(StaticObject.string_to_double(tool_vector_x), StaticObject.string_to_double(tool_vector_y), StaticObject.string_to_double(tool_vector_z));
 			var c_kinematicsWriter = new domKinematicsWriter();
-			var xmlDoc = c_kinematicsWriter.Write(c_kinematics);
-			return (XmlDocument)xmlDoc;
+			return c_kinematicsWriter.Write(c_kinematics);
 		}
 		/// <summary>
 		/// The text must be well-formed XML, or LoadXml throws an XmlException.

@@ -14,11 +14,9 @@ namespace OptfileConverter3018
 		/// </summary>
 		public virtual CommandItemObject create_command_item_from_string_1700(object a_text)
 		{
-			CommandItemObject result;
-
-			object item;
-			object sequence_array;
-			object parameters;
+			object quote_end;
+			object flags;
+			object match;
 			object first_char;
 			double index;
 			bool skip_changing_line;
@@ -27,8 +25,6 @@ namespace OptfileConverter3018
 
 			command_item = new CommandItemObject();
 			((INeedEngine)command_item).SetEngine(this.GetScriptEngine());
-
-			result = command_item;
 
 			// For "s" only the two characters after the marker become the code, and a_text is left
 			// whole, so the flag loop below starts on the full line, marker included.
@@ -41,21 +37,21 @@ namespace OptfileConverter3018
 			{
 				command_item.type = CommandItemObject.CIT_TEXT;
 				// lastIndexOf makes the closing backquote the last one on the line, so backquotes
-				// inside the text stay in the value. For "`ab`;F", item is 3 and the value is
+				// inside the text stay in the value. For "`ab`;F", quote_end is 3 and the value is
 				// "ab".
-				item = this.CallScriptMember(a_text, "lastIndexOf", "`");
+				quote_end = this.CallScriptMember(a_text, "lastIndexOf", "`");
 				command_item.code = "text";
-				command_item.value = StaticObject.subst2symbols(this.CallScriptMember(a_text, "substr", 1, Convert.ToNumber(item) - 1));
+				command_item.value = StaticObject.subst2symbols(this.CallScriptMember(a_text, "substr", 1, Convert.ToNumber(quote_end) - 1));
 				// Drops the quoted text and its closing backquote, so only the flags remain for
 				// the loop below.
-				a_text = this.CallScriptMember(a_text, "substr", Convert.ToNumber(item) + 1);
+				a_text = this.CallScriptMember(a_text, "substr", Convert.ToNumber(quote_end) + 1);
 			}
 			else
 			{
 				command_item.type = CommandItemObject.CIT_PARAM;
-				parameters = this.CallScriptMember(StaticObject.WordPrefixPattern, "Match", a_text);
-				a_text = this.GetGroupValue(parameters, 2);
-				command_item.code = this.GetGroupValue(parameters, 1);
+				match = this.CallScriptMember(StaticObject.WordPrefixPattern, "Match", a_text);
+				a_text = this.GetGroupValue(match, 2);
+				command_item.code = this.GetGroupValue(match, 1);
 
 				// A code already in param_list is kept as it is. Only a code missing from it gets
 				// a copy of the standard entry, so edits made to this file's list are not
@@ -77,25 +73,25 @@ namespace OptfileConverter3018
 					if (StrictEquality.JScriptStrictEquals(first_char, "`"))
 					{
 						command_item.value_type = 1;
-						item = this.CallScriptMember(a_text, "lastIndexOf", "`");
-						command_item.value = StaticObject.subst2symbols(this.CallScriptMember(a_text, "substr", 1, Convert.ToNumber(item) - 1));
-						a_text = this.CallScriptMember(a_text, "substr", Convert.ToNumber(item) + 1);
+						quote_end = this.CallScriptMember(a_text, "lastIndexOf", "`");
+						command_item.value = StaticObject.subst2symbols(this.CallScriptMember(a_text, "substr", 1, Convert.ToNumber(quote_end) - 1));
+						a_text = this.CallScriptMember(a_text, "substr", Convert.ToNumber(quote_end) + 1);
 					}
 					else if (StrictEquality.JScriptStrictEquals(first_char, "i") || StrictEquality.JScriptStrictEquals(first_char, "r"))
 					{
 						command_item.value_type = 1;
 						a_text = this.CallScriptMember(a_text, "substr", 1);
-						parameters = this.CallScriptMember(StaticObject.NumericPrefixPattern, "Match", a_text);
-						a_text = this.GetGroupValue(parameters, 2);
-						command_item.value = this.GetGroupValue(parameters, 1);
+						match = this.CallScriptMember(StaticObject.NumericPrefixPattern, "Match", a_text);
+						a_text = this.GetGroupValue(match, 2);
+						command_item.value = this.GetGroupValue(match, 1);
 					}
 					else if (StrictEquality.JScriptStrictEquals(first_char, "*"))
 					{
 						command_item.value_type = 2;
 						a_text = this.CallScriptMember(a_text, "substr", 1);
-						parameters = this.CallScriptMember(StaticObject.AlphaNumericPrefixPattern, "Match", a_text);
-						a_text = this.GetGroupValue(parameters, 2);
-						command_item.value = this.GetGroupValue(parameters, 1);
+						match = this.CallScriptMember(StaticObject.AlphaNumericPrefixPattern, "Match", a_text);
+						a_text = this.GetGroupValue(match, 2);
+						command_item.value = this.GetGroupValue(match, 1);
 
 						// Unlike the code check above, this adds the referenced name without first
 						// checking param_list_std.
@@ -110,9 +106,9 @@ namespace OptfileConverter3018
 						// Skips two characters, the "g" and the one after it, where the other
 						// branches skip one.
 						a_text = this.CallScriptMember(a_text, "substr", 2);
-						parameters = this.CallScriptMember(StaticObject.AlphaNumericPrefixPattern, "Match", a_text);
-						a_text = this.GetGroupValue(parameters, 2);
-						command_item.value = this.GetGroupValue(parameters, 1);
+						match = this.CallScriptMember(StaticObject.AlphaNumericPrefixPattern, "Match", a_text);
+						a_text = this.GetGroupValue(match, 2);
+						command_item.value = this.GetGroupValue(match, 1);
 
 						if (Convert.ToBoolean(this.CallScriptMember(this.param_list, "Contains", command_item.value), true) == false)
 						{
@@ -125,29 +121,29 @@ namespace OptfileConverter3018
 			if (Relational.JScriptCompare(this.GetScriptProperty(a_text, "length"), 0) > 0)
 			{
 				text_skip_changing_line = false;
-				sequence_array = this.CallScriptMember(a_text, "split", ";");
+				flags = this.CallScriptMember(a_text, "split", ";");
 
-				for (index = 0; Relational.JScriptCompare(index, this.GetScriptProperty(sequence_array, "length")) < 0; index++)
+				for (index = 0; Relational.JScriptCompare(index, this.GetScriptProperty(flags, "length")) < 0; index++)
 				{
-					if (!Equality.JScriptEquals(this.GetScriptItem(sequence_array, index), ""))
+					if (!Equality.JScriptEquals(this.GetScriptItem(flags, index), ""))
 					{
 						skip_changing_line = false;
 						// A leading "N" sets skip_changing_line for this flag alone and is
 						// removed, so "NL..." is read as "L..." with the other value.
-						if (Equality.JScriptEquals(this.CallScriptMember(this.GetScriptItem(sequence_array, index), "charAt", 0), "N"))
+						if (Equality.JScriptEquals(this.CallScriptMember(this.GetScriptItem(flags, index), "charAt", 0), "N"))
 						{
 							skip_changing_line = true;
 							// Writes the stripped text back into the array, so the charAt and
 							// substr calls below see the flag without its "N".
-							LateBinding.SetIndexedPropertyValueStatic(sequence_array, new object[] { index }, this.CallScriptMember(this.GetScriptItem(sequence_array, index), "substr", 1));
+							LateBinding.SetIndexedPropertyValueStatic(flags, new object[] { index }, this.CallScriptMember(this.GetScriptItem(flags, index), "substr", 1));
 						}
 
-						first_char = this.CallScriptMember(this.GetScriptItem(sequence_array, index), "charAt", 0);
+						first_char = this.CallScriptMember(this.GetScriptItem(flags, index), "charAt", 0);
 						if (StrictEquality.JScriptStrictEquals(first_char, "L"))
 						{
 							// substr(2) skips the "L" and one more character. The second argument
 							// is 2 when "N" was present, otherwise 1.
-							this.CallScriptMember(command_item.links, "Add", this.CallScriptMember(this.GetScriptItem(sequence_array, index), "substr", 2), skip_changing_line == true ? 2 : 1);
+							this.CallScriptMember(command_item.links, "Add", this.CallScriptMember(this.GetScriptItem(flags, index), "substr", 2), skip_changing_line == true ? 2 : 1);
 						}
 						else if (StrictEquality.JScriptStrictEquals(first_char, "F"))
 						{
@@ -204,7 +200,7 @@ namespace OptfileConverter3018
 				}
 			}
 
-			return result;
+			return command_item;
 		}
 
 		/// <summary>

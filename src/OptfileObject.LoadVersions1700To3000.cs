@@ -387,41 +387,41 @@ namespace OptfileConverter3018
             has_oe_namespace = false;
             for (i = 0; i < ((XmlNode)a_root).Attributes.Count && result; i += 1)
             {
-                switch ((string)((XmlNode)((XmlElement)a_root).Attributes[i]).Name)
+                switch (((XmlElement)a_root).Attributes[i].Name)
                 {
                     case ("version"):
                         // has_version records that the version attribute was seen. The other
                         // flags each record one of the namespace declarations.
                         has_version = true;
-                        if (!(((XmlNode)((XmlElement)a_root).Attributes[i]).Value == ("1.0")))
+                        if (!(((XmlElement)a_root).Attributes[i].Value == ("1.0")))
                         {
                             return false;
                         }
                         break;
                     case ("xmlns:xsl"):
                         has_xsl_namespace = true;
-                        if (!(((XmlNode)((XmlElement)a_root).Attributes[i]).Value == ("http://www.w3.org/1999/XSL/Transform")))
+                        if (!(((XmlElement)a_root).Attributes[i].Value == ("http://www.w3.org/1999/XSL/Transform")))
                         {
                             return false;
                         }
                         break;
                     case ("xmlns:pmpCore"):
                         has_core_namespace = true;
-                        if (!(((XmlNode)((XmlElement)a_root).Attributes[i]).Value == ("urn:pmpost-service-object")))
+                        if (!(((XmlElement)a_root).Attributes[i].Value == ("urn:pmpost-service-object")))
                         {
                             return false;
                         }
                         break;
                     case ("xmlns:pmpMultiaxis"):
                         has_multiaxis_namespace = true;
-                        if (!(((XmlNode)((XmlElement)a_root).Attributes[i]).Value == ("urn:pmpost-multiaxis-object")))
+                        if (!(((XmlElement)a_root).Attributes[i].Value == ("urn:pmpost-multiaxis-object")))
                         {
                             return false;
                         }
                         break;
                     case ("xmlns:oe"):
                         has_oe_namespace = true;
-                        if (!(((XmlNode)((XmlElement)a_root).Attributes[i]).Value == ("http://www.dorvitro.ru")))
+                        if (!(((XmlElement)a_root).Attributes[i].Value == ("http://www.dorvitro.ru")))
                         {
                             return false;
                         }
