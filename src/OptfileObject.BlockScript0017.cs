@@ -12,19 +12,19 @@ namespace OptfileConverter3018
         public virtual bool load_block_0017(object a_model_root)
         {
             bool result = true;
-            dynamic main_node1 = ((dynamic)a_model_root).SelectSingleNode("/xsl:stylesheet/xsl:template[@name = \"DefineBlocks\"]", NamespaceManager);
+            dynamic blocks_template = ((dynamic)a_model_root).SelectSingleNode("/xsl:stylesheet/xsl:template[@name = \"DefineBlocks\"]", NamespaceManager);
             // A missing DefineBlocks template counts as failure, not as an empty block list.
-            if (main_node1 == null || main_node1 is DBNull)
+            if (blocks_template == null || blocks_template is DBNull)
                 return false;
             // Stops at the first block that fails to define, so a single bad block makes the whole
             // load return false.
-            for (int i = 0; i < main_node1.ChildNodes.Count && result; ++i)
+            for (int i = 0; i < blocks_template.ChildNodes.Count && result; ++i)
             {
-                if (main_node1.ChildNodes[i].Name == "xsl:if")
+                if (blocks_template.ChildNodes[i].Name == "xsl:if")
                 {
                     // The first attribute of each xsl:if, normally its test expression, is passed
                     // as the block definition.
-                    result = pmpCore_DefineBlock_1_7_0(main_node1.ChildNodes[i].Attributes[0].Value);
+                    result = pmpCore_DefineBlock_1_7_0(blocks_template.ChildNodes[i].Attributes[0].Value);
                 }
             }
             return result;
@@ -86,46 +86,46 @@ namespace OptfileConverter3018
         public virtual bool load_group_0018(object a_model_root)
         {
             bool result;
-            dynamic main_node1;
+            dynamic groups_template;
             result = true;
-            main_node1 = ((dynamic)a_model_root).SelectSingleNode("/xsl:stylesheet/xsl:template[@name = \"DefineGroups\"]", NamespaceManager);
-            if (main_node1 == null || main_node1 is DBNull)
+            groups_template = ((dynamic)a_model_root).SelectSingleNode("/xsl:stylesheet/xsl:template[@name = \"DefineGroups\"]", NamespaceManager);
+            if (groups_template == null || groups_template is DBNull)
             {
                 result = false;
             }
             // result is tested before ChildNodes so that a missing DefineGroups template ends the
-            // loop before main_node1, which is null then, is dereferenced. Keep this operand
+            // loop before groups_template, which is null then, is dereferenced. Keep this operand
             // order.
-            for (int i = 0; result && i < main_node1.ChildNodes.Count; ++i)
+            for (int i = 0; result && i < groups_template.ChildNodes.Count; ++i)
             {
-                if (main_node1.ChildNodes[i].Name == "xsl:if")
+                if (groups_template.ChildNodes[i].Name == "xsl:if")
                 {
                     // Groups[1] is the group name captured by PmpCoreCallPattern. If there is no match it is
                     // empty, which falls through to the default case.
-                    dynamic group_match = ((dynamic)StaticObject.PmpCoreCallPattern).Match(main_node1.ChildNodes[i].Attributes[0].Value);
+                    dynamic group_match = ((dynamic)StaticObject.PmpCoreCallPattern).Match(groups_template.ChildNodes[i].Attributes[0].Value);
                     string group_name = group_match.Groups[1].Value;
                     switch (group_name)
                     {
                     case "DefCoolant_ON_OFF_FLOOD_MIST_TAP_VAC_Codes":
-                        result = pmpCore_DefCoolant_1_7_0(main_node1.ChildNodes[i].Attributes[0].Value);
+                        result = pmpCore_DefCoolant_1_7_0(groups_template.ChildNodes[i].Attributes[0].Value);
                         break;
                     case "DefCutterComp_ON_OFF_LEFT_RIGHT_Codes":
-                        result = pmpCore_DefCutterComp_1_7_0(main_node1.ChildNodes[i].Attributes[0].Value);
+                        result = pmpCore_DefCutterComp_1_7_0(groups_template.ChildNodes[i].Attributes[0].Value);
                         break;
                     case "DefSpinDirection_CW_CCW_Codes":
-                        result = pmpCore_DefSpinDirection_1_7_0(main_node1.ChildNodes[i].Attributes[0].Value);
+                        result = pmpCore_DefSpinDirection_1_7_0(groups_template.ChildNodes[i].Attributes[0].Value);
                         break;
                     case "DefPlane_XY_XZ_YZ_Codes":
-                        result = pmpCore_DefPlane_1_7_0(main_node1.ChildNodes[i].Attributes[0].Value);
+                        result = pmpCore_DefPlane_1_7_0(groups_template.ChildNodes[i].Attributes[0].Value);
                         break;
                     case "DefMotion_RAP_LIN_CW_CCW_SPL_Codes":
-                        result = pmpCore_DefMotion_1_7_0(main_node1.ChildNodes[i].Attributes[0].Value);
+                        result = pmpCore_DefMotion_1_7_0(groups_template.ChildNodes[i].Attributes[0].Value);
                         break;
                     case "DefNewGroup":
-                        result = pmpCore_DefNewGroup_1_7_0(main_node1.ChildNodes[i].Attributes[0].Value);
+                        result = pmpCore_DefNewGroup_1_7_0(groups_template.ChildNodes[i].Attributes[0].Value);
                         break;
                     case "AddValueToGroup":
-                        result = pmpCore_AddValueToGroup_1_7_0(main_node1.ChildNodes[i].Attributes[0].Value);
+                        result = pmpCore_AddValueToGroup_1_7_0(groups_template.ChildNodes[i].Attributes[0].Value);
                         break;
                     case "#text":
                         break;

@@ -11,7 +11,7 @@ namespace OptfileConverter3018
 		{
 			// First we find the format for the specified parameter.
 			dynamic l_format;
-			bool l_yes_it_is_user_param;
+			bool l_is_user_param;
 			dynamic l_param_element;
 			double l_idx;
 			dynamic l_group_value;
@@ -22,21 +22,21 @@ namespace OptfileConverter3018
 			if (l_format != null)
 			{
 				l_param_element = null;
-				l_yes_it_is_user_param = false;
+				l_is_user_param = false;
 				// A code missing from the standard list is a user parameter, and so is a standard
 				// one whose type contains USER or UGROUP in any case.
 				if (!(((dynamic)s_global_data.param_list_std).Contains(a_param_code)))
 				{
-					l_yes_it_is_user_param = true;
+					l_is_user_param = true;
 				}
 				else if (Regex.IsMatch(System.Convert.ToString(((dynamic)s_global_data.param_list_std)[a_param_code].type), "USER|UGROUP", RegexOptions.IgnoreCase))
 				{
-					l_yes_it_is_user_param = true;
+					l_is_user_param = true;
 				}
 				
 				if (a_param.type == "GROUP" || a_param.type == "UGROUP")
 				{
-					if (l_yes_it_is_user_param == true)
+					if (l_is_user_param == true)
 					{
 						l_param_element = ((dynamic)model).CreateElement("pmp:user-group", "urn:dorvitro");
 						l_param_element.SetAttribute("name", a_param.name);
@@ -76,9 +76,9 @@ namespace OptfileConverter3018
 						// The axis type names the attribute that holds the axis number.
 						l_param_element.SetAttribute(a_param.axis_type, System.Convert.ToString(a_param.axis_number));
 					}
-					else if (l_yes_it_is_user_param || (a_param.format != 0 || a_param.prefix != "" || a_param.postfix != "" || !Equality.JScriptEquals(a_param.init_data, DBNull.Value)))
+					else if (l_is_user_param || (a_param.format != 0 || a_param.prefix != "" || a_param.postfix != "" || !Equality.JScriptEquals(a_param.init_data, DBNull.Value)))
 					{
-						if (l_yes_it_is_user_param)
+						if (l_is_user_param)
 						{
 							l_param_element = ((dynamic)model).CreateElement("pmp:user-param", "urn:dorvitro");
 							l_param_element.SetAttribute("name", a_param.name);
@@ -97,7 +97,7 @@ namespace OptfileConverter3018
 					}
 				}
 				
-				if (l_yes_it_is_user_param)
+				if (l_is_user_param)
 				{
 					if ((a_param.description != ""))
 					{
