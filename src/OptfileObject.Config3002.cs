@@ -182,8 +182,7 @@ namespace OptfileConverter3018
         /// No error text is recorded by these loaders, so this always returns an empty string.
         /// </summary>
         public virtual string get_last_error() {
-            string _result = "";
-            return _result;
+            return "";
         }
     }
 }

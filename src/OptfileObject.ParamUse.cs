@@ -73,8 +73,7 @@ namespace OptfileConverter3018
 		/// </summary>
 		public virtual bool pre_load(object a_version_prefix)
 		{
-			bool bRet = true;
-			return bRet;
+			return true;
 		}
 
 		/// <summary>
