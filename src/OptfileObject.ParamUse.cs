@@ -21,7 +21,7 @@ namespace OptfileConverter3018
 			double sub_to_num;
 			string f_index_key;
 			VsaEngine engine = ((Microsoft.JScript.INeedEngine)this).GetEngine();
-			LateBinding ll = new LateBinding("Contains");
+			LateBinding contains_binding = new LateBinding("Contains");
 			from_num = 0;
 			to_num = 0;
 			sub_from_num = 0;
@@ -56,8 +56,8 @@ namespace OptfileConverter3018
 					f_index_key = "" + Convert.ToString(LateBinding.CallValue(s_global_data, s_global_data.AlphaNumeric, new object[] { i }, false, true, engine), true) + Convert.ToString(LateBinding.CallValue(s_global_data, s_global_data.AlphaNumeric, new object[] { j }, false, true, engine), true);
 					// param_list is re-read on every candidate, so this always checks its current
 					// contents.
-					ll.obj = Convert.ToObject(param_list, engine);
-					if (!Convert.ToBoolean(ll.Call(new object[] { f_index_key }, false, false, engine), true))
+					contains_binding.obj = Convert.ToObject(param_list, engine);
+					if (!Convert.ToBoolean(contains_binding.Call(new object[] { f_index_key }, false, false, engine), true))
 					{
 						return f_index_key;
 					}
@@ -89,107 +89,107 @@ namespace OptfileConverter3018
 			object f_frames_list;
 			object f_param_data;
 			VsaEngine engine = ((Microsoft.JScript.INeedEngine)this).GetEngine();
-			LateBinding ll = new LateBinding("indexOf");
-			Relational op1 = new Relational((int)JSToken.GreaterThanEqual);
-			LateBinding ll_2 = new LateBinding("Values");
-			LateBinding ll_3 = new LateBinding("frames_list");
-			LateBinding ll_4 = new LateBinding("length");
-			Relational op2 = new Relational((int)JSToken.LessThan);
-			LateBinding ll_5 = new LateBinding("items_list");
-			LateBinding ll_6 = new LateBinding("length");
-			Relational op3 = new Relational((int)JSToken.LessThan);
-			LateBinding ll_7 = new LateBinding("items_list");
-			LateBinding ll_8 = new LateBinding("code");
-			Equality op4 = new Equality((int)JSToken.Equal);
-			LateBinding ll_9 = new LateBinding("items_list");
-			LateBinding ll_10 = new LateBinding("code");
-			Equality op5 = new Equality((int)JSToken.NotEqual);
-			LateBinding ll_11 = new LateBinding("items_list");
-			LateBinding ll_12 = new LateBinding("value_type");
-			Equality op6 = new Equality((int)JSToken.Equal);
-			LateBinding ll_13 = new LateBinding("items_list");
-			LateBinding ll_14 = new LateBinding("value");
-			Equality op7 = new Equality((int)JSToken.Equal);
-			LateBinding ll_15 = new LateBinding("Values");
-			LateBinding ll_16 = new LateBinding("type");
-			Equality op8 = new Equality((int)JSToken.NotEqual);
-			LateBinding ll_17 = new LateBinding("frames_list");
-			LateBinding ll_18 = new LateBinding("length");
-			Relational op9 = new Relational((int)JSToken.LessThan);
-			LateBinding ll_19 = new LateBinding("items_list");
-			LateBinding ll_20 = new LateBinding("length");
-			Relational op10 = new Relational((int)JSToken.LessThan);
-			LateBinding ll_21 = new LateBinding("items_list");
-			LateBinding ll_22 = new LateBinding("code");
-			Equality op11 = new Equality((int)JSToken.Equal);
-			LateBinding ll_23 = new LateBinding("items_list");
-			LateBinding ll_24 = new LateBinding("code");
-			Equality op12 = new Equality((int)JSToken.NotEqual);
-			LateBinding ll_25 = new LateBinding("items_list");
-			LateBinding ll_26 = new LateBinding("value_type");
-			Equality op13 = new Equality((int)JSToken.Equal);
-			LateBinding ll_27 = new LateBinding("items_list");
-			LateBinding ll_28 = new LateBinding("value");
-			Equality op14 = new Equality((int)JSToken.Equal);
-			ll.obj = Convert.ToObject(script_text, engine);
+			LateBinding index_of_binding = new LateBinding("indexOf");
+			Relational index_greater_equal = new Relational((int)JSToken.GreaterThanEqual);
+			LateBinding block_values_binding = new LateBinding("Values");
+			LateBinding block_frames_binding = new LateBinding("frames_list");
+			LateBinding block_frames_length_binding = new LateBinding("length");
+			Relational block_frame_less_than = new Relational((int)JSToken.LessThan);
+			LateBinding block_items_binding = new LateBinding("items_list");
+			LateBinding block_items_length_binding = new LateBinding("length");
+			Relational block_item_less_than = new Relational((int)JSToken.LessThan);
+			LateBinding block_code_items_binding = new LateBinding("items_list");
+			LateBinding block_code_binding = new LateBinding("code");
+			Equality block_code_equal = new Equality((int)JSToken.Equal);
+			LateBinding block_text_items_binding = new LateBinding("items_list");
+			LateBinding block_text_code_binding = new LateBinding("code");
+			Equality block_text_not_equal = new Equality((int)JSToken.NotEqual);
+			LateBinding block_value_type_items_binding = new LateBinding("items_list");
+			LateBinding block_value_type_binding = new LateBinding("value_type");
+			Equality block_value_type_equal = new Equality((int)JSToken.Equal);
+			LateBinding block_value_items_binding = new LateBinding("items_list");
+			LateBinding block_value_binding = new LateBinding("value");
+			Equality block_value_equal = new Equality((int)JSToken.Equal);
+			LateBinding param_values_binding = new LateBinding("Values");
+			LateBinding param_type_binding = new LateBinding("type");
+			Equality param_type_not_equal = new Equality((int)JSToken.NotEqual);
+			LateBinding param_frames_binding = new LateBinding("frames_list");
+			LateBinding param_frames_length_binding = new LateBinding("length");
+			Relational param_frame_less_than = new Relational((int)JSToken.LessThan);
+			LateBinding param_items_binding = new LateBinding("items_list");
+			LateBinding param_items_length_binding = new LateBinding("length");
+			Relational param_item_less_than = new Relational((int)JSToken.LessThan);
+			LateBinding param_code_items_binding = new LateBinding("items_list");
+			LateBinding param_code_binding = new LateBinding("code");
+			Equality param_code_equal = new Equality((int)JSToken.Equal);
+			LateBinding param_text_items_binding = new LateBinding("items_list");
+			LateBinding param_text_code_binding = new LateBinding("code");
+			Equality param_text_not_equal = new Equality((int)JSToken.NotEqual);
+			LateBinding param_value_type_items_binding = new LateBinding("items_list");
+			LateBinding param_value_type_binding = new LateBinding("value_type");
+			Equality param_value_type_equal = new Equality((int)JSToken.Equal);
+			LateBinding param_value_items_binding = new LateBinding("items_list");
+			LateBinding param_value_binding = new LateBinding("value");
+			Equality param_value_equal = new Equality((int)JSToken.Equal);
+			index_of_binding.obj = Convert.ToObject(script_text, engine);
 			// Substring search, so a match anywhere in script_text counts, with no check on what
 			// surrounds it.
-			if (op1.EvaluateRelational(ll.Call(new object[] { "%pr(" + Convert.ToString(a_s_reg, true) + ")" }, false, false, engine), 0) >= 0)
+			if (index_greater_equal.EvaluateRelational(index_of_binding.Call(new object[] { "%pr(" + Convert.ToString(a_s_reg, true) + ")" }, false, false, engine), 0) >= 0)
 			{
 				bRet = true;
 			}
 			else
 			{
 				// First scan: each block's frames_list, where every frame holds an items_list.
-				ll_2.obj = Convert.ToObject(block_list, engine);
-				IEnumerator enum_enum = ForIn.JScriptGetEnumerator(Convert.ToForInObject(ll_2.GetNonMissingValue(), engine));
-				while (enum_enum.MoveNext())
+				block_values_binding.obj = Convert.ToObject(block_list, engine);
+				IEnumerator block_enumerator = ForIn.JScriptGetEnumerator(Convert.ToForInObject(block_values_binding.GetNonMissingValue(), engine));
+				while (block_enumerator.MoveNext())
 				{
-					f_block_name = enum_enum.Current;
-					ll_3.obj = Convert.ToObject(f_block_name, engine);
-					f_frames_list = ll_3.GetNonMissingValue();
+					f_block_name = block_enumerator.Current;
+					block_frames_binding.obj = Convert.ToObject(f_block_name, engine);
+					f_frames_list = block_frames_binding.GetNonMissingValue();
 					i = 0;
 					while (true)
 					{
-						ll_4.obj = Convert.ToObject(f_frames_list, engine);
+						block_frames_length_binding.obj = Convert.ToObject(f_frames_list, engine);
 						// The length is re-read on every pass, so it follows the list as it is at
 						// that moment.
-						if (!(op2.EvaluateRelational(i, ll_4.GetNonMissingValue()) < 0))
+						if (!(block_frame_less_than.EvaluateRelational(i, block_frames_length_binding.GetNonMissingValue()) < 0))
 						{
 							break;
 						}
 						j = 0;
 						while (true)
 						{
-							ll_5.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
-							ll_6.obj = Convert.ToObject(ll_5.GetNonMissingValue(), engine);
-							if (!(op3.EvaluateRelational(j, ll_6.GetNonMissingValue()) < 0))
+							block_items_binding.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
+							block_items_length_binding.obj = Convert.ToObject(block_items_binding.GetNonMissingValue(), engine);
+							if (!(block_item_less_than.EvaluateRelational(j, block_items_length_binding.GetNonMissingValue()) < 0))
 							{
 								break;
 							}
-							ll_7.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
-							ll_8.obj = Convert.ToObject(ll_7.Call(new object[] { j }, false, true, engine), engine);
+							block_code_items_binding.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
+							block_code_binding.obj = Convert.ToObject(block_code_items_binding.Call(new object[] { j }, false, true, engine), engine);
 							// JScript loose ==, so a numeric code can match a string register
 							// after type conversion.
-							if (op4.EvaluateEquality(ll_8.GetNonMissingValue(), a_s_reg))
+							if (block_code_equal.EvaluateEquality(block_code_binding.GetNonMissingValue(), a_s_reg))
 							{
 								return true;
 							}
-							ll_9.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
-							ll_10.obj = Convert.ToObject(ll_9.Call(new object[] { j }, false, true, engine), engine);
+							block_text_items_binding.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
+							block_text_code_binding.obj = Convert.ToObject(block_text_items_binding.Call(new object[] { j }, false, true, engine), engine);
 							// The negated != means this branch runs only when the item's code ==
 							// "text".
-							if (!op5.EvaluateEquality(ll_10.GetNonMissingValue(), "text"))
+							if (!block_text_not_equal.EvaluateEquality(block_text_code_binding.GetNonMissingValue(), "text"))
 							{
-								ll_11.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
-								ll_12.obj = Convert.ToObject(ll_11.Call(new object[] { j }, false, true, engine), engine);
+								block_value_type_items_binding.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
+								block_value_type_binding.obj = Convert.ToObject(block_value_type_items_binding.Call(new object[] { j }, false, true, engine), engine);
 								// A text item counts as a reference only when its value_type == 2
 								// and its value equals a_s_reg.
-								if (op6.EvaluateEquality(ll_12.GetNonMissingValue(), 2))
+								if (block_value_type_equal.EvaluateEquality(block_value_type_binding.GetNonMissingValue(), 2))
 								{
-									ll_13.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
-									ll_14.obj = Convert.ToObject(ll_13.Call(new object[] { j }, false, true, engine), engine);
-									if (op7.EvaluateEquality(ll_14.GetNonMissingValue(), a_s_reg))
+									block_value_items_binding.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
+									block_value_binding.obj = Convert.ToObject(block_value_items_binding.Call(new object[] { j }, false, true, engine), engine);
+									if (block_value_equal.EvaluateEquality(block_value_binding.GetNonMissingValue(), a_s_reg))
 									{
 										return true;
 									}
@@ -202,50 +202,50 @@ namespace OptfileConverter3018
 				}
 				// Second scan: parameters in param_list, applied only to entries whose type is not
 				// "STRUCT". The match rules inside are the same as for blocks.
-				ll_15.obj = Convert.ToObject(param_list, engine);
-				IEnumerator enum_enum_2 = ForIn.JScriptGetEnumerator(Convert.ToForInObject(ll_15.GetNonMissingValue(), engine));
-				while (enum_enum_2.MoveNext())
+				param_values_binding.obj = Convert.ToObject(param_list, engine);
+				IEnumerator param_enumerator = ForIn.JScriptGetEnumerator(Convert.ToForInObject(param_values_binding.GetNonMissingValue(), engine));
+				while (param_enumerator.MoveNext())
 				{
-					f_param_data = enum_enum_2.Current;
-					ll_16.obj = Convert.ToObject(f_param_data, engine);
-					if (op8.EvaluateEquality(ll_16.GetNonMissingValue(), "STRUCT"))
+					f_param_data = param_enumerator.Current;
+					param_type_binding.obj = Convert.ToObject(f_param_data, engine);
+					if (param_type_not_equal.EvaluateEquality(param_type_binding.GetNonMissingValue(), "STRUCT"))
 					{
-						ll_17.obj = Convert.ToObject(f_param_data, engine);
-						f_frames_list = ll_17.GetNonMissingValue();
+						param_frames_binding.obj = Convert.ToObject(f_param_data, engine);
+						f_frames_list = param_frames_binding.GetNonMissingValue();
 						i = 0;
 						while (true)
 						{
-							ll_18.obj = Convert.ToObject(f_frames_list, engine);
-							if (!(op9.EvaluateRelational(i, ll_18.GetNonMissingValue()) < 0))
+							param_frames_length_binding.obj = Convert.ToObject(f_frames_list, engine);
+							if (!(param_frame_less_than.EvaluateRelational(i, param_frames_length_binding.GetNonMissingValue()) < 0))
 							{
 								break;
 							}
 							j = 0;
 							while (true)
 							{
-								ll_19.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
-								ll_20.obj = Convert.ToObject(ll_19.GetNonMissingValue(), engine);
-								if (!(op10.EvaluateRelational(j, ll_20.GetNonMissingValue()) < 0))
+								param_items_binding.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
+								param_items_length_binding.obj = Convert.ToObject(param_items_binding.GetNonMissingValue(), engine);
+								if (!(param_item_less_than.EvaluateRelational(j, param_items_length_binding.GetNonMissingValue()) < 0))
 								{
 									break;
 								}
-								ll_21.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
-								ll_22.obj = Convert.ToObject(ll_21.Call(new object[] { j }, false, true, engine), engine);
-								if (op11.EvaluateEquality(ll_22.GetNonMissingValue(), a_s_reg))
+								param_code_items_binding.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
+								param_code_binding.obj = Convert.ToObject(param_code_items_binding.Call(new object[] { j }, false, true, engine), engine);
+								if (param_code_equal.EvaluateEquality(param_code_binding.GetNonMissingValue(), a_s_reg))
 								{
 									return true;
 								}
-								ll_23.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
-								ll_24.obj = Convert.ToObject(ll_23.Call(new object[] { j }, false, true, engine), engine);
-								if (!op12.EvaluateEquality(ll_24.GetNonMissingValue(), "text"))
+								param_text_items_binding.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
+								param_text_code_binding.obj = Convert.ToObject(param_text_items_binding.Call(new object[] { j }, false, true, engine), engine);
+								if (!param_text_not_equal.EvaluateEquality(param_text_code_binding.GetNonMissingValue(), "text"))
 								{
-									ll_25.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
-									ll_26.obj = Convert.ToObject(ll_25.Call(new object[] { j }, false, true, engine), engine);
-									if (op13.EvaluateEquality(ll_26.GetNonMissingValue(), 2))
+									param_value_type_items_binding.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
+									param_value_type_binding.obj = Convert.ToObject(param_value_type_items_binding.Call(new object[] { j }, false, true, engine), engine);
+									if (param_value_type_equal.EvaluateEquality(param_value_type_binding.GetNonMissingValue(), 2))
 									{
-										ll_27.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
-										ll_28.obj = Convert.ToObject(ll_27.Call(new object[] { j }, false, true, engine), engine);
-										if (op14.EvaluateEquality(ll_28.GetNonMissingValue(), a_s_reg))
+										param_value_items_binding.obj = Convert.ToObject(LateBinding.CallValue(((IActivationObject)engine.ScriptObjectStackTop()).GetDefaultThisObject(), f_frames_list, new object[] { i }, false, true, engine), engine);
+										param_value_binding.obj = Convert.ToObject(param_value_items_binding.Call(new object[] { j }, false, true, engine), engine);
+										if (param_value_equal.EvaluateEquality(param_value_binding.GetNonMissingValue(), a_s_reg))
 										{
 											return true;
 										}
