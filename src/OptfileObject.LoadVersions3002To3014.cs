@@ -295,69 +295,69 @@ namespace OptfileConverter3018
 		/// reordered, a text may be rewritten by the wrong pattern first. Always returns true.
 		/// </summary>
 		public virtual bool replace_old_script_functions() {
-			LateBinding lateBinding = new LateBinding("Replace");
-			lateBinding.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockQuotedPattern, ((INeedEngine)this).GetEngine());
+			LateBinding block_quoted_replace = new LateBinding("Replace");
+			block_quoted_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockQuotedPattern, ((INeedEngine)this).GetEngine());
 			// $1 and $2 are groups captured by the pattern, and $2 is wrapped in %br(...)% inside
 			// quotes.
-			script_text = lateBinding.Call(new object[] { script_text, "AdvancedResponse($1\"%br($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding2 = new LateBinding("Replace");
-			lateBinding2.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockBrPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding2.Call(new object[] { script_text, "AdvancedResponse($1\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding3 = new LateBinding("Replace");
-			lateBinding3.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockRawQuotedPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding3.Call(new object[] { script_text, "StandardResponse($1\"%br($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding4 = new LateBinding("Replace");
-			lateBinding4.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockRawBrPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding4.Call(new object[] { script_text, "StandardResponse($1\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding5 = new LateBinding("Replace");
-			lateBinding5.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockCallPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding5.Call(new object[] { script_text, "AdvancedResponse(" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding6 = new LateBinding("Replace");
-			lateBinding6.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockRawCallPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding6.Call(new object[] { script_text, "StandardResponse(" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding7 = new LateBinding("Replace");
-			lateBinding7.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrParamPlusPattern, ((INeedEngine)this).GetEngine());
+			script_text = block_quoted_replace.Call(new object[] { script_text, "AdvancedResponse($1\"%br($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding block_br_replace = new LateBinding("Replace");
+			block_br_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockBrPattern, ((INeedEngine)this).GetEngine());
+			script_text = block_br_replace.Call(new object[] { script_text, "AdvancedResponse($1\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding block_raw_quoted_replace = new LateBinding("Replace");
+			block_raw_quoted_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockRawQuotedPattern, ((INeedEngine)this).GetEngine());
+			script_text = block_raw_quoted_replace.Call(new object[] { script_text, "StandardResponse($1\"%br($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding block_raw_br_replace = new LateBinding("Replace");
+			block_raw_br_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockRawBrPattern, ((INeedEngine)this).GetEngine());
+			script_text = block_raw_br_replace.Call(new object[] { script_text, "StandardResponse($1\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding block_call_replace = new LateBinding("Replace");
+			block_call_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockCallPattern, ((INeedEngine)this).GetEngine());
+			script_text = block_call_replace.Call(new object[] { script_text, "AdvancedResponse(" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding block_raw_call_replace = new LateBinding("Replace");
+			block_raw_call_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.ParseBlockRawCallPattern, ((INeedEngine)this).GetEngine());
+			script_text = block_raw_call_replace.Call(new object[] { script_text, "StandardResponse(" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding pr_param_plus_replace = new LateBinding("Replace");
+			pr_param_plus_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrParamPlusPattern, ((INeedEngine)this).GetEngine());
 			// The captured name $1 is put into quotes as the first argument to SetParam. The %pr
 			// form below does the same but wraps the name in %pr(...)%.
-			script_text = lateBinding7.Call(new object[] { script_text, "SetParam(\"$1\"," }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding8 = new LateBinding("Replace");
-			lateBinding8.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterPlusPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding8.Call(new object[] { script_text, "SetParam(\"%pr($1)%\"," }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding9 = new LateBinding("Replace");
-			lateBinding9.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrNumberPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding9.Call(new object[] { script_text, "SetParam(\"$1\",$2," }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding10 = new LateBinding("Replace");
-			lateBinding10.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterNumberPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding10.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",$2," }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding11 = new LateBinding("Replace");
-			lateBinding11.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrMinusPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding11.Call(new object[] { script_text, "SetParam(\"$1\",-" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding12 = new LateBinding("Replace");
-			lateBinding12.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterMinusPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding12.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",-" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding13 = new LateBinding("Replace");
-			lateBinding13.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrBacktickPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding13.Call(new object[] { script_text, "SetParam(\"$1\",\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding14 = new LateBinding("Replace");
-			lateBinding14.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterBacktickPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding14.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding15 = new LateBinding("Replace");
-			lateBinding15.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetRealOfCallPattern, ((INeedEngine)this).GetEngine());
+			script_text = pr_param_plus_replace.Call(new object[] { script_text, "SetParam(\"$1\"," }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding letter_plus_replace = new LateBinding("Replace");
+			letter_plus_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterPlusPattern, ((INeedEngine)this).GetEngine());
+			script_text = letter_plus_replace.Call(new object[] { script_text, "SetParam(\"%pr($1)%\"," }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding pr_number_replace = new LateBinding("Replace");
+			pr_number_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrNumberPattern, ((INeedEngine)this).GetEngine());
+			script_text = pr_number_replace.Call(new object[] { script_text, "SetParam(\"$1\",$2," }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding letter_number_replace = new LateBinding("Replace");
+			letter_number_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterNumberPattern, ((INeedEngine)this).GetEngine());
+			script_text = letter_number_replace.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",$2," }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding pr_minus_replace = new LateBinding("Replace");
+			pr_minus_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrMinusPattern, ((INeedEngine)this).GetEngine());
+			script_text = pr_minus_replace.Call(new object[] { script_text, "SetParam(\"$1\",-" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding letter_minus_replace = new LateBinding("Replace");
+			letter_minus_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterMinusPattern, ((INeedEngine)this).GetEngine());
+			script_text = letter_minus_replace.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",-" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding pr_backtick_replace = new LateBinding("Replace");
+			pr_backtick_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToPrBacktickPattern, ((INeedEngine)this).GetEngine());
+			script_text = pr_backtick_replace.Call(new object[] { script_text, "SetParam(\"$1\",\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding letter_backtick_replace = new LateBinding("Replace");
+			letter_backtick_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutValueToLetterBacktickPattern, ((INeedEngine)this).GetEngine());
+			script_text = letter_backtick_replace.Call(new object[] { script_text, "SetParam(\"%pr($1)%\",\"$2\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding real_of_call_replace = new LateBinding("Replace");
+			real_of_call_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetRealOfCallPattern, ((INeedEngine)this).GetEngine());
 			// Three separate patterns are all renamed to the same "GetParam(" call.
-			script_text = lateBinding15.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding16 = new LateBinding("Replace");
-			lateBinding16.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetBstrOfCallPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding16.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding17 = new LateBinding("Replace");
-			lateBinding17.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetIntOfCallPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding17.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding18 = new LateBinding("Replace");
-			lateBinding18.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutToStringArgPattern, ((INeedEngine)this).GetEngine());
+			script_text = real_of_call_replace.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding bstr_of_call_replace = new LateBinding("Replace");
+			bstr_of_call_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetBstrOfCallPattern, ((INeedEngine)this).GetEngine());
+			script_text = bstr_of_call_replace.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding int_of_call_replace = new LateBinding("Replace");
+			int_of_call_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetIntOfCallPattern, ((INeedEngine)this).GetEngine());
+			script_text = int_of_call_replace.Call(new object[] { script_text, "GetParam(" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding to_string_arg_replace = new LateBinding("Replace");
+			to_string_arg_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.PutToStringArgPattern, ((INeedEngine)this).GetEngine());
 			// Only group $2 is kept, wrapped in %pr(...)%. Group $1 is dropped from the output.
-			script_text = lateBinding18.Call(new object[] { script_text, "GetParam(\"%pr($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
-			LateBinding lateBinding19 = new LateBinding("Replace");
-			lateBinding19.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetOfArgPattern, ((INeedEngine)this).GetEngine());
-			script_text = lateBinding19.Call(new object[] { script_text, "GetParam(\"%pr($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
+			script_text = to_string_arg_replace.Call(new object[] { script_text, "GetParam(\"%pr($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
+			LateBinding of_arg_replace = new LateBinding("Replace");
+			of_arg_replace.obj = Microsoft.JScript.Convert.ToObject(StaticObject.GetOfArgPattern, ((INeedEngine)this).GetEngine());
+			script_text = of_arg_replace.Call(new object[] { script_text, "GetParam(\"%pr($2)%\"" }, false, false, ((INeedEngine)this).GetEngine());
 			return true;
 		}
 	}
