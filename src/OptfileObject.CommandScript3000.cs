@@ -111,26 +111,26 @@ namespace OptfileConverter3018
         {
             object scriptNode;
             bool result;
-            LateBinding binding = new LateBinding("SelectSingleNode");
-            LateBinding binding2 = new LateBinding("GetAttribute");
-            LateBinding binding3 = new LateBinding("InnerText");
+            LateBinding selectNode = new LateBinding("SelectSingleNode");
+            LateBinding getAttribute = new LateBinding("GetAttribute");
+            LateBinding innerText = new LateBinding("InnerText");
             VsaEngine engine = ((INeedEngine)this).GetEngine();
-            binding.obj = Convert.ToObject(a_model_root, engine);
+            selectNode.obj = Convert.ToObject(a_model_root, engine);
             // The [@language] predicate only matches a script element that carries a language
             // attribute. A script without one counts as absent.
-            scriptNode = binding.Call(new object[] { "/pmp:option-file/pmp:script[@language]", NamespaceManager }, false, false, engine);
+            scriptNode = selectNode.Call(new object[] { "/pmp:option-file/pmp:script[@language]", NamespaceManager }, false, false, engine);
             if (Equality.JScriptEquals(scriptNode, System.DBNull.Value))
             {
                 result = false;
             }
             else
             {
-                binding2.obj = Convert.ToObject(scriptNode, engine);
-                this.script_lang = binding2.Call(new object[] { "language" }, false, false, engine);
-                binding3.obj = Convert.ToObject(scriptNode, engine);
+                getAttribute.obj = Convert.ToObject(scriptNode, engine);
+                this.script_lang = getAttribute.Call(new object[] { "language" }, false, false, engine);
+                innerText.obj = Convert.ToObject(scriptNode, engine);
                 // InnerText concatenates all descendant text, so CDATA and plain text both end up
                 // in script_text.
-                this.script_text = binding3.GetNonMissingValue();
+                this.script_text = innerText.GetNonMissingValue();
                 result = true;
             }
             return result;

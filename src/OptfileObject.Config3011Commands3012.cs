@@ -16,15 +16,15 @@ namespace OptfileConverter3018
         {
             bool result;
             object node;
-            LateBinding binding;
-            LateBinding binding2;
-            LateBinding binding3;
+            LateBinding configuration_select;
+            LateBinding wp_definition_select;
+            LateBinding euler_convention_get;
             result = true;
-            binding = new LateBinding("SelectSingleNode");
-            binding.obj = Microsoft.JScript.Convert.ToObject(a_model_root, ((INeedEngine) this).GetEngine());
+            configuration_select = new LateBinding("SelectSingleNode");
+            configuration_select.obj = Microsoft.JScript.Convert.ToObject(a_model_root, ((INeedEngine) this).GetEngine());
             // This lookup's result is overwritten below before it is read, so a missing
             // configuration node does not by itself fail the load.
-            node = binding.Call(new object[] { "/pmp:option-file/pmp:configuration", NamespaceManager }, false, false, ((INeedEngine) this).GetEngine());
+            node = configuration_select.Call(new object[] { "/pmp:option-file/pmp:configuration", NamespaceManager }, false, false, ((INeedEngine) this).GetEngine());
             if (result)
             {
                 // The base configuration is loaded first; if it fails, the Euler convention is not
@@ -33,9 +33,9 @@ namespace OptfileConverter3018
             }
             if (result)
             {
-                binding2 = new LateBinding("SelectSingleNode");
-                binding2.obj = Microsoft.JScript.Convert.ToObject(a_model_root, ((INeedEngine) this).GetEngine());
-                node = binding2.Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-wp-definition", NamespaceManager }, false, false, ((INeedEngine) this).GetEngine());
+                wp_definition_select = new LateBinding("SelectSingleNode");
+                wp_definition_select.obj = Microsoft.JScript.Convert.ToObject(a_model_root, ((INeedEngine) this).GetEngine());
+                node = wp_definition_select.Call(new object[] { "/pmp:option-file/pmp:configuration/pmp:config-wp-definition", NamespaceManager }, false, false, ((INeedEngine) this).GetEngine());
                 // A missing node is detected by JScript equality with DBNull, so a node with no
                 // wp-definition element makes the whole load fail.
                 if (Microsoft.JScript.Equality.JScriptEquals(node, System.DBNull.Value))
@@ -44,11 +44,11 @@ namespace OptfileConverter3018
                 }
                 else
                 {
-                    binding3 = new LateBinding("GetAttribute");
-                    binding3.obj = Microsoft.JScript.Convert.ToObject(node, ((INeedEngine) this).GetEngine());
+                    euler_convention_get = new LateBinding("GetAttribute");
+                    euler_convention_get.obj = Microsoft.JScript.Convert.ToObject(node, ((INeedEngine) this).GetEngine());
                     // Stored as returned by GetAttribute, with no check that it is one of the
                     // expected convention names.
-                    this.multiaxis_euler_convention = binding3.Call(new object[] { "eulerConvention" }, false, false, ((INeedEngine) this).GetEngine());
+                    this.multiaxis_euler_convention = euler_convention_get.Call(new object[] { "eulerConvention" }, false, false, ((INeedEngine) this).GetEngine());
                 }
             }
             return result;

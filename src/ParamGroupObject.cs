@@ -41,15 +41,15 @@ namespace OptfileConverter3018
 			// Defaults come first, so whatever the arguments do not set keeps its initial value
 			// (value_type stays "s", both state arrays start empty).
 			initFields();
-			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("toString");
-			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding name_to_string = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding type_to_string = new Microsoft.JScript.LateBinding("toString");
 			Microsoft.JScript.Equality equality = new Microsoft.JScript.Equality((int)JSToken.Equal);
 			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseOr);
-			Microsoft.JScript.LateBinding binding3 = new Microsoft.JScript.LateBinding("toString");
-			binding.obj = Microsoft.JScript.Convert.ToObject(a_s_name, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			name = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			binding2.obj = Microsoft.JScript.Convert.ToObject(a_s_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			type = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			Microsoft.JScript.LateBinding desc_to_string = new Microsoft.JScript.LateBinding("toString");
+			name_to_string.obj = Microsoft.JScript.Convert.ToObject(a_s_name, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			name = name_to_string.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			type_to_string.obj = Microsoft.JScript.Convert.ToObject(a_s_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			type = type_to_string.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// A true status adds the read-only bit. State is still 0 at this point, so it becomes
 			// 16.
 			if (equality.EvaluateEquality(a_status, true))
@@ -61,8 +61,8 @@ namespace OptfileConverter3018
 			// turned into a string through toString.
 			if (!string.Equals(Microsoft.JScript.Typeof.JScriptTypeof(a_desc), "undefined"))
 			{
-				binding3.obj = Microsoft.JScript.Convert.ToObject(a_desc, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-				descValue = binding3.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				desc_to_string.obj = Microsoft.JScript.Convert.ToObject(a_desc, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				descValue = desc_to_string.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
 			else
 			{
@@ -96,8 +96,8 @@ namespace OptfileConverter3018
 		{
 			double index;
 			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseAnd);
-			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("length");
-			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("length");
+			Microsoft.JScript.LateBinding names_length = new Microsoft.JScript.LateBinding("length");
+			Microsoft.JScript.LateBinding values_length = new Microsoft.JScript.LateBinding("length");
 			Microsoft.JScript.Relational relational = new Microsoft.JScript.Relational((int)JSToken.LessThan);
 			// -2 has every bit set except bit 0, so only the lowest flag is dropped and read-only
 			// and the others survive. Example: 17 becomes 16.
@@ -110,10 +110,10 @@ namespace OptfileConverter3018
 			// Setting length truncates or pads both arrays to states_std_number entries. State
 			// names keep their entries, while every state value is reset to an empty string below.
 			// Example: with 3, names [a,b,c,d] become [a,b,c] and values become ["","",""].
-			binding.obj = Microsoft.JScript.Convert.ToObject(state_names, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			binding.SetValue(states_std_number);
-			binding2.obj = Microsoft.JScript.Convert.ToObject(state_values, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			binding2.SetValue(states_std_number);
+			names_length.obj = Microsoft.JScript.Convert.ToObject(state_names, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			names_length.SetValue(states_std_number);
+			values_length.obj = Microsoft.JScript.Convert.ToObject(state_values, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			values_length.SetValue(states_std_number);
 			index = 0;
 			while (relational.EvaluateRelational(index, states_std_number) < 0)
 			{
@@ -125,10 +125,10 @@ namespace OptfileConverter3018
 		public virtual ParamGroupObject copy()
 		{
 			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseAnd);
-			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("toString");
-			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("toString");
-			Microsoft.JScript.LateBinding binding3 = new Microsoft.JScript.LateBinding("slice");
-			Microsoft.JScript.LateBinding binding4 = new Microsoft.JScript.LateBinding("slice");
+			Microsoft.JScript.LateBinding prefix_to_string = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding postfix_to_string = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding names_slice = new Microsoft.JScript.LateBinding("slice");
+			Microsoft.JScript.LateBinding values_slice = new Microsoft.JScript.LateBinding("slice");
 			// The constructor only takes the read-only bit from state; the full state is copied
 			// right after.
 			ParamGroupObject clone = new ParamGroupObject(name, type, !Microsoft.JScript.Convert.ToBoolean(binary.EvaluateBitwiseBinary(state, ParamObject.PFLAG_READONLY), true) ? false : true, param_group, description);
@@ -137,20 +137,20 @@ namespace OptfileConverter3018
 			// object holds another numeric type.
 			clone.state = System.Convert.ToInt32(state);
 			clone.value_type = value_type;
-			binding.obj = Microsoft.JScript.Convert.ToObject(prefix, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			clone.prefix = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			binding2.obj = Microsoft.JScript.Convert.ToObject(postfix, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			clone.postfix = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			prefix_to_string.obj = Microsoft.JScript.Convert.ToObject(prefix, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			clone.prefix = prefix_to_string.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			postfix_to_string.obj = Microsoft.JScript.Convert.ToObject(postfix, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			clone.postfix = postfix_to_string.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			clone.format = System.Convert.ToInt32(format);
 			clone.init_data = init_data;
 			clone.init_mode = System.Convert.ToInt32(init_mode);
 			clone.states_std_number = System.Convert.ToInt32(states_std_number);
 			// slice(0) gives the clone its own arrays, so resizing or clearing one object's lists
 			// leaves the other alone. init_data is shared, not copied.
-			binding3.obj = Microsoft.JScript.Convert.ToObject(state_names, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			clone.state_names = binding3.Call(new object[] { 0 }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			binding4.obj = Microsoft.JScript.Convert.ToObject(state_values, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			clone.state_values = binding4.Call(new object[] { 0 }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			names_slice.obj = Microsoft.JScript.Convert.ToObject(state_names, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			clone.state_names = names_slice.Call(new object[] { 0 }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			values_slice.obj = Microsoft.JScript.Convert.ToObject(state_values, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			clone.state_values = values_slice.Call(new object[] { 0 }, false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			return clone;
 		}
 		Microsoft.JScript.Vsa.VsaEngine Microsoft.JScript.INeedEngine.GetEngine()

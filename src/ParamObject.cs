@@ -48,19 +48,19 @@ namespace OptfileConverter3018
 			: base()
 		{
 			initFields();
-			Microsoft.JScript.LateBinding binding = new Microsoft.JScript.LateBinding("toString");
-			Microsoft.JScript.LateBinding binding2 = new Microsoft.JScript.LateBinding("toString");
-			Microsoft.JScript.LateBinding binding3 = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding name_to_string = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding type_to_string = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding value_type_to_string = new Microsoft.JScript.LateBinding("toString");
 			Microsoft.JScript.Equality equality = new Microsoft.JScript.Equality((int)JSToken.Equal);
 			Microsoft.JScript.BitwiseBinary binary = new Microsoft.JScript.BitwiseBinary((int)JSToken.BitwiseOr);
-			Microsoft.JScript.LateBinding binding4 = new Microsoft.JScript.LateBinding("toString");
+			Microsoft.JScript.LateBinding desc_to_string = new Microsoft.JScript.LateBinding("toString");
 			state = 0;
-			binding.obj = Microsoft.JScript.Convert.ToObject(a_name, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			name = binding.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			binding2.obj = Microsoft.JScript.Convert.ToObject(a_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			type = binding2.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			binding3.obj = Microsoft.JScript.Convert.ToObject(a_value_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-			value_type = binding3.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			name_to_string.obj = Microsoft.JScript.Convert.ToObject(a_name, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			name = name_to_string.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			type_to_string.obj = Microsoft.JScript.Convert.ToObject(a_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			type = type_to_string.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			value_type_to_string.obj = Microsoft.JScript.Convert.ToObject(a_value_type, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+			value_type = value_type_to_string.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			// A true status sets PFLAG_READONLY; state was just set to 0, so it becomes 16.
 			if (equality.EvaluateEquality(a_status, true))
 			{
@@ -71,8 +71,8 @@ namespace OptfileConverter3018
 			// toString.
 			if (!string.Equals(Microsoft.JScript.Typeof.JScriptTypeof(a_desc), "undefined"))
 			{
-				binding4.obj = Microsoft.JScript.Convert.ToObject(a_desc, ((Microsoft.JScript.INeedEngine)this).GetEngine());
-				descValue = binding4.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				desc_to_string.obj = Microsoft.JScript.Convert.ToObject(a_desc, ((Microsoft.JScript.INeedEngine)this).GetEngine());
+				descValue = desc_to_string.Call(new object[0], false, false, ((Microsoft.JScript.INeedEngine)this).GetEngine());
 			}
 			else
 			{
