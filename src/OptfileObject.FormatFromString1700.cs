@@ -31,39 +31,39 @@ namespace OptfileConverter3018
 
         public virtual FormatObject create_format_from_string_1700(object a_name, object a_definition)
         {
-            FormatObject functionReturnValue;
+            FormatObject format;
             object definition_tail;
             object spec_match_all;
             object metric_spec;
             object imperial_spec;
             object active_spec;
             object spec_match;
-            functionReturnValue = new FormatObject(a_name);
-            ((INeedEngine)functionReturnValue).SetEngine(script_engine);
+            format = new FormatObject(a_name);
+            ((INeedEngine)format).SetEngine(script_engine);
             // Position 1 picks tape output: "-" gives 1, "M" gives 2, "Q" gives 3. Any other
             // character leaves the FormatObject default.
             if (script_equals(call_member(a_definition, "charAt", 1), "-"))
             {
-                functionReturnValue.output_to_tape = 1;
+                format.output_to_tape = 1;
             }
             else
             {
                 if (script_equals(call_member(a_definition, "charAt", 1), "M"))
                 {
-                    functionReturnValue.output_to_tape = 2;
+                    format.output_to_tape = 2;
                 }
                 else
                 {
                     if (script_equals(call_member(a_definition, "charAt", 1), "Q"))
                     {
-                        functionReturnValue.output_to_tape = 3;
-                    };
-                };
-            };
-            functionReturnValue.dependency = script_equals(call_member(a_definition, "charAt", 2), "D") ? 2 : 0;
-            functionReturnValue.incremental = script_equals(call_member(a_definition, "charAt", 3), "I") ? 1 : 0;
+                        format.output_to_tape = 3;
+                    }
+                }
+            }
+            format.dependency = script_equals(call_member(a_definition, "charAt", 2), "D") ? 2 : 0;
+            format.incremental = script_equals(call_member(a_definition, "charAt", 3), "I") ? 1 : 0;
             // Position 0 must be a digit character, or Convert.ToInt32 throws.
-            functionReturnValue.sign = System.Convert.ToInt32(call_member(a_definition, "charAt", 0));
+            format.sign = System.Convert.ToInt32(call_member(a_definition, "charAt", 0));
             // The first four characters are flags. The rest holds a metric part and an imperial
             // part, split by MIInfixPattern into groups 1 and 2.
             definition_tail = call_member(a_definition, "substr", 4);
@@ -84,76 +84,76 @@ namespace OptfileConverter3018
             spec_match = call_member(StaticObject.EncodedValuePattern, "Match", active_spec);
             // Fixed positions in the active part: 0 lead zeros, 1 integer zero, 2 trailing zeros,
             // 3 decimal zero. Each must be a digit, or Convert.ToInt32 throws.
-            functionReturnValue.lead_zeros = System.Convert.ToInt32(call_member(active_spec, "charAt", 0));
-            functionReturnValue.trail_zeros = System.Convert.ToInt32(call_member(active_spec, "charAt", 2));
-            functionReturnValue.int_zero = System.Convert.ToInt32(call_member(active_spec, "charAt", 1));
-            functionReturnValue.dec_zero = System.Convert.ToInt32(call_member(active_spec, "charAt", 3));
-            functionReturnValue.exponent = System.Convert.ToInt32(group_value(spec_match, 3));
+            format.lead_zeros = System.Convert.ToInt32(call_member(active_spec, "charAt", 0));
+            format.trail_zeros = System.Convert.ToInt32(call_member(active_spec, "charAt", 2));
+            format.int_zero = System.Convert.ToInt32(call_member(active_spec, "charAt", 1));
+            format.dec_zero = System.Convert.ToInt32(call_member(active_spec, "charAt", 3));
+            format.exponent = System.Convert.ToInt32(group_value(spec_match, 3));
             // Group 4 is remapped, not copied: 2 becomes 0, 0 becomes 2, 1 stays 1. Any other
             // value leaves width_mode at its FormatObject default.
             if (System.Convert.ToInt32(group_value(spec_match, 4)) == 2)
             {
-                functionReturnValue.width_mode = 0;
+                format.width_mode = 0;
             }
             else
             {
                 if (System.Convert.ToInt32(group_value(spec_match, 4)) == 0)
                 {
-                    functionReturnValue.width_mode = 2;
+                    format.width_mode = 2;
                 }
                 else
                 {
                     if (System.Convert.ToInt32(group_value(spec_match, 4)) == 1)
                     {
-                        functionReturnValue.width_mode = 1;
-                    };
-                };
-            };
-            functionReturnValue.width = System.Convert.ToInt32(group_value(spec_match, 6));
-            functionReturnValue.dec_sep = System.Convert.ToInt32(group_value(spec_match, 2));
+                        format.width_mode = 1;
+                    }
+                }
+            }
+            format.width = System.Convert.ToInt32(group_value(spec_match, 6));
+            format.dec_sep = System.Convert.ToInt32(group_value(spec_match, 2));
             // Per-unit values are read again from each part on its own, so both unit sets are
             // stored whatever the active unit.
             spec_match = call_member(StaticObject.EncodedValuePattern, "Match", metric_spec);
-            functionReturnValue.metr_zero_string = group_value(spec_match, 1);
-            functionReturnValue.metr_dec_places = System.Convert.ToInt32(group_value(spec_match, 5));
-            functionReturnValue.metr_scale = StaticObject.string_to_double(group_value(spec_match, 7));
+            format.metr_zero_string = group_value(spec_match, 1);
+            format.metr_dec_places = System.Convert.ToInt32(group_value(spec_match, 5));
+            format.metr_scale = StaticObject.string_to_double(group_value(spec_match, 7));
             // When the imperial part is "-the same", spec_match still holds the metric match from
             // above, so the imperial zero string, places and scale copy the metric ones.
             if (!script_equals(imperial_spec, "-the same"))
             {
                 spec_match = call_member(StaticObject.EncodedValuePattern, "Match", imperial_spec);
             }
-            functionReturnValue.imper_zero_string = group_value(spec_match, 1);
-            functionReturnValue.imper_dec_places = System.Convert.ToInt32(group_value(spec_match, 5));
-            functionReturnValue.imper_scale = StaticObject.string_to_double(group_value(spec_match, 7));
-            return functionReturnValue;
+            format.imper_zero_string = group_value(spec_match, 1);
+            format.imper_dec_places = System.Convert.ToInt32(group_value(spec_match, 5));
+            format.imper_scale = StaticObject.string_to_double(group_value(spec_match, 7));
+            return format;
         }
 
         public virtual bool skip_command(object code)
         {
-            bool functionReturnValue;
-            functionReturnValue = false;
+            bool skipped;
+            skipped = false;
             // Only "CW" is skipped. Any other code, including null, returns false.
             if (script_equals(code, "CW"))
             {
-                functionReturnValue = true;
-            };
-            return functionReturnValue;
+                skipped = true;
+            }
+            return skipped;
         }
 
         public virtual int free_format_id()
         {
-            int functionReturnValue;
+            int format_id;
             Relational less_than = new Relational((int)JSToken.LessThan);
-            functionReturnValue = 0;
+            format_id = 0;
             // Stops at the first number not in the list, or at Count. With Count entries, numbers
             // 0..Count-1 can't all be taken unless the list holds exactly those, so the result is
             // never above Count. Example: list {0,1,3} gives 2.
-            while ((less_than.EvaluateRelational(functionReturnValue, member_value(format_list, "Count")) < 0) && Microsoft.JScript.Convert.ToBoolean(call_member(format_list, "Contains", functionReturnValue), true))
+            while ((less_than.EvaluateRelational(format_id, member_value(format_list, "Count")) < 0) && Microsoft.JScript.Convert.ToBoolean(call_member(format_list, "Contains", format_id), true))
             {
-                functionReturnValue = checked(functionReturnValue + 1);
-            };
-            return functionReturnValue;
+                format_id = checked(format_id + 1);
+            }
+            return format_id;
         }
 
     } 
