@@ -62,9 +62,9 @@ namespace OptfileConverter3018
 
 				//因果関係を見るとinit_dataが更新されると、init_modeが更新されるっぽい
 				if(init_data != DBNull.Value){
-					// Bit 0x01 marks that an initial value was read; other state bits are
+					// PFLAG_INIT marks that an initial value was read; other state bits are
 					// preserved.
-					list[id].state = Convert.ToInt32(list[id].state) | 0x01;
+					list[id].state = Convert.ToInt32(list[id].state) | ParamObject.PFLAG_INIT;
 					list[id].init_data = init_data;
 					list[id].init_mode = outputted;
 				}
