@@ -206,20 +206,20 @@ namespace OptfileConverter3018 {
 			// Structures - General, for Editor
 			node = (XmlElement)rootNode.SelectSingleNode("/pmp:option-file/pmp:structures", NamespaceManager);
 
-			object st;
-			object tmp;
+			object param_code;
+			object param;
 			IEnumerator params_keys = GetForInEnumerator(GetMember(param_list, "Keys"));
 			while (params_keys.MoveNext()) {
-				st = params_keys.Current;
-				tmp = GetItem(param_list, st, false);
+				param_code = params_keys.Current;
+				param = GetItem(param_list, param_code, false);
 				// Loose JScript comparison. Only entries whose type equals "STRUCT" go to the
 				// structures node, and all other entries go through save_param.
-				if ( Equality.JScriptEquals(GetMember(tmp, "type"), "STRUCT") )
+				if ( Equality.JScriptEquals(GetMember(param, "type"), "STRUCT") )
 				{
-					save_structure(st,tmp,node);
+					save_structure(param_code,param,node);
 				}
 				else {
-					save_param(st,tmp);
+					save_param(param_code,param);
 				}
 			}
 			
