@@ -225,44 +225,44 @@ namespace OptfileConverter3018
 				node_index = node_index + 1;
 			}
 			// Check that predefined attributes were properly initialized.
-			if (((parsing_result)) && (!frame_number_attributes_def))
+			if (parsing_result && (!frame_number_attributes_def))
 			{
 				// The message is HTML: the text for code 443 in bold, followed by the text for
 				// code 468. The second argument to get_string names the missing block.
 				this.late_call(debugger_msg, "push", false, "<b>" + Microsoft.JScript.Convert.ToString(StaticObject.get_string(443, "D0026"), true) + "</b> " + Microsoft.JScript.Convert.ToString(StaticObject.get_string(468, "pmpCore:DefFrameNumberAttributes()"), true));
 				parsing_result = false;
 			}
-			if (((parsing_result)) && (!arc_angle_attributes_def))
+			if (parsing_result && (!arc_angle_attributes_def))
 			{
 				this.late_call(debugger_msg, "push", false, "<b>" + Microsoft.JScript.Convert.ToString(StaticObject.get_string(443, "D0027"), true) + "</b> " + Microsoft.JScript.Convert.ToString(StaticObject.get_string(468, "pmpCore:DefArcAngleAttributes()"), true));
 				parsing_result = false;
 			}
-			if (((parsing_result)) && (!predefined_circular_def))
+			if (parsing_result && (!predefined_circular_def))
 			{
 				this.late_call(debugger_msg, "push", false, "<b>" + Microsoft.JScript.Convert.ToString(StaticObject.get_string(443, "D0028"), true) + "</b> " + Microsoft.JScript.Convert.ToString(StaticObject.get_string(468, "pmpCore:DefCircularAttributes()"), true));
 				parsing_result = false;
 			}
-			if (((parsing_result)) && (!predefined_rates_def))
+			if (parsing_result && (!predefined_rates_def))
 			{
 				this.late_call(debugger_msg, "push", false, "<b>" + Microsoft.JScript.Convert.ToString(StaticObject.get_string(443, "D0029"), true) + "</b> " + Microsoft.JScript.Convert.ToString(StaticObject.get_string(468, "pmpCore:DefRatesAttributes()"), true));
 				parsing_result = false;
 			}
-			if (((parsing_result)) && (!predefined_multiaxis_def))
+			if (parsing_result && (!predefined_multiaxis_def))
 			{
 				this.late_call(debugger_msg, "push", false, "<b>" + Microsoft.JScript.Convert.ToString(StaticObject.get_string(443, "D0031"), true) + "</b> " + Microsoft.JScript.Convert.ToString(StaticObject.get_string(468, "pmpCore:DefMultiaxisConfig()"), true));
 				parsing_result = false;
 			}
-			if (((parsing_result)) && (!predefined_setfeedratemode_def))
+			if (parsing_result && (!predefined_setfeedratemode_def))
 			{
 				this.late_call(debugger_msg, "push", false, "<b>" + Microsoft.JScript.Convert.ToString(StaticObject.get_string(443, "D0032"), true) + "</b> " + Microsoft.JScript.Convert.ToString(StaticObject.get_string(468, "pmpMultiaxis:SetFeedrateMode()"), true));
 				parsing_result = false;
 			}
-			if (((parsing_result)) && (!predefined_tiltedaxes_def))
+			if (parsing_result && (!predefined_tiltedaxes_def))
 			{
 				this.late_call(debugger_msg, "push", false, "<b>" + Microsoft.JScript.Convert.ToString(StaticObject.get_string(443, "D0035"), true) + "</b> " + Microsoft.JScript.Convert.ToString(StaticObject.get_string(468, "pmpMultiaxis:SetSecondaryTiltedAxis()"), true));
 				parsing_result = false;
 			}
-			if (((parsing_result)) && (!predefined_tolerances_def))
+			if (parsing_result && (!predefined_tolerances_def))
 			{
 				this.late_call(debugger_msg, "push", false, "<b>" + Microsoft.JScript.Convert.ToString(StaticObject.get_string(443, "D0038"), true) + "</b> " + Microsoft.JScript.Convert.ToString(StaticObject.get_string(468, "pmpCore:DefMxsTolerances()"), true));
 				parsing_result = false;

@@ -11,7 +11,7 @@ public partial class OptfileObject: INeedEngine {
 /// </summary>
 public virtual bool load_format_0017(object a_model_root)
 {
- bool __ReturnValue;
+ bool result;
  double vDfmtNumber;
  object vFmtNameAttribute;
  object vXslNodesets;
@@ -26,7 +26,7 @@ public virtual bool load_format_0017(object a_model_root)
  LateBinding vAttributes = new LateBinding("Attributes");
  LateBinding vValue = new LateBinding("Value");
  {
-  __ReturnValue=true;
+  result=true;
   vDfmtNumber=0;
   vFmtNameAttribute="";
   vSelectSingleNode.obj=Microsoft.JScript.Convert.ToObject(a_model_root, ((INeedEngine)this).GetEngine());
@@ -44,7 +44,7 @@ public virtual bool load_format_0017(object a_model_root)
   {
    vCount.obj=Microsoft.JScript.Convert.ToObject(vXslNodesets, ((INeedEngine)this).GetEngine());
    // Stops at the end of the node list or right after the first failed registration.
-   if (!(vLessThan.EvaluateRelational(vXslNodeNumber,vCount.GetNonMissingValue())<0) || !__ReturnValue)
+   if (!(vLessThan.EvaluateRelational(vXslNodeNumber,vCount.GetNonMissingValue())<0) || !result)
    {
     break;
    }
@@ -67,13 +67,13 @@ public virtual bool load_format_0017(object a_model_root)
     // Uses the value of the node's first attribute as the format definition.
     vAttributes.obj=Microsoft.JScript.Convert.ToObject(LateBinding.CallValue(((IActivationObject)((INeedEngine)this).GetEngine().ScriptObjectStackTop()).GetDefaultThisObject(),vXslNodesets,new object[] {vXslNodeNumber},false,true,((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
     vValue.obj=Microsoft.JScript.Convert.ToObject(vAttributes.Call(new object[] {0},false,true,((INeedEngine)this).GetEngine()), ((INeedEngine)this).GetEngine());
-    __ReturnValue=this.pmpCore_DefineFormat_1_7_0(vFmtNameAttribute,vValue.GetNonMissingValue());
-    vDfmtNumber=(((vDfmtNumber+1)));
-    vXslNodeNumber=(((vXslNodeNumber+1)));
+    result=this.pmpCore_DefineFormat_1_7_0(vFmtNameAttribute,vValue.GetNonMissingValue());
+    vDfmtNumber=vDfmtNumber+1;
+    vXslNodeNumber=vXslNodeNumber+1;
    }
   }
   }
-  return __ReturnValue;
+  return result;
  }
 }
 }
