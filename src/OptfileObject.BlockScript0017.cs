@@ -73,14 +73,12 @@ namespace OptfileConverter3018
 
         public virtual bool load_script_parse_0017()
         {
-            bool result;
             // Each replacement works on the output of the one before, so reordering these three
             // lines can change the result.
             script_text = ((dynamic)StaticObject.PutToStringArgPattern).Replace((string)script_text, "$1\"%pr($2)%\"");
             script_text = ((dynamic)StaticObject.GetOfArgPattern).Replace((string)script_text, "$1\"%pr($2)%\"");
             script_text = ((dynamic)StaticObject.ParseBlockStringArgPattern).Replace((string)script_text, "$1\"%br($2)%\"");
-            result = true;
-            return result;
+            return true;
         }
 
         public virtual bool load_group_0018(object a_model_root)

@@ -10,7 +10,6 @@ namespace OptfileConverter3018
 	{
 		public virtual bool load_config_0024(object a_model_root)
 		{
-			bool load_config_return_value;
 			bool parsing_result;
 			bool frame_number_attributes_def;
 			bool arc_angle_attributes_def;
@@ -269,8 +268,7 @@ namespace OptfileConverter3018
 			}
 			// The result is true only when every handler succeeded and all eight required blocks
 			// were found.
-			load_config_return_value = (parsing_result);
-			return load_config_return_value;
+			return parsing_result;
 		}
 
 		// Reads a member of a late-bound object.
