@@ -81,8 +81,7 @@ public virtual bool replace_state(object a_reg, object a_old_state, object a_new
         while (blocks.MoveNext())
         {
             variable = blocks.Current;
-            object a_block_list = get_member(variable, "frames_list");
-            replace_group_state_in_frame_list(a_block_list, a_reg, a_old_state, a_new_state);
+            replace_group_state_in_frame_list(get_member(variable, "frames_list"), a_reg, a_old_state, a_new_state);
         }
     }
     
