@@ -100,7 +100,7 @@ namespace OptfileConverter3018
                 {
                     // Groups[1] is the group name captured by PmpCoreCallPattern. If there is no match it is
                     // empty, which falls through to the default case.
-                    dynamic group_match = ((dynamic)StaticObject.PmpCoreCallPattern).Match(groups_template.ChildNodes[i].Attributes[0].Value);
+                    dynamic group_match = StaticObject.PmpCoreCallPattern.Match(groups_template.ChildNodes[i].Attributes[0].Value);
                     string group_name = group_match.Groups[1].Value;
                     switch (group_name)
                     {

@@ -145,7 +145,7 @@ namespace OptfileConverter3018
 						{
 							pADefaultName = new System.Text.RegularExpressions.Regex(" ").Replace(parameters["AZ"].prefix, "", 1);
 
-							dynamic name_match = ((dynamic)StaticObject.LetterAToWPattern).Match((string)pADefaultName);
+							dynamic name_match = StaticObject.LetterAToWPattern.Match((string)pADefaultName);
 							if (name_match.Success)
 							{
 								pADefaultName = name_match.Groups[1].Value;
@@ -186,7 +186,7 @@ namespace OptfileConverter3018
 						{
 							sADefaultName = new System.Text.RegularExpressions.Regex(" ").Replace(parameters["EL"].prefix, "", 1);
 
-							dynamic secondary_name_match = ((dynamic)StaticObject.LetterAToWPattern).Match((string)sADefaultName);
+							dynamic secondary_name_match = StaticObject.LetterAToWPattern.Match((string)sADefaultName);
 							if (secondary_name_match.Success)
 							{
 								sADefaultName = secondary_name_match.Groups[1].Value;
