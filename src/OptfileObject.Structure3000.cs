@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Xml;
 
 namespace OptfileConverter3018 {
@@ -54,9 +53,7 @@ namespace OptfileConverter3018 {
 						if (return_value == true) {
 							var l_structure = new StructObject(l_name, l_description);
 							l_structure.frames_list = create_frame_list_from_string_1700(l_data);
-							// Add is called by reflection, so param_list's type is only resolved
-							// at runtime.
-							param_list.GetType().InvokeMember("Add", BindingFlags.InvokeMethod, null, param_list, new object[] { l_id, l_structure });
+							((dynamic)param_list).Add(l_id, l_structure);
 						}
 					}
 				}
