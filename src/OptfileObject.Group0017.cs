@@ -35,7 +35,7 @@ namespace OptfileConverter3018
 					case "xsl:if":
 					{
 						// Match for group type.
-						l_state_id = (string)StaticObject.PmpCoreCallPattern.Match(l_xml_groups_node.ChildNodes[l_index].Attributes[0].Value).Groups[1].Value;
+						l_state_id = StaticObject.PmpCoreCallPattern.Match(l_xml_groups_node.ChildNodes[l_index].Attributes[0].Value).Groups[1].Value;
 
 						switch (l_state_id)
 						{
