@@ -82,8 +82,7 @@ namespace OptfileConverter3018
             try 
             {
                 var reader = new domKinematicsReader((INotifier)null);
-                var mtd_document = (XmlDocument)this.mtd_data;
-                var machine = reader.Read(mtd_document, true);
+                var machine = reader.Read((XmlDocument)this.mtd_data, true);
                 var linear_count = 0;
                 var rotary_count = 0;
                 rot_axes = new List<object>();

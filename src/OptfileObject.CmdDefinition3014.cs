@@ -229,8 +229,7 @@ namespace OptfileConverter3018
 			// They are parsed with string_to_double, just like the axis values.
 			c_kinematics.Table.AttachPoint.Origin = new Point3D(StaticObject.string_to_double(model_origin_x), StaticObject.string_to_double(model_origin_y), StaticObject.string_to_double(model_origin_z));
 			c_kinematics.Head.AttachPoint.Direction = new Point3D(StaticObject.string_to_double(tool_vector_x), StaticObject.string_to_double(tool_vector_y), StaticObject.string_to_double(tool_vector_z));
-			var c_kinematicsWriter = new domKinematicsWriter();
-			return c_kinematicsWriter.Write(c_kinematics);
+			return new domKinematicsWriter().Write(c_kinematics);
 		}
 		/// <summary>
 		/// The text must be well-formed XML, or LoadXml throws an XmlException.
