@@ -33,7 +33,7 @@ namespace OptfileConverter3018
 					node.GetAttribute("axis");
 				// The span is parsed as an integer even though it is stored as a double, so a
 				// non-integer or empty attribute throws and the method returns false.
-				double span_value = Convert.ToInt32((object)((node.GetAttribute("linear")!="")?node.GetAttribute("linear"):node.GetAttribute("rotary")));
+				double span_value = Convert.ToInt32((node.GetAttribute("linear")!="")?node.GetAttribute("linear"):node.GetAttribute("rotary"));
 
 				var init_node = node.SelectSingleNode("./pmp:init-value", NamespaceManager);
 				if( init_node != null && !(init_node is DBNull) ){
